@@ -1,0 +1,6 @@
+namespace libSystem.Web.Content
+{
+    public class CArticles : System.Collections.Generic.Dictionary<string, CArticle>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace libSystem
+{
+	public abstract class csXmlRpcValue
+	{
+		public csXmlRpcValue()
+		{
+		}
+
+		public abstract string ToXml();
+	}
+}
