@@ -4,9 +4,9 @@ namespace DbCalvoLio {
 	/// positions that PluginNewsDataRecord reads by index.
 	/// </summary>
 	public class PluginNewsData : libSystem.CDbTableDefinition {
-		public libSystem.CDbFieldDefinition f_Time = new libSystem.CDbFieldDefinition("time", "Time",   libSystem.CDbFieldDefinition.EType.DateTime,0, true, "Time", new libSystem.CDbFieldFormat(""), "plugin_news_data.time", false );
-		public libSystem.CDbFieldDefinition f_Title = new libSystem.CDbFieldDefinition("title", "Title",   libSystem.CDbFieldDefinition.EType.Text,1024, true, "Title", new libSystem.CDbFieldFormat(""), "plugin_news_data.title", false );
-		public libSystem.CDbFieldDefinition f_Link = new libSystem.CDbFieldDefinition("link", "Link",   libSystem.CDbFieldDefinition.EType.Text,1024, true, "Link", new libSystem.CDbFieldFormat(""), "plugin_news_data.link", false );
+		public libSystem.CDbFieldDefinition f_Time = new libSystem.CDbFieldDefinition("time", "Time",   libSystem.CDbFieldDefinition.EType.e_DateTime,0, true, "Time", new libSystem.CDbFieldFormat(""), "plugin_news_data.time", false );
+		public libSystem.CDbFieldDefinition f_Title = new libSystem.CDbFieldDefinition("title", "Title",   libSystem.CDbFieldDefinition.EType.e_VarChar,1024, true, "Title", new libSystem.CDbFieldFormat(""), "plugin_news_data.title", false );
+		public libSystem.CDbFieldDefinition f_Link = new libSystem.CDbFieldDefinition("link", "Link",   libSystem.CDbFieldDefinition.EType.e_VarChar,1024, true, "Link", new libSystem.CDbFieldFormat(""), "plugin_news_data.link", false );
 
 		/// <summary>
 		/// Registration order is significant: PluginNewsDataRecord uses 0 for time, 1 for title and
@@ -49,17 +49,17 @@ namespace DbCalvoLio {
 	/// two tables. Change both together.
 	/// </summary>
 	public class ClickbankMarketplace : libSystem.CDbTableDefinition {
-		public libSystem.CDbFieldDefinition f_ClickbankId = new libSystem.CDbFieldDefinition("clickbank_id", "ClickbankId",   libSystem.CDbFieldDefinition.EType.Text,20, true, "Clickbank Id", new libSystem.CDbFieldFormat(""), "clickbank_marketplace.clickbank_id", false );
-		public libSystem.CDbFieldDefinition f_Title = new libSystem.CDbFieldDefinition("title", "Title",   libSystem.CDbFieldDefinition.EType.Text,255, true, "Title", new libSystem.CDbFieldFormat(""), "clickbank_marketplace.title", false );
-		public libSystem.CDbFieldDefinition f_Description = new libSystem.CDbFieldDefinition("description", "Description",   libSystem.CDbFieldDefinition.EType.Text,1000, true, "Description", new libSystem.CDbFieldFormat(""), "clickbank_marketplace.description", false );
-		public libSystem.CDbFieldDefinition f_HasRecurringProducts = new libSystem.CDbFieldDefinition("has_recurring_products", "HasRecurringProducts",   libSystem.CDbFieldDefinition.EType.Boolean,0, true, "Has Recurring Products", new libSystem.CDbFieldFormat(""), "clickbank_marketplace.has_recurring_products", false );
-		public libSystem.CDbFieldDefinition f_Gravity = new libSystem.CDbFieldDefinition("gravity", "Gravity",   libSystem.CDbFieldDefinition.EType.Float,0, true, "Gravity", new libSystem.CDbFieldFormat(""), "clickbank_marketplace.gravity", false );
-		public libSystem.CDbFieldDefinition f_EarnedPerSale = new libSystem.CDbFieldDefinition("earned_per_sale", "EarnedPerSale",   libSystem.CDbFieldDefinition.EType.Float,0, true, "Earned Per Sale", new libSystem.CDbFieldFormat(""), "clickbank_marketplace.earned_per_sale", false );
-		public libSystem.CDbFieldDefinition f_PercentPerSale = new libSystem.CDbFieldDefinition("percent_per_sale", "PercentPerSale",   libSystem.CDbFieldDefinition.EType.Float,0, true, "Percent Per Sale", new libSystem.CDbFieldFormat(""), "clickbank_marketplace.percent_per_sale", false );
-		public libSystem.CDbFieldDefinition f_TotalEarningsPerSale = new libSystem.CDbFieldDefinition("total_earnings_per_sale", "TotalEarningsPerSale",   libSystem.CDbFieldDefinition.EType.Float,0, true, "Total Earnings Per Sale", new libSystem.CDbFieldFormat(""), "clickbank_marketplace.total_earnings_per_sale", false );
-		public libSystem.CDbFieldDefinition f_TotalRebillAmount = new libSystem.CDbFieldDefinition("total_rebill_amount", "TotalRebillAmount",   libSystem.CDbFieldDefinition.EType.Float,0, true, "Total Rebill Amount", new libSystem.CDbFieldFormat(""), "clickbank_marketplace.total_rebill_amount", false );
-		public libSystem.CDbFieldDefinition f_Referred = new libSystem.CDbFieldDefinition("referred", "Referred",   libSystem.CDbFieldDefinition.EType.Float,0, true, "Referred", new libSystem.CDbFieldFormat(""), "clickbank_marketplace.referred", false );
-		public libSystem.CDbFieldDefinition f_Category = new libSystem.CDbFieldDefinition("category", "Category",   libSystem.CDbFieldDefinition.EType.Text,100, true, "Category", new libSystem.CDbFieldFormat(""), "clickbank_marketplace.category", false );
+		public libSystem.CDbFieldDefinition f_ClickbankId = new libSystem.CDbFieldDefinition("clickbank_id", "ClickbankId",   libSystem.CDbFieldDefinition.EType.e_VarChar,20, true, "Clickbank Id", new libSystem.CDbFieldFormat(""), "clickbank_marketplace.clickbank_id", false );
+		public libSystem.CDbFieldDefinition f_Title = new libSystem.CDbFieldDefinition("title", "Title",   libSystem.CDbFieldDefinition.EType.e_VarChar,255, true, "Title", new libSystem.CDbFieldFormat(""), "clickbank_marketplace.title", false );
+		public libSystem.CDbFieldDefinition f_Description = new libSystem.CDbFieldDefinition("description", "Description",   libSystem.CDbFieldDefinition.EType.e_VarChar,1000, true, "Description", new libSystem.CDbFieldFormat(""), "clickbank_marketplace.description", false );
+		public libSystem.CDbFieldDefinition f_HasRecurringProducts = new libSystem.CDbFieldDefinition("has_recurring_products", "HasRecurringProducts",   libSystem.CDbFieldDefinition.EType.e_Bit,0, true, "Has Recurring Products", new libSystem.CDbFieldFormat(""), "clickbank_marketplace.has_recurring_products", false );
+		public libSystem.CDbFieldDefinition f_Gravity = new libSystem.CDbFieldDefinition("gravity", "Gravity",   libSystem.CDbFieldDefinition.EType.e_Float,0, true, "Gravity", new libSystem.CDbFieldFormat(""), "clickbank_marketplace.gravity", false );
+		public libSystem.CDbFieldDefinition f_EarnedPerSale = new libSystem.CDbFieldDefinition("earned_per_sale", "EarnedPerSale",   libSystem.CDbFieldDefinition.EType.e_Float,0, true, "Earned Per Sale", new libSystem.CDbFieldFormat(""), "clickbank_marketplace.earned_per_sale", false );
+		public libSystem.CDbFieldDefinition f_PercentPerSale = new libSystem.CDbFieldDefinition("percent_per_sale", "PercentPerSale",   libSystem.CDbFieldDefinition.EType.e_Float,0, true, "Percent Per Sale", new libSystem.CDbFieldFormat(""), "clickbank_marketplace.percent_per_sale", false );
+		public libSystem.CDbFieldDefinition f_TotalEarningsPerSale = new libSystem.CDbFieldDefinition("total_earnings_per_sale", "TotalEarningsPerSale",   libSystem.CDbFieldDefinition.EType.e_Float,0, true, "Total Earnings Per Sale", new libSystem.CDbFieldFormat(""), "clickbank_marketplace.total_earnings_per_sale", false );
+		public libSystem.CDbFieldDefinition f_TotalRebillAmount = new libSystem.CDbFieldDefinition("total_rebill_amount", "TotalRebillAmount",   libSystem.CDbFieldDefinition.EType.e_Float,0, true, "Total Rebill Amount", new libSystem.CDbFieldFormat(""), "clickbank_marketplace.total_rebill_amount", false );
+		public libSystem.CDbFieldDefinition f_Referred = new libSystem.CDbFieldDefinition("referred", "Referred",   libSystem.CDbFieldDefinition.EType.e_Float,0, true, "Referred", new libSystem.CDbFieldFormat(""), "clickbank_marketplace.referred", false );
+		public libSystem.CDbFieldDefinition f_Category = new libSystem.CDbFieldDefinition("category", "Category",   libSystem.CDbFieldDefinition.EType.e_VarChar,100, true, "Category", new libSystem.CDbFieldFormat(""), "clickbank_marketplace.category", false );
 
 		/// <summary>
 		/// Order here fixes indexes 0 to 10 used by ClickbankMarketplaceRecord.
@@ -104,17 +104,17 @@ namespace DbCalvoLio {
 	/// for one, differing only in the table name used in each qualified column name.
 	/// </summary>
 	public class ClickbankMarketplaceUpdate : libSystem.CDbTableDefinition {
-		public libSystem.CDbFieldDefinition f_ClickbankId = new libSystem.CDbFieldDefinition("clickbank_id", "ClickbankId",   libSystem.CDbFieldDefinition.EType.Text,20, true, "Clickbank Id", new libSystem.CDbFieldFormat(""), "clickbank_marketplace_update.clickbank_id", false );
-		public libSystem.CDbFieldDefinition f_Title = new libSystem.CDbFieldDefinition("title", "Title",   libSystem.CDbFieldDefinition.EType.Text,255, true, "Title", new libSystem.CDbFieldFormat(""), "clickbank_marketplace_update.title", false );
-		public libSystem.CDbFieldDefinition f_Description = new libSystem.CDbFieldDefinition("description", "Description",   libSystem.CDbFieldDefinition.EType.Text,1000, true, "Description", new libSystem.CDbFieldFormat(""), "clickbank_marketplace_update.description", false );
-		public libSystem.CDbFieldDefinition f_HasRecurringProducts = new libSystem.CDbFieldDefinition("has_recurring_products", "HasRecurringProducts",   libSystem.CDbFieldDefinition.EType.Boolean,0, true, "Has Recurring Products", new libSystem.CDbFieldFormat(""), "clickbank_marketplace_update.has_recurring_products", false );
-		public libSystem.CDbFieldDefinition f_Gravity = new libSystem.CDbFieldDefinition("gravity", "Gravity",   libSystem.CDbFieldDefinition.EType.Float,0, true, "Gravity", new libSystem.CDbFieldFormat(""), "clickbank_marketplace_update.gravity", false );
-		public libSystem.CDbFieldDefinition f_EarnedPerSale = new libSystem.CDbFieldDefinition("earned_per_sale", "EarnedPerSale",   libSystem.CDbFieldDefinition.EType.Float,0, true, "Earned Per Sale", new libSystem.CDbFieldFormat(""), "clickbank_marketplace_update.earned_per_sale", false );
-		public libSystem.CDbFieldDefinition f_PercentPerSale = new libSystem.CDbFieldDefinition("percent_per_sale", "PercentPerSale",   libSystem.CDbFieldDefinition.EType.Float,0, true, "Percent Per Sale", new libSystem.CDbFieldFormat(""), "clickbank_marketplace_update.percent_per_sale", false );
-		public libSystem.CDbFieldDefinition f_TotalEarningsPerSale = new libSystem.CDbFieldDefinition("total_earnings_per_sale", "TotalEarningsPerSale",   libSystem.CDbFieldDefinition.EType.Float,0, true, "Total Earnings Per Sale", new libSystem.CDbFieldFormat(""), "clickbank_marketplace_update.total_earnings_per_sale", false );
-		public libSystem.CDbFieldDefinition f_TotalRebillAmount = new libSystem.CDbFieldDefinition("total_rebill_amount", "TotalRebillAmount",   libSystem.CDbFieldDefinition.EType.Float,0, true, "Total Rebill Amount", new libSystem.CDbFieldFormat(""), "clickbank_marketplace_update.total_rebill_amount", false );
-		public libSystem.CDbFieldDefinition f_Referred = new libSystem.CDbFieldDefinition("referred", "Referred",   libSystem.CDbFieldDefinition.EType.Float,0, true, "Referred", new libSystem.CDbFieldFormat(""), "clickbank_marketplace_update.referred", false );
-		public libSystem.CDbFieldDefinition f_Category = new libSystem.CDbFieldDefinition("category", "Category",   libSystem.CDbFieldDefinition.EType.Text,100, true, "Category", new libSystem.CDbFieldFormat(""), "clickbank_marketplace_update.category", false );
+		public libSystem.CDbFieldDefinition f_ClickbankId = new libSystem.CDbFieldDefinition("clickbank_id", "ClickbankId",   libSystem.CDbFieldDefinition.EType.e_VarChar,20, true, "Clickbank Id", new libSystem.CDbFieldFormat(""), "clickbank_marketplace_update.clickbank_id", false );
+		public libSystem.CDbFieldDefinition f_Title = new libSystem.CDbFieldDefinition("title", "Title",   libSystem.CDbFieldDefinition.EType.e_VarChar,255, true, "Title", new libSystem.CDbFieldFormat(""), "clickbank_marketplace_update.title", false );
+		public libSystem.CDbFieldDefinition f_Description = new libSystem.CDbFieldDefinition("description", "Description",   libSystem.CDbFieldDefinition.EType.e_VarChar,1000, true, "Description", new libSystem.CDbFieldFormat(""), "clickbank_marketplace_update.description", false );
+		public libSystem.CDbFieldDefinition f_HasRecurringProducts = new libSystem.CDbFieldDefinition("has_recurring_products", "HasRecurringProducts",   libSystem.CDbFieldDefinition.EType.e_Bit,0, true, "Has Recurring Products", new libSystem.CDbFieldFormat(""), "clickbank_marketplace_update.has_recurring_products", false );
+		public libSystem.CDbFieldDefinition f_Gravity = new libSystem.CDbFieldDefinition("gravity", "Gravity",   libSystem.CDbFieldDefinition.EType.e_Float,0, true, "Gravity", new libSystem.CDbFieldFormat(""), "clickbank_marketplace_update.gravity", false );
+		public libSystem.CDbFieldDefinition f_EarnedPerSale = new libSystem.CDbFieldDefinition("earned_per_sale", "EarnedPerSale",   libSystem.CDbFieldDefinition.EType.e_Float,0, true, "Earned Per Sale", new libSystem.CDbFieldFormat(""), "clickbank_marketplace_update.earned_per_sale", false );
+		public libSystem.CDbFieldDefinition f_PercentPerSale = new libSystem.CDbFieldDefinition("percent_per_sale", "PercentPerSale",   libSystem.CDbFieldDefinition.EType.e_Float,0, true, "Percent Per Sale", new libSystem.CDbFieldFormat(""), "clickbank_marketplace_update.percent_per_sale", false );
+		public libSystem.CDbFieldDefinition f_TotalEarningsPerSale = new libSystem.CDbFieldDefinition("total_earnings_per_sale", "TotalEarningsPerSale",   libSystem.CDbFieldDefinition.EType.e_Float,0, true, "Total Earnings Per Sale", new libSystem.CDbFieldFormat(""), "clickbank_marketplace_update.total_earnings_per_sale", false );
+		public libSystem.CDbFieldDefinition f_TotalRebillAmount = new libSystem.CDbFieldDefinition("total_rebill_amount", "TotalRebillAmount",   libSystem.CDbFieldDefinition.EType.e_Float,0, true, "Total Rebill Amount", new libSystem.CDbFieldFormat(""), "clickbank_marketplace_update.total_rebill_amount", false );
+		public libSystem.CDbFieldDefinition f_Referred = new libSystem.CDbFieldDefinition("referred", "Referred",   libSystem.CDbFieldDefinition.EType.e_Float,0, true, "Referred", new libSystem.CDbFieldFormat(""), "clickbank_marketplace_update.referred", false );
+		public libSystem.CDbFieldDefinition f_Category = new libSystem.CDbFieldDefinition("category", "Category",   libSystem.CDbFieldDefinition.EType.e_VarChar,100, true, "Category", new libSystem.CDbFieldFormat(""), "clickbank_marketplace_update.category", false );
 
 		/// <summary>
 		/// Same registration order as ClickbankMarketplace, so indexes line up between the two
@@ -160,16 +160,16 @@ namespace DbCalvoLio {
 	/// users.user_id.
 	/// </summary>
 	public class UserSponsoredAds : libSystem.CDbTableDefinition {
-		public libSystem.CDbFieldDefinition f_UserId = new libSystem.CDbFieldDefinition("user_id", "UserId",   libSystem.CDbFieldDefinition.EType.Int,0, true, "User Id", new libSystem.CDbFieldFormat(""), "user_sponsored_ads.user_id", false );
-		public libSystem.CDbFieldDefinition f_AdEnabled = new libSystem.CDbFieldDefinition("ad_enabled", "AdEnabled",   libSystem.CDbFieldDefinition.EType.Boolean,0, true, "Ad Enabled", new libSystem.CDbFieldFormat(""), "user_sponsored_ads.ad_enabled", false );
-		public libSystem.CDbFieldDefinition f_AdText = new libSystem.CDbFieldDefinition("ad_text", "AdText",   libSystem.CDbFieldDefinition.EType.Text,50, true, "Ad Text", new libSystem.CDbFieldFormat(""), "user_sponsored_ads.ad_text", false );
-		public libSystem.CDbFieldDefinition f_AdLink = new libSystem.CDbFieldDefinition("ad_link", "AdLink",   libSystem.CDbFieldDefinition.EType.Text,1024, true, "Ad Link", new libSystem.CDbFieldFormat(""), "user_sponsored_ads.ad_link", false );
-		public libSystem.CDbFieldDefinition f_TimeChanged = new libSystem.CDbFieldDefinition("time_changed", "TimeChanged",   libSystem.CDbFieldDefinition.EType.DateTime,0, true, "Time Changed", new libSystem.CDbFieldFormat(""), "user_sponsored_ads.time_changed", false );
-		public libSystem.CDbFieldDefinition f_Status = new libSystem.CDbFieldDefinition("status", "Status",   libSystem.CDbFieldDefinition.EType.Int,0, true, "Status", new libSystem.CDbFieldFormat(""), "user_sponsored_ads.status", false );
-		public libSystem.CDbFieldDefinition f_Clicks = new libSystem.CDbFieldDefinition("clicks", "Clicks",   libSystem.CDbFieldDefinition.EType.Int,0, true, "Clicks", new libSystem.CDbFieldFormat(""), "user_sponsored_ads.clicks", false );
-		public libSystem.CDbFieldDefinition f_LastClickTime = new libSystem.CDbFieldDefinition("last_click_time", "LastClickTime",   libSystem.CDbFieldDefinition.EType.DateTime,0, true, "Last Click Time", new libSystem.CDbFieldFormat(""), "user_sponsored_ads.last_click_time", false );
-		public libSystem.CDbFieldDefinition f_CreditTier1 = new libSystem.CDbFieldDefinition("credit_tier1", "CreditTier1",   libSystem.CDbFieldDefinition.EType.Int,0, true, "Credit Tier1", new libSystem.CDbFieldFormat(""), "user_sponsored_ads.credit_tier1", false );
-		public libSystem.CDbFieldDefinition f_CreditTier2 = new libSystem.CDbFieldDefinition("credit_tier2", "CreditTier2",   libSystem.CDbFieldDefinition.EType.Int,0, true, "Credit Tier2", new libSystem.CDbFieldFormat(""), "user_sponsored_ads.credit_tier2", false );
+		public libSystem.CDbFieldDefinition f_UserId = new libSystem.CDbFieldDefinition("user_id", "UserId",   libSystem.CDbFieldDefinition.EType.e_Int,0, true, "User Id", new libSystem.CDbFieldFormat(""), "user_sponsored_ads.user_id", false );
+		public libSystem.CDbFieldDefinition f_AdEnabled = new libSystem.CDbFieldDefinition("ad_enabled", "AdEnabled",   libSystem.CDbFieldDefinition.EType.e_Bit,0, true, "Ad Enabled", new libSystem.CDbFieldFormat(""), "user_sponsored_ads.ad_enabled", false );
+		public libSystem.CDbFieldDefinition f_AdText = new libSystem.CDbFieldDefinition("ad_text", "AdText",   libSystem.CDbFieldDefinition.EType.e_VarChar,50, true, "Ad Text", new libSystem.CDbFieldFormat(""), "user_sponsored_ads.ad_text", false );
+		public libSystem.CDbFieldDefinition f_AdLink = new libSystem.CDbFieldDefinition("ad_link", "AdLink",   libSystem.CDbFieldDefinition.EType.e_VarChar,1024, true, "Ad Link", new libSystem.CDbFieldFormat(""), "user_sponsored_ads.ad_link", false );
+		public libSystem.CDbFieldDefinition f_TimeChanged = new libSystem.CDbFieldDefinition("time_changed", "TimeChanged",   libSystem.CDbFieldDefinition.EType.e_DateTime,0, true, "Time Changed", new libSystem.CDbFieldFormat(""), "user_sponsored_ads.time_changed", false );
+		public libSystem.CDbFieldDefinition f_Status = new libSystem.CDbFieldDefinition("status", "Status",   libSystem.CDbFieldDefinition.EType.e_Int,0, true, "Status", new libSystem.CDbFieldFormat(""), "user_sponsored_ads.status", false );
+		public libSystem.CDbFieldDefinition f_Clicks = new libSystem.CDbFieldDefinition("clicks", "Clicks",   libSystem.CDbFieldDefinition.EType.e_Int,0, true, "Clicks", new libSystem.CDbFieldFormat(""), "user_sponsored_ads.clicks", false );
+		public libSystem.CDbFieldDefinition f_LastClickTime = new libSystem.CDbFieldDefinition("last_click_time", "LastClickTime",   libSystem.CDbFieldDefinition.EType.e_DateTime,0, true, "Last Click Time", new libSystem.CDbFieldFormat(""), "user_sponsored_ads.last_click_time", false );
+		public libSystem.CDbFieldDefinition f_CreditTier1 = new libSystem.CDbFieldDefinition("credit_tier1", "CreditTier1",   libSystem.CDbFieldDefinition.EType.e_Int,0, true, "Credit Tier1", new libSystem.CDbFieldFormat(""), "user_sponsored_ads.credit_tier1", false );
+		public libSystem.CDbFieldDefinition f_CreditTier2 = new libSystem.CDbFieldDefinition("credit_tier2", "CreditTier2",   libSystem.CDbFieldDefinition.EType.e_Int,0, true, "Credit Tier2", new libSystem.CDbFieldFormat(""), "user_sponsored_ads.credit_tier2", false );
 
 		/// <summary>
 		/// Registration order fixes the positions a record class for this table reads: 0 user_id
@@ -214,37 +214,37 @@ namespace DbCalvoLio {
 		/// Declared differently from every other column of this table, as described on the class.
 		/// Keep it first, since registration order sets its position 0.
 		/// </summary>
-		public libSystem.CDbFieldDefinition f_UserId = new libSystem.CDbFieldDefinition("user_id", "UserId",   libSystem.CDbFieldDefinition.EType.Int,0, false, "User Id", new libSystem.CDbFieldFormat(""), "users.user_id", true );
-		public libSystem.CDbFieldDefinition f_ToolbarId = new libSystem.CDbFieldDefinition("toolbar_id", "ToolbarId",   libSystem.CDbFieldDefinition.EType.Text,100, true, "Toolbar Id", new libSystem.CDbFieldFormat(""), "users.toolbar_id", false );
-		public libSystem.CDbFieldDefinition f_VersionId = new libSystem.CDbFieldDefinition("version_id", "VersionId",   libSystem.CDbFieldDefinition.EType.Int,0, true, "Version Id", new libSystem.CDbFieldFormat(""), "users.version_id", false );
-		public libSystem.CDbFieldDefinition f_FirstName = new libSystem.CDbFieldDefinition("first_name", "FirstName",   libSystem.CDbFieldDefinition.EType.Text,50, true, "First Name", new libSystem.CDbFieldFormat(""), "users.first_name", false );
-		public libSystem.CDbFieldDefinition f_LastName = new libSystem.CDbFieldDefinition("last_name", "LastName",   libSystem.CDbFieldDefinition.EType.Text,50, true, "Last Name", new libSystem.CDbFieldFormat(""), "users.last_name", false );
-		public libSystem.CDbFieldDefinition f_Username = new libSystem.CDbFieldDefinition("username", "Username",   libSystem.CDbFieldDefinition.EType.Text,200, true, "Username", new libSystem.CDbFieldFormat(""), "users.username", false );
-		public libSystem.CDbFieldDefinition f_Password = new libSystem.CDbFieldDefinition("password", "Password",   libSystem.CDbFieldDefinition.EType.Text,20, true, "Password", new libSystem.CDbFieldFormat(""), "users.password", false );
-		public libSystem.CDbFieldDefinition f_Verified = new libSystem.CDbFieldDefinition("verified", "Verified",   libSystem.CDbFieldDefinition.EType.Boolean,0, true, "Verified", new libSystem.CDbFieldFormat(""), "users.verified", false );
+		public libSystem.CDbFieldDefinition f_UserId = new libSystem.CDbFieldDefinition("user_id", "UserId",   libSystem.CDbFieldDefinition.EType.e_Int,0, false, "User Id", new libSystem.CDbFieldFormat(""), "users.user_id", true );
+		public libSystem.CDbFieldDefinition f_ToolbarId = new libSystem.CDbFieldDefinition("toolbar_id", "ToolbarId",   libSystem.CDbFieldDefinition.EType.e_VarChar,100, true, "Toolbar Id", new libSystem.CDbFieldFormat(""), "users.toolbar_id", false );
+		public libSystem.CDbFieldDefinition f_VersionId = new libSystem.CDbFieldDefinition("version_id", "VersionId",   libSystem.CDbFieldDefinition.EType.e_Int,0, true, "Version Id", new libSystem.CDbFieldFormat(""), "users.version_id", false );
+		public libSystem.CDbFieldDefinition f_FirstName = new libSystem.CDbFieldDefinition("first_name", "FirstName",   libSystem.CDbFieldDefinition.EType.e_VarChar,50, true, "First Name", new libSystem.CDbFieldFormat(""), "users.first_name", false );
+		public libSystem.CDbFieldDefinition f_LastName = new libSystem.CDbFieldDefinition("last_name", "LastName",   libSystem.CDbFieldDefinition.EType.e_VarChar,50, true, "Last Name", new libSystem.CDbFieldFormat(""), "users.last_name", false );
+		public libSystem.CDbFieldDefinition f_Username = new libSystem.CDbFieldDefinition("username", "Username",   libSystem.CDbFieldDefinition.EType.e_VarChar,200, true, "Username", new libSystem.CDbFieldFormat(""), "users.username", false );
+		public libSystem.CDbFieldDefinition f_Password = new libSystem.CDbFieldDefinition("password", "Password",   libSystem.CDbFieldDefinition.EType.e_VarChar,20, true, "Password", new libSystem.CDbFieldFormat(""), "users.password", false );
+		public libSystem.CDbFieldDefinition f_Verified = new libSystem.CDbFieldDefinition("verified", "Verified",   libSystem.CDbFieldDefinition.EType.e_Bit,0, true, "Verified", new libSystem.CDbFieldFormat(""), "users.verified", false );
 		/// <summary>
 		/// Holds another row's user_id and uses the same Int type as f_UserId.
 		/// </summary>
-		public libSystem.CDbFieldDefinition f_ReferrerUserId = new libSystem.CDbFieldDefinition("referrer_user_id", "ReferrerUserId",   libSystem.CDbFieldDefinition.EType.Int,0, true, "Referrer User Id", new libSystem.CDbFieldFormat(""), "users.referrer_user_id", false );
-		public libSystem.CDbFieldDefinition f_AffiliateRawClicks = new libSystem.CDbFieldDefinition("affiliate_raw_clicks", "AffiliateRawClicks",   libSystem.CDbFieldDefinition.EType.Int,0, true, "Affiliate Raw Clicks", new libSystem.CDbFieldFormat(""), "users.affiliate_raw_clicks", false );
-		public libSystem.CDbFieldDefinition f_AffiliateUniqueClicks = new libSystem.CDbFieldDefinition("affiliate_unique_clicks", "AffiliateUniqueClicks",   libSystem.CDbFieldDefinition.EType.Int,0, true, "Affiliate Unique Clicks", new libSystem.CDbFieldFormat(""), "users.affiliate_unique_clicks", false );
-		public libSystem.CDbFieldDefinition f_VerificationCode = new libSystem.CDbFieldDefinition("verification_code", "VerificationCode",   libSystem.CDbFieldDefinition.EType.Text,30, true, "Verification Code", new libSystem.CDbFieldFormat(""), "users.verification_code", false );
-		public libSystem.CDbFieldDefinition f_OperatingSystem = new libSystem.CDbFieldDefinition("operating_system", "OperatingSystem",   libSystem.CDbFieldDefinition.EType.Text,200, true, "Operating System", new libSystem.CDbFieldFormat(""), "users.operating_system", false );
-		public libSystem.CDbFieldDefinition f_InternetExplorer = new libSystem.CDbFieldDefinition("internet_explorer", "InternetExplorer",   libSystem.CDbFieldDefinition.EType.Text,200, true, "Internet Explorer", new libSystem.CDbFieldFormat(""), "users.internet_explorer", false );
+		public libSystem.CDbFieldDefinition f_ReferrerUserId = new libSystem.CDbFieldDefinition("referrer_user_id", "ReferrerUserId",   libSystem.CDbFieldDefinition.EType.e_Int,0, true, "Referrer User Id", new libSystem.CDbFieldFormat(""), "users.referrer_user_id", false );
+		public libSystem.CDbFieldDefinition f_AffiliateRawClicks = new libSystem.CDbFieldDefinition("affiliate_raw_clicks", "AffiliateRawClicks",   libSystem.CDbFieldDefinition.EType.e_Int,0, true, "Affiliate Raw Clicks", new libSystem.CDbFieldFormat(""), "users.affiliate_raw_clicks", false );
+		public libSystem.CDbFieldDefinition f_AffiliateUniqueClicks = new libSystem.CDbFieldDefinition("affiliate_unique_clicks", "AffiliateUniqueClicks",   libSystem.CDbFieldDefinition.EType.e_Int,0, true, "Affiliate Unique Clicks", new libSystem.CDbFieldFormat(""), "users.affiliate_unique_clicks", false );
+		public libSystem.CDbFieldDefinition f_VerificationCode = new libSystem.CDbFieldDefinition("verification_code", "VerificationCode",   libSystem.CDbFieldDefinition.EType.e_VarChar,30, true, "Verification Code", new libSystem.CDbFieldFormat(""), "users.verification_code", false );
+		public libSystem.CDbFieldDefinition f_OperatingSystem = new libSystem.CDbFieldDefinition("operating_system", "OperatingSystem",   libSystem.CDbFieldDefinition.EType.e_VarChar,200, true, "Operating System", new libSystem.CDbFieldFormat(""), "users.operating_system", false );
+		public libSystem.CDbFieldDefinition f_InternetExplorer = new libSystem.CDbFieldDefinition("internet_explorer", "InternetExplorer",   libSystem.CDbFieldDefinition.EType.e_VarChar,200, true, "Internet Explorer", new libSystem.CDbFieldFormat(""), "users.internet_explorer", false );
 		/// <summary>
 		/// Both IP columns allow 15 characters.
 		/// </summary>
-		public libSystem.CDbFieldDefinition f_SignupIp = new libSystem.CDbFieldDefinition("signup_ip", "SignupIp",   libSystem.CDbFieldDefinition.EType.Text,15, true, "Signup Ip", new libSystem.CDbFieldFormat(""), "users.signup_ip", false );
-		public libSystem.CDbFieldDefinition f_SignupTime = new libSystem.CDbFieldDefinition("signup_time", "SignupTime",   libSystem.CDbFieldDefinition.EType.DateTime,0, true, "Signup Time", new libSystem.CDbFieldFormat(""), "users.signup_time", false );
-		public libSystem.CDbFieldDefinition f_LastLoginIp = new libSystem.CDbFieldDefinition("last_login_ip", "LastLoginIp",   libSystem.CDbFieldDefinition.EType.Text,15, true, "Last Login Ip", new libSystem.CDbFieldFormat(""), "users.last_login_ip", false );
-		public libSystem.CDbFieldDefinition f_LastLoginTime = new libSystem.CDbFieldDefinition("last_login_time", "LastLoginTime",   libSystem.CDbFieldDefinition.EType.DateTime,0, true, "Last Login Time", new libSystem.CDbFieldFormat(""), "users.last_login_time", false );
+		public libSystem.CDbFieldDefinition f_SignupIp = new libSystem.CDbFieldDefinition("signup_ip", "SignupIp",   libSystem.CDbFieldDefinition.EType.e_VarChar,15, true, "Signup Ip", new libSystem.CDbFieldFormat(""), "users.signup_ip", false );
+		public libSystem.CDbFieldDefinition f_SignupTime = new libSystem.CDbFieldDefinition("signup_time", "SignupTime",   libSystem.CDbFieldDefinition.EType.e_DateTime,0, true, "Signup Time", new libSystem.CDbFieldFormat(""), "users.signup_time", false );
+		public libSystem.CDbFieldDefinition f_LastLoginIp = new libSystem.CDbFieldDefinition("last_login_ip", "LastLoginIp",   libSystem.CDbFieldDefinition.EType.e_VarChar,15, true, "Last Login Ip", new libSystem.CDbFieldFormat(""), "users.last_login_ip", false );
+		public libSystem.CDbFieldDefinition f_LastLoginTime = new libSystem.CDbFieldDefinition("last_login_time", "LastLoginTime",   libSystem.CDbFieldDefinition.EType.e_DateTime,0, true, "Last Login Time", new libSystem.CDbFieldFormat(""), "users.last_login_time", false );
 		/// <summary>
 		/// Same Text length of 20 as clickbank_id in the marketplace tables, so values move between
 		/// them without truncation.
 		/// </summary>
-		public libSystem.CDbFieldDefinition f_ClickbankId = new libSystem.CDbFieldDefinition("clickbank_id", "ClickbankId",   libSystem.CDbFieldDefinition.EType.Text,20, true, "Clickbank Id", new libSystem.CDbFieldFormat(""), "users.clickbank_id", false );
-		public libSystem.CDbFieldDefinition f_AffiliateProductIds = new libSystem.CDbFieldDefinition("affiliate_product_ids", "AffiliateProductIds",   libSystem.CDbFieldDefinition.EType.Text,500, true, "Affiliate Product Ids", new libSystem.CDbFieldFormat(""), "users.affiliate_product_ids", false );
-		public libSystem.CDbFieldDefinition f_UpsellProductId = new libSystem.CDbFieldDefinition("upsell_product_id", "UpsellProductId",   libSystem.CDbFieldDefinition.EType.Text,20, true, "Upsell Product Id", new libSystem.CDbFieldFormat(""), "users.upsell_product_id", false );
+		public libSystem.CDbFieldDefinition f_ClickbankId = new libSystem.CDbFieldDefinition("clickbank_id", "ClickbankId",   libSystem.CDbFieldDefinition.EType.e_VarChar,20, true, "Clickbank Id", new libSystem.CDbFieldFormat(""), "users.clickbank_id", false );
+		public libSystem.CDbFieldDefinition f_AffiliateProductIds = new libSystem.CDbFieldDefinition("affiliate_product_ids", "AffiliateProductIds",   libSystem.CDbFieldDefinition.EType.e_VarChar,500, true, "Affiliate Product Ids", new libSystem.CDbFieldFormat(""), "users.affiliate_product_ids", false );
+		public libSystem.CDbFieldDefinition f_UpsellProductId = new libSystem.CDbFieldDefinition("upsell_product_id", "UpsellProductId",   libSystem.CDbFieldDefinition.EType.e_VarChar,20, true, "Upsell Product Id", new libSystem.CDbFieldFormat(""), "users.upsell_product_id", false );
 
 		/// <summary>
 		/// Order here fixes positions 0 to 20 for any positional reader of users.
@@ -301,17 +301,17 @@ namespace DbCalvoLio {
 		/// Declared like users.user_id, with false in the fifth argument and true in the last,
 		/// unlike the other columns of this table.
 		/// </summary>
-		public libSystem.CDbFieldDefinition f_VersionId = new libSystem.CDbFieldDefinition("version_id", "VersionId",   libSystem.CDbFieldDefinition.EType.Int,0, false, "Version Id", new libSystem.CDbFieldFormat(""), "versions_epk.version_id", true );
-		public libSystem.CDbFieldDefinition f_VersionCode = new libSystem.CDbFieldDefinition("version_code", "VersionCode",   libSystem.CDbFieldDefinition.EType.Text,50, true, "Version Code", new libSystem.CDbFieldFormat(""), "versions_epk.version_code", false );
-		public libSystem.CDbFieldDefinition f_ReleaseDate = new libSystem.CDbFieldDefinition("release_date", "ReleaseDate",   libSystem.CDbFieldDefinition.EType.DateTime,0, true, "Release Date", new libSystem.CDbFieldFormat(""), "versions_epk.release_date", false );
-		public libSystem.CDbFieldDefinition f_DownloadUrl = new libSystem.CDbFieldDefinition("download_url", "DownloadUrl",   libSystem.CDbFieldDefinition.EType.Text,1024, true, "Download Url", new libSystem.CDbFieldFormat(""), "versions_epk.download_url", false );
+		public libSystem.CDbFieldDefinition f_VersionId = new libSystem.CDbFieldDefinition("version_id", "VersionId",   libSystem.CDbFieldDefinition.EType.e_Int,0, false, "Version Id", new libSystem.CDbFieldFormat(""), "versions_epk.version_id", true );
+		public libSystem.CDbFieldDefinition f_VersionCode = new libSystem.CDbFieldDefinition("version_code", "VersionCode",   libSystem.CDbFieldDefinition.EType.e_VarChar,50, true, "Version Code", new libSystem.CDbFieldFormat(""), "versions_epk.version_code", false );
+		public libSystem.CDbFieldDefinition f_ReleaseDate = new libSystem.CDbFieldDefinition("release_date", "ReleaseDate",   libSystem.CDbFieldDefinition.EType.e_DateTime,0, true, "Release Date", new libSystem.CDbFieldFormat(""), "versions_epk.release_date", false );
+		public libSystem.CDbFieldDefinition f_DownloadUrl = new libSystem.CDbFieldDefinition("download_url", "DownloadUrl",   libSystem.CDbFieldDefinition.EType.e_VarChar,1024, true, "Download Url", new libSystem.CDbFieldFormat(""), "versions_epk.download_url", false );
 		/// <summary>
 		/// Comments is the only column declared with a length of -1. All other Text columns give a
 		/// positive size.
 		/// </summary>
-		public libSystem.CDbFieldDefinition f_Comments = new libSystem.CDbFieldDefinition("comments", "Comments",   libSystem.CDbFieldDefinition.EType.Text,-1, true, "Comments", new libSystem.CDbFieldFormat(""), "versions_epk.comments", false );
-		public libSystem.CDbFieldDefinition f_Published = new libSystem.CDbFieldDefinition("published", "Published",   libSystem.CDbFieldDefinition.EType.Boolean,0, true, "Published", new libSystem.CDbFieldFormat(""), "versions_epk.published", false );
-		public libSystem.CDbFieldDefinition f_AutoUpdate = new libSystem.CDbFieldDefinition("auto_update", "AutoUpdate",   libSystem.CDbFieldDefinition.EType.Boolean,0, true, "Auto Update", new libSystem.CDbFieldFormat(""), "versions_epk.auto_update", false );
+		public libSystem.CDbFieldDefinition f_Comments = new libSystem.CDbFieldDefinition("comments", "Comments",   libSystem.CDbFieldDefinition.EType.e_VarChar,-1, true, "Comments", new libSystem.CDbFieldFormat(""), "versions_epk.comments", false );
+		public libSystem.CDbFieldDefinition f_Published = new libSystem.CDbFieldDefinition("published", "Published",   libSystem.CDbFieldDefinition.EType.e_Bit,0, true, "Published", new libSystem.CDbFieldFormat(""), "versions_epk.published", false );
+		public libSystem.CDbFieldDefinition f_AutoUpdate = new libSystem.CDbFieldDefinition("auto_update", "AutoUpdate",   libSystem.CDbFieldDefinition.EType.e_Bit,0, true, "Auto Update", new libSystem.CDbFieldFormat(""), "versions_epk.auto_update", false );
 
 		/// <summary>
 		/// Order here must stay 0 version_id through 6 auto_update to match the VersionsRecord

@@ -35,10 +35,10 @@ public class CDbDef : CDbDefinition
 
 public class Messages : CDbTableDefinition
 {
-    public CDbFieldDefinition f_MsgId = new CDbFieldDefinition("msg_id","MsgId",CDbFieldDefinition.EType.eInt,0 ,false,"Msg Id",new CDbFieldFormat(""),"messages.msg_id" , true);
-    public CDbFieldDefinition f_ReleaseTime = new CDbFieldDefinition("release_time","ReleaseTime",CDbFieldDefinition.EType.eDateTime,0 ,true,"Release Time",new CDbFieldFormat(""),"messages.release_time" , false);
-    public CDbFieldDefinition f_Message = new CDbFieldDefinition("message","Message",CDbFieldDefinition.EType.eString,-1 ,true,"Message",new CDbFieldFormat(""),"messages.message" , false);
-    public CDbFieldDefinition f_Link = new CDbFieldDefinition("link","Link",CDbFieldDefinition.EType.eString,1024 ,true,"Link",new CDbFieldFormat(""),"messages.link" , false);
+    public CDbFieldDefinition f_MsgId = new CDbFieldDefinition("msg_id","MsgId",CDbFieldDefinition.EType.e_Int,0 ,false,"Msg Id",new CDbFieldFormat(""),"messages.msg_id" , true);
+    public CDbFieldDefinition f_ReleaseTime = new CDbFieldDefinition("release_time","ReleaseTime",CDbFieldDefinition.EType.e_DateTime,0 ,true,"Release Time",new CDbFieldFormat(""),"messages.release_time" , false);
+    public CDbFieldDefinition f_Message = new CDbFieldDefinition("message","Message",CDbFieldDefinition.EType.e_VarChar,-1 ,true,"Message",new CDbFieldFormat(""),"messages.message" , false);
+    public CDbFieldDefinition f_Link = new CDbFieldDefinition("link","Link",CDbFieldDefinition.EType.e_VarChar,1024 ,true,"Link",new CDbFieldFormat(""),"messages.link" , false);
 
 
     public Messages() : base("messages")
@@ -60,13 +60,13 @@ public class Messages : CDbTableDefinition
 
 public class Versions : CDbTableDefinition
 {
-    public CDbFieldDefinition f_VersionId = new CDbFieldDefinition("version_id","VersionId",CDbFieldDefinition.EType.eInt,0 ,false,"Version Id",new CDbFieldFormat(""),"versions.version_id" , true);
-    public CDbFieldDefinition f_VersionCode = new CDbFieldDefinition("version_code","VersionCode",CDbFieldDefinition.EType.eString,50 ,true,"Version Code",new CDbFieldFormat(""),"versions.version_code" , false);
-    public CDbFieldDefinition f_ReleaseDate = new CDbFieldDefinition("release_date","ReleaseDate",CDbFieldDefinition.EType.eDateTime,0 ,true,"Release Date",new CDbFieldFormat(""),"versions.release_date" , false);
-    public CDbFieldDefinition f_DownloadUrl = new CDbFieldDefinition("download_url","DownloadUrl",CDbFieldDefinition.EType.eString,1024 ,true,"Download Url",new CDbFieldFormat(""),"versions.download_url" , false);
-    public CDbFieldDefinition f_Comments = new CDbFieldDefinition("comments","Comments",CDbFieldDefinition.EType.eString,-1 ,true,"Comments",new CDbFieldFormat(""),"versions.comments" , false);
-    public CDbFieldDefinition f_Published = new CDbFieldDefinition("published","Published",CDbFieldDefinition.EType.eBool,0 ,true,"Published",new CDbFieldFormat(""),"versions.published" , false);
-    public CDbFieldDefinition f_AutoUpdate = new CDbFieldDefinition("auto_update","AutoUpdate",CDbFieldDefinition.EType.eBool,0 ,true,"Auto Update",new CDbFieldFormat(""),"versions.auto_update" , false);
+    public CDbFieldDefinition f_VersionId = new CDbFieldDefinition("version_id","VersionId",CDbFieldDefinition.EType.e_Int,0 ,false,"Version Id",new CDbFieldFormat(""),"versions.version_id" , true);
+    public CDbFieldDefinition f_VersionCode = new CDbFieldDefinition("version_code","VersionCode",CDbFieldDefinition.EType.e_VarChar,50 ,true,"Version Code",new CDbFieldFormat(""),"versions.version_code" , false);
+    public CDbFieldDefinition f_ReleaseDate = new CDbFieldDefinition("release_date","ReleaseDate",CDbFieldDefinition.EType.e_DateTime,0 ,true,"Release Date",new CDbFieldFormat(""),"versions.release_date" , false);
+    public CDbFieldDefinition f_DownloadUrl = new CDbFieldDefinition("download_url","DownloadUrl",CDbFieldDefinition.EType.e_VarChar,1024 ,true,"Download Url",new CDbFieldFormat(""),"versions.download_url" , false);
+    public CDbFieldDefinition f_Comments = new CDbFieldDefinition("comments","Comments",CDbFieldDefinition.EType.e_VarChar,-1 ,true,"Comments",new CDbFieldFormat(""),"versions.comments" , false);
+    public CDbFieldDefinition f_Published = new CDbFieldDefinition("published","Published",CDbFieldDefinition.EType.e_Bit,0 ,true,"Published",new CDbFieldFormat(""),"versions.published" , false);
+    public CDbFieldDefinition f_AutoUpdate = new CDbFieldDefinition("auto_update","AutoUpdate",CDbFieldDefinition.EType.e_Bit,0 ,true,"Auto Update",new CDbFieldFormat(""),"versions.auto_update" , false);
 
 
     public Versions() : base("versions")

@@ -1,3 +1,4 @@
+using libSystem.Utils.Keywords;
 namespace libSystem.Utils.Keywords2 
 {
     public class CKeyword

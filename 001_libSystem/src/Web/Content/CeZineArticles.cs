@@ -7,7 +7,7 @@ namespace libSystem.Web.Content
     {
         public int iGetArticleList(string a_sKeyword)
         {
-            string a_sHtml = csHttp.GetDocumentFromUrl("http://www.ezinearticles.com/?sopt=body&Search=Search&act=dosearch&stxt=" + CUrlEncoding.sEncode(a_sKeyword));
+            string a_sHtml = csHttp.GetDocumentFromUrl("http://www.ezinearticles.com/?sopt=body&Search=Search&act=dosearch&stxt=" + csConvert.sStringToUrl(a_sKeyword));
 
 
             if (a_sHtml == null)

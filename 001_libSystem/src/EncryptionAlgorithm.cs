@@ -1,0 +1,7 @@
+namespace libSystem
+{
+	public enum EncryptionAlgorithm
+	{
+		Rijndael
+	}
+}

@@ -1,0 +1,8 @@
+using System.Collections.Specialized;
+
+namespace PHP
+{
+	public class OrderedMap : OrderedDictionary
+	{
+	}
+}

@@ -1,0 +1,28 @@
+// Stand-in for the browser's element collection.
+using System.Collections;
+using System.Collections.Generic;
+using HtmlAgilityPack;
+
+namespace mshtml
+{
+	public class HTMLElementCollectionClass : IHTMLElementCollection
+	{
+		private List<IHTMLElement> m_oElements = new List<IHTMLElement>();
+
+		public HTMLElementCollectionClass(IEnumerable<HtmlNode> a_oNodes)
+		{
+			foreach (HtmlNode oNode in a_oNodes)
+				m_oElements.Add(new HTMLElementClass(oNode));
+		}
+
+		public int length
+		{
+			get { return m_oElements.Count; }
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return m_oElements.GetEnumerator();
+		}
+	}
+}
