@@ -102,6 +102,7 @@ namespace libSystem
             catch (Exception oEx)
             {
                 CExceptionsDrain.OnException(oEx);
+                SemaphoreRelease();
             }
         }
         #endregion

@@ -81,7 +81,7 @@ namespace libSystem
 			{
 				if(i == 0 && s.Length>1 && s[0]=='-')
 					continue;
-				if((s[i]<'0'||s[i]>'9') && s[i]!='.' && s[i]!=',' && s[0]!='+')
+				if((s[i]<'0'||s[i]>'9') && s[i]!='.' && s[i]!=',' && s[i]!='+')
 				{
 					num = false;
 					break;

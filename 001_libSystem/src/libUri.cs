@@ -19,7 +19,7 @@ namespace libSystem
 				else
 				{
 					int dot_inx = a_sUri.IndexOf('.');
-					if (dot_inx < int_colon_inx)
+					if (dot_inx >= 0 && dot_inx < int_colon_inx)
 					{
 						a_sUri = "http://" + a_sUri;
 					}

@@ -590,12 +590,12 @@ using System.Security.Cryptography.X509Certificates;
           }
           if (this.BandObjectSite != null)
           {
-            Marshal.ReleaseComObject(this.BandObjectSite);
+            MarshalEx.ReleaseComObject(this.BandObjectSite);
             this.BandObjectSite = null;
           }
           if (this.ieObj != null)
           {
-            Marshal.ReleaseComObject(this.ieObj);
+            MarshalEx.ReleaseComObject(this.ieObj);
             this.ieObj = null;
           }
         }

@@ -121,7 +121,7 @@ namespace ObroVik.IE {
                         this.m_Cookies[cookie].Unadvise(cookie);
                         // The connection point's runtime wrapper is released once its subscription
                         // is gone.
-                        Marshal.ReleaseComObject(this.m_Cookies[cookie]);
+                        MarshalEx.ReleaseComObject(this.m_Cookies[cookie]);
                     }
                 }
                 catch

@@ -255,9 +255,9 @@ namespace ObroVik.IE
 		public event ADXIEConnect_EventHandler OnConnect
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { dh += value; }
+			add { onConnect += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { dh -= value; }
+			remove { onConnect -= value; }
 		}
 		
 		[
@@ -268,9 +268,9 @@ namespace ObroVik.IE
 		public event EventHandler OnDisconnect
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { di += value; }
+			add { onDisconnect += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { di -= value; }
+			remove { onDisconnect -= value; }
 		}
 
 		[
@@ -282,9 +282,9 @@ namespace ObroVik.IE
 		public event ADXIESendMessage_EventHandler OnSendMessage
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { dj += value; }
+			add { onSendMessage += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { dj -= value; }
+			remove { onSendMessage -= value; }
 		}
 
 		[
@@ -296,9 +296,9 @@ namespace ObroVik.IE
 		public event ADXIEError_EventHandler OnError
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { dk += value; }
+			add { onError += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { dk -= value; }
+			remove { onError -= value; }
 		}
 
 		[
@@ -309,9 +309,9 @@ namespace ObroVik.IE
 		public event ADXIETabChanging_EventHandler OnTabChanging
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { dl += value; }
+			add { onTabChanging += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { dl -= value; }
+			remove { onTabChanging -= value; }
 		}
 
 		[
@@ -322,9 +322,9 @@ namespace ObroVik.IE
 		public event ADXIETabChanged_EventHandler OnTabChanged
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { dm += value; }
+			add { onTabChanged += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { dm -= value; }
+			remove { onTabChanged -= value; }
 		}
 		
 		[
@@ -335,9 +335,9 @@ namespace ObroVik.IE
 		public event EventHandler OnTabMoved
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { dn += value; }
+			add { extraHandler1 += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { dn -= value; }
+			remove { extraHandler1 -= value; }
 		}
 
 		[
@@ -348,9 +348,9 @@ namespace ObroVik.IE
 		public event EventHandler OnTabActivated
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { dp += value; }
+			add { extraHandler2 += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { dp -= value; }
+			remove { extraHandler2 -= value; }
 		}
 
 		[
@@ -361,9 +361,9 @@ namespace ObroVik.IE
 		public event EventHandler OnTabCreated
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { dq += value; }
+			add { extraHandler3 += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { dq -= value; }
+			remove { extraHandler3 -= value; }
 		}
 
 

@@ -73,11 +73,11 @@ namespace ObroVik.IE
                 // DoResetTabChangeRequest frees a non-zero pointer it receives with a result of 1
                 // or -1.
                 IntPtr lpszStr = Marshal.StringToHGlobalUni(title);
-                if (this.dl != null)
+                if (this.onTabChanging != null)
                 {
                     try
                     {
-                        this.dl(this);
+                        this.onTabChanging(this);
                     }
                     catch (Exception e)
                     {
@@ -127,13 +127,13 @@ namespace ObroVik.IE
                             this.htmlDocObj.GetType().InvokeMember("title", BindingFlags.SetProperty, null, this.htmlDocObj, new Object[]{ toTitle });
                         }
                         catch { }
-                        if (this.dm != null)
+                        if (this.onTabChanged != null)
                         {
                             try
                             {
                                 // Only a result of 1 is reported to the handler as true; -1 is
                                 // reported as false.
-                                this.dm(this, retVal == 1 ? true : false);
+                                this.onTabChanged(this, retVal == 1 ? true : false);
                             }
                             catch (Exception e)
                             {
@@ -221,11 +221,11 @@ namespace ObroVik.IE
         {
             if (this.nativeWindow != null)
             {
-                if (this.dl != null)
+                if (this.onTabChanging != null)
                 {
                     try
                     {
-                        this.dl(this);
+                        this.onTabChanging(this);
                     }
                     catch (Exception e)
                     {
@@ -234,11 +234,11 @@ namespace ObroVik.IE
                 }
                 Marshal.WriteInt32((IntPtr)(lpSubClassID.ToInt32() + 4), this.nativeWindow.Handle.ToInt32());
                 Win32.SendMessage(this.hwndDirectUI, 11787u, 0, lpSubClassID.ToInt32());
-                if (this.dm != null)
+                if (this.onTabChanged != null)
                 {
                     try
                     {
-                        this.dm(this, true);
+                        this.onTabChanged(this, true);
                     }
                     catch (Exception e)
                     {
@@ -260,11 +260,11 @@ namespace ObroVik.IE
         }
         internal void DoTabLast()
         {
-            if (this.dl != null)
+            if (this.onTabChanging != null)
             {
                 try
                 {
-                    this.dl(this);
+                    this.onTabChanging(this);
                 }
                 catch (Exception e)
                 {
@@ -274,11 +274,11 @@ namespace ObroVik.IE
             // Unlike DoTabFirst, this method does not check nativeWindow and does not refresh the
             // handle in the subclass block, so it uses whatever handle was written there last.
             Win32.SendMessage(hwndDirectUI, 11788u, 0, lpSubClassID.ToInt32());
-            if (this.dm != null)
+            if (this.onTabChanged != null)
             {
                 try
                 {
-                    this.dm(this, true);
+                    this.onTabChanged(this, true);
                 }
                 catch (Exception e)
                 {
@@ -553,7 +553,7 @@ namespace ObroVik.IE
                                 {
                                     IOleWindow oleWindow = temp as IOleWindow;
                                     oleWindow.GetWindow(out this.hwndTabWindow);
-                                    Marshal.ReleaseComObject(temp);
+                                    MarshalEx.ReleaseComObject(temp);
                                 }
                                 this.connected = true;
                                 // Only one module is kept per thread. A newer instance takes over
@@ -686,11 +686,11 @@ namespace ObroVik.IE
                                         this.lpSubClassID = mtWindow.lpSubClassID;
                                     }
                                 }
-                                if (this.dh != null)
+                                if (this.onConnect != null)
                                 {
                                     try
                                     {
-                                        this.dh(this, this.currentThread);
+                                        this.onConnect(this, this.currentThread);
                                     }
                                     catch (Exception e)
                                     {
@@ -749,11 +749,11 @@ namespace ObroVik.IE
                 {
                     // A null site means the module is being disconnected. The handler is raised
                     // before the COM references are released, so it can still use them.
-                    if (this.di != null)
+                    if (this.onDisconnect != null)
                     {
                         try
                         {
-                            this.di(this, EventArgs.Empty);
+                            this.onDisconnect(this, EventArgs.Empty);
                         }
                         catch (Exception e)
                         {
@@ -762,12 +762,12 @@ namespace ObroVik.IE
                     }
                     if (this.BandObjectSite != null)
                     {
-                        Marshal.ReleaseComObject(this.BandObjectSite);
+                        MarshalEx.ReleaseComObject(this.BandObjectSite);
                         this.BandObjectSite = null;
                     }
                     if (this.ieObj != null)
                     {
-                        Marshal.ReleaseComObject(this.ieObj);
+                        MarshalEx.ReleaseComObject(this.ieObj);
                         this.ieObj = null;
                     }
                 }
@@ -807,11 +807,11 @@ namespace ObroVik.IE
         }
         internal void DoTabMoved()
         {
-            if (this.dn != null)
+            if (this.extraHandler1 != null)
             {
                 try
                 {
-                    this.dn(this, EventArgs.Empty);
+                    this.extraHandler1(this, EventArgs.Empty);
                 }
                 catch (Exception e)
                 {
@@ -821,11 +821,11 @@ namespace ObroVik.IE
         }
         internal void DoTabActivated()
         {
-            if (this.dp != null)
+            if (this.extraHandler2 != null)
             {
                 try
                 {
-                    this.dp(this, EventArgs.Empty);
+                    this.extraHandler2(this, EventArgs.Empty);
                 }
                 catch (Exception e)
                 {
@@ -835,11 +835,11 @@ namespace ObroVik.IE
         }
         internal void DoTabCreated()
         {
-            if (this.dq != null)
+            if (this.extraHandler3 != null)
             {
                 try
                 {
-                    this.dq(this, EventArgs.Empty);
+                    this.extraHandler3(this, EventArgs.Empty);
                 }
                 catch (Exception e)
                 {
@@ -904,9 +904,9 @@ namespace ObroVik.IE
         internal void DoError(object sender, Exception e)
         {
             ADXIEErrorEventArgs oEventArgs = new ADXIEErrorEventArgs(e);
-            if (this.dk != null)
+            if (this.onError != null)
             {
-                this.dk(oEventArgs);
+                this.onError(oEventArgs);
             }
             // The error dialog appears only when no handler set Handled. The wording depends on
             // whether the exception came from the extension's own code, wrapped as

@@ -134,12 +134,12 @@ namespace ObroVik.IE
 
         internal virtual void DoOnSendMessage(Message msg)
         {
-            if (eventOnSendMessage == null)
+            if (onSendMessage == null)
                 return;
             try
             {
                 ADXIESendMessageEventArgs ea = new ADXIESendMessageEventArgs(msg.Msg, msg.WParam, msg.LParam);
-                eventOnSendMessage(ea);
+                onSendMessage(ea);
             }
             catch (Exception ex)
             {
@@ -377,11 +377,11 @@ namespace ObroVik.IE
 		}
 		internal void DoOnQuit()
 		{
-			if (eventOnQuit != null)
+			if (onQuit != null)
 			{
 				try
 				{
-					eventOnQuit();
+					onQuit();
 				}
 				catch (Exception ex)
 				{
@@ -755,7 +755,7 @@ namespace ObroVik.IE
 						i++;
 					} while (i < len);
 				}
-				Marshal.ReleaseComObject(this.m_ConnectionPoint);
+				MarshalEx.ReleaseComObject(this.m_ConnectionPoint);
 			}
 		}
 
@@ -808,7 +808,7 @@ namespace ObroVik.IE
 								// which add is ignored.
 								if (len > 1)
 									break;
-								Marshal.ReleaseComObject(this.m_ConnectionPoint);
+								MarshalEx.ReleaseComObject(this.m_ConnectionPoint);
 								this.m_ConnectionPoint = null;
 								this.m_aEventSinkHelpers = null;
 								break;
@@ -859,7 +859,7 @@ namespace ObroVik.IE
 								this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 								if (len > 1)
 									break;
-								Marshal.ReleaseComObject(this.m_ConnectionPoint);
+								MarshalEx.ReleaseComObject(this.m_ConnectionPoint);
 								this.m_ConnectionPoint = null;
 								this.m_aEventSinkHelpers = null;
 								break;
@@ -910,7 +910,7 @@ namespace ObroVik.IE
 								this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 								if (len > 1)
 									break;
-								Marshal.ReleaseComObject(this.m_ConnectionPoint);
+								MarshalEx.ReleaseComObject(this.m_ConnectionPoint);
 								this.m_ConnectionPoint = null;
 								this.m_aEventSinkHelpers = null;
 								break;
@@ -961,7 +961,7 @@ namespace ObroVik.IE
 								this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 								if (len > 1)
 									break;
-								Marshal.ReleaseComObject(this.m_ConnectionPoint);
+								MarshalEx.ReleaseComObject(this.m_ConnectionPoint);
 								this.m_ConnectionPoint = null;
 								this.m_aEventSinkHelpers = null;
 								break;
@@ -1012,7 +1012,7 @@ namespace ObroVik.IE
 								this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 								if (len > 1)
 									break;
-								Marshal.ReleaseComObject(this.m_ConnectionPoint);
+								MarshalEx.ReleaseComObject(this.m_ConnectionPoint);
 								this.m_ConnectionPoint = null;
 								this.m_aEventSinkHelpers = null;
 								break;
@@ -1063,7 +1063,7 @@ namespace ObroVik.IE
 								this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 								if (len > 1)
 									break;
-								Marshal.ReleaseComObject(this.m_ConnectionPoint);
+								MarshalEx.ReleaseComObject(this.m_ConnectionPoint);
 								this.m_ConnectionPoint = null;
 								this.m_aEventSinkHelpers = null;
 								break;
@@ -1114,7 +1114,7 @@ namespace ObroVik.IE
 								this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 								if (len > 1)
 									break;
-								Marshal.ReleaseComObject(this.m_ConnectionPoint);
+								MarshalEx.ReleaseComObject(this.m_ConnectionPoint);
 								this.m_ConnectionPoint = null;
 								this.m_aEventSinkHelpers = null;
 								break;

@@ -83,7 +83,7 @@ namespace ObroVik.IE
                              // This drops the runtime wrapper's reference to the connection point
                              // now rather than at garbage collection. The field is then nulled so
                              // nothing here calls into the released wrapper.
-                             Marshal.ReleaseComObject(m_ConnectionPoint);
+                             MarshalEx.ReleaseComObject(m_ConnectionPoint);
                              m_ConnectionPoint = null;
                              // With the list null, every add and remove accessor in this region
                              // skips its body until the list is assigned again.
@@ -145,7 +145,7 @@ namespace ObroVik.IE
                           m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                           if (cnt == 1)
                           {
-                             Marshal.ReleaseComObject(m_ConnectionPoint);
+                             MarshalEx.ReleaseComObject(m_ConnectionPoint);
                              m_ConnectionPoint = null;
                              m_aEventSinkHelpers = null;
                           }
@@ -199,7 +199,7 @@ namespace ObroVik.IE
                           m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                           if (cnt == 1)
                           {
-                             Marshal.ReleaseComObject(m_ConnectionPoint);
+                             MarshalEx.ReleaseComObject(m_ConnectionPoint);
                              m_ConnectionPoint = null;
                              m_aEventSinkHelpers = null;
                           }
@@ -253,7 +253,7 @@ namespace ObroVik.IE
                           m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                           if (cnt == 1)
                           {
-                             Marshal.ReleaseComObject(m_ConnectionPoint);
+                             MarshalEx.ReleaseComObject(m_ConnectionPoint);
                              m_ConnectionPoint = null;
                              m_aEventSinkHelpers = null;
                           }
@@ -309,7 +309,7 @@ namespace ObroVik.IE
                           // released, even though other events may have been handled before.
                           if (cnt == 1)
                           {
-                             Marshal.ReleaseComObject(m_ConnectionPoint);
+                             MarshalEx.ReleaseComObject(m_ConnectionPoint);
                              m_ConnectionPoint = null;
                              m_aEventSinkHelpers = null;
                           }
@@ -363,7 +363,7 @@ namespace ObroVik.IE
                           m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                           if (cnt == 1)
                           {
-                             Marshal.ReleaseComObject(m_ConnectionPoint);
+                             MarshalEx.ReleaseComObject(m_ConnectionPoint);
                              m_ConnectionPoint = null;
                              m_aEventSinkHelpers = null;
                           }
@@ -416,7 +416,7 @@ namespace ObroVik.IE
                           m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                           if (cnt == 1)
                           {
-                             Marshal.ReleaseComObject(m_ConnectionPoint);
+                             MarshalEx.ReleaseComObject(m_ConnectionPoint);
                              m_ConnectionPoint = null;
                              m_aEventSinkHelpers = null;
                           }
@@ -470,7 +470,7 @@ namespace ObroVik.IE
                           m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                           if (cnt == 1)
                           {
-                             Marshal.ReleaseComObject(m_ConnectionPoint);
+                             MarshalEx.ReleaseComObject(m_ConnectionPoint);
                              m_ConnectionPoint = null;
                              m_aEventSinkHelpers = null;
                           }
@@ -524,7 +524,7 @@ namespace ObroVik.IE
                           m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                           if (cnt == 1)
                           {
-                             Marshal.ReleaseComObject(m_ConnectionPoint);
+                             MarshalEx.ReleaseComObject(m_ConnectionPoint);
                              m_ConnectionPoint = null;
                              m_aEventSinkHelpers = null;
                           }
@@ -577,7 +577,7 @@ namespace ObroVik.IE
                           m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                           if (cnt == 1)
                           {
-                             Marshal.ReleaseComObject(m_ConnectionPoint);
+                             MarshalEx.ReleaseComObject(m_ConnectionPoint);
                              m_ConnectionPoint = null;
                              m_aEventSinkHelpers = null;
                           }
@@ -631,7 +631,7 @@ namespace ObroVik.IE
                           m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                           if (cnt == 1)
                           {
-                             Marshal.ReleaseComObject(m_ConnectionPoint);
+                             MarshalEx.ReleaseComObject(m_ConnectionPoint);
                              m_ConnectionPoint = null;
                              m_aEventSinkHelpers = null;
                           }
@@ -685,7 +685,7 @@ namespace ObroVik.IE
                           m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                           if (cnt == 1)
                           {
-                             Marshal.ReleaseComObject(m_ConnectionPoint);
+                             MarshalEx.ReleaseComObject(m_ConnectionPoint);
                              m_ConnectionPoint = null;
                              m_aEventSinkHelpers = null;
                           }
@@ -739,7 +739,7 @@ namespace ObroVik.IE
                           m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                           if (cnt == 1)
                           {
-                             Marshal.ReleaseComObject(m_ConnectionPoint);
+                             MarshalEx.ReleaseComObject(m_ConnectionPoint);
                              m_ConnectionPoint = null;
                              m_aEventSinkHelpers = null;
                           }
@@ -793,7 +793,7 @@ namespace ObroVik.IE
                           m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                           if (cnt == 1)
                           {
-                             Marshal.ReleaseComObject(m_ConnectionPoint);
+                             MarshalEx.ReleaseComObject(m_ConnectionPoint);
                              m_ConnectionPoint = null;
                              m_aEventSinkHelpers = null;
                           }
@@ -847,7 +847,7 @@ namespace ObroVik.IE
                           m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                           if (cnt == 1)
                           {
-                             Marshal.ReleaseComObject(m_ConnectionPoint);
+                             MarshalEx.ReleaseComObject(m_ConnectionPoint);
                              m_ConnectionPoint = null;
                              m_aEventSinkHelpers = null;
                           }
@@ -901,7 +901,7 @@ namespace ObroVik.IE
                           m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                           if (cnt == 1)
                           {
-                             Marshal.ReleaseComObject(m_ConnectionPoint);
+                             MarshalEx.ReleaseComObject(m_ConnectionPoint);
                              m_ConnectionPoint = null;
                              m_aEventSinkHelpers = null;
                           }
@@ -955,7 +955,7 @@ namespace ObroVik.IE
                           m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                           if (cnt == 1)
                           {
-                             Marshal.ReleaseComObject(m_ConnectionPoint);
+                             MarshalEx.ReleaseComObject(m_ConnectionPoint);
                              m_ConnectionPoint = null;
                              m_aEventSinkHelpers = null;
                           }
@@ -1009,7 +1009,7 @@ namespace ObroVik.IE
                           m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                           if (cnt == 1)
                           {
-                             Marshal.ReleaseComObject(m_ConnectionPoint);
+                             MarshalEx.ReleaseComObject(m_ConnectionPoint);
                              m_ConnectionPoint = null;
                              m_aEventSinkHelpers = null;
                           }
@@ -1063,7 +1063,7 @@ namespace ObroVik.IE
                           m_ConnectionPoint.Unadvise(helper.m_dwCookie);
                           if (cnt == 1)
                           {
-                             Marshal.ReleaseComObject(m_ConnectionPoint);
+                             MarshalEx.ReleaseComObject(m_ConnectionPoint);
                              m_ConnectionPoint = null;
                              m_aEventSinkHelpers = null;
                           }

@@ -644,7 +644,7 @@ namespace ObroVik.IE
 					this.tmTicker.Enabled = false;
 					if (!this.Handle.Equals(IntPtr.Zero))
 					{
-						this.DestroyHandle();
+						Win32.DestroyNativeWindow(this);
 					}
 				}
 			}

@@ -73,7 +73,7 @@ namespace ObroVik.IE
                                 {
                                     // Drops this module's reference to the connection point; the
                                     // field is cleared so it is not used again.
-                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    MarshalEx.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                     break;
@@ -128,7 +128,7 @@ namespace ObroVik.IE
                                 m_ConnectionPoint.Unadvise(item.m_dwCookie);
                                 if (num <= 1)
                                 {
-                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    MarshalEx.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                     break;
@@ -182,7 +182,7 @@ namespace ObroVik.IE
                                 m_ConnectionPoint.Unadvise(item.m_dwCookie);
                                 if (num <= 1)
                                 {
-                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    MarshalEx.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                     break;
@@ -237,7 +237,7 @@ namespace ObroVik.IE
                                 m_ConnectionPoint.Unadvise(item.m_dwCookie);
                                 if (num <= 1)
                                 {
-                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    MarshalEx.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                     break;
@@ -292,7 +292,7 @@ namespace ObroVik.IE
                                 m_ConnectionPoint.Unadvise(item.m_dwCookie);
                                 if (num <= 1)
                                 {
-                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    MarshalEx.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                     break;
@@ -347,7 +347,7 @@ namespace ObroVik.IE
                                 m_ConnectionPoint.Unadvise(item.m_dwCookie);
                                 if (num <= 1)
                                 {
-                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    MarshalEx.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                     break;
@@ -402,7 +402,7 @@ namespace ObroVik.IE
                                 m_ConnectionPoint.Unadvise(item.m_dwCookie);
                                 if (num <= 1)
                                 {
-                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    MarshalEx.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                     break;
@@ -457,7 +457,7 @@ namespace ObroVik.IE
                                 m_ConnectionPoint.Unadvise(item.m_dwCookie);
                                 if (num <= 1)
                                 {
-                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    MarshalEx.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                     break;
@@ -512,7 +512,7 @@ namespace ObroVik.IE
                                 m_ConnectionPoint.Unadvise(item.m_dwCookie);
                                 if (num <= 1)
                                 {
-                                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                                    MarshalEx.ReleaseComObject(m_ConnectionPoint);
                                     m_ConnectionPoint = null;
                                     m_aEventSinkHelpers = null;
                                     break;

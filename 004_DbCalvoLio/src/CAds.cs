@@ -165,7 +165,7 @@ public class CAds {
                 sFormattedAdText += "<span style='font-weight:bold;color:blue;'>";
                 bInFirstLine = true;
             }
-            else if (bInFirstLine && sFormattedAdText.Length + oWords[i].Length - "<span style='font-weight:bold;color:blue;'>".Length > a_iLettersInTitle) {
+            else if (bInFirstLine && WebUtility.HtmlDecode(sFormattedAdText).Length + oWords[i].Length - "<span style='font-weight:bold;color:blue;'>".Length > a_iLettersInTitle) {
                 sFormattedAdText += "</span><br /><span style='color:black;text-decoration:none;'>";
                 bInFirstLine      = false;
             }

@@ -1,0 +1,41 @@
+namespace ObroVik.IE
+{
+	public interface ADXIEWebBrowserEvents_Event
+	{
+		event ADXIEBeforeNavigate2EventHandler_Internal BeforeNavigate2;
+		event ADXIEClientToHostWindowEventHandler_Internal ClientToHostWindow;
+		event ADXIECommandStateChangeEventHandler_Internal CommandStateChange;
+		event ADXIEDocumentCompleteEventHandler_Internal DocumentComplete;
+		event ADXIEDownloadBeginEventHandler_Internal DownloadBegin;
+		event ADXIEDownloadCompleteEventHandler_Internal DownloadComplete;
+		event ADXIEFileDownloadEventHandler_Internal FileDownload;
+		event ADXIENavigateComplete2EventHandler_Internal NavigateComplete2;
+		event ADXIENavigateErrorEventHandler_Internal NavigateError;
+		event ADXIENewWindow2EventHandler_Internal NewWindow2;
+		event ADXIENewWindow3EventHandler_Internal NewWindow3;
+		event ADXIEOnFullScreenEventHandler_Internal OnFullScreen;
+		event ADXIEOnMenuBarEventHandler_Internal OnMenuBar;
+		event ADXIEOnQuitEventHandler_Internal OnQuit;
+		event ADXIEOnStatusBarEventHandler_Internal OnStatusBar;
+		event ADXIEOnTheaterModeEventHandler_Internal OnTheaterMode;
+		event ADXIEOnToolBarEventHandler_Internal OnToolBar;
+		event ADXIEOnVisibleEventHandler_Internal OnVisible;
+		event ADXIEPrintTemplateInstantiationEventHandler_Internal PrintTemplateInstantiation;
+		event ADXIEPrintTemplateTeardownEventHandler_Internal PrintTemplateTeardown;
+		event ADXIEPrivacyImpactedStateChangeEventHandler_Internal PrivacyImpactedStateChange;
+		event ADXIEProgressChangeEventHandler_Internal ProgressChange;
+		event ADXIEPropertyChangeEventHandler_Internal PropertyChange;
+		event ADXIESetSecureLockIconEventHandler_Internal SetSecureLockIcon;
+		event ADXIEStatusTextChangeEventHandler_Internal StatusTextChange;
+		event ADXIETitleChangeEventHandler_Internal TitleChange;
+		event ADXIEUpdatePageStatusEventHandler_Internal UpdatePageStatus;
+		event ADXIEWindowClosingEventHandler_Internal WindowClosing;
+		event ADXIEWindowSetHeightEventHandler_Internal WindowSetHeight;
+		event ADXIEWindowSetLeftEventHandler_Internal WindowSetLeft;
+		event ADXIEWindowSetResizableEventHandler_Internal WindowSetResizable;
+		event ADXIEWindowSetTopEventHandler_Internal WindowSetTop;
+		event ADXIEWindowSetWidthEventHandler_Internal WindowSetWidth;
+		event ADXIESetPhishingFilterStatusEventHandler_Internal SetPhishingFilterStatus;
+		event ADXIEWindowStateChangedEventHandler_Internal WindowStateChanged;
+	}
+}

@@ -1,0 +1,8 @@
+using System.Windows.Forms.Design;
+
+namespace ObroVik.IE
+{
+	public class IEBarDesigner : DocumentDesigner
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using System.ComponentModel;
+
+namespace ObroVik.IE
+{
+	public class OBDELIXCancelEventArgs : CancelEventArgs
+	{
+	}
+}
