@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using libTalneBex;
 using libSystem;
 using mshtml;
 

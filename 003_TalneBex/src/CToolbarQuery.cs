@@ -16,8 +16,6 @@ namespace TalneBex
 	public delegate void callbackAlexaData(CAlexaPlugin a_oAlexaData);
 	public delegate void callbackAdWordsBidsPlugin(CAdWordsBidsPlugin a_fnCallback);
 	public delegate void callbackNewsData(CNewsPlugin a_oNewsData);
-	delegate void deledateUpdateAlexaData(CAlexaPlugin a_oAlexaData);
-	delegate void deledateUpdateAlexaGraph(Image a_oAlexaGraph);
 
 	/// <summary>
 	/// Each value is a distinct power of two, so flags can be combined with bitwise OR into one

@@ -127,7 +127,7 @@ namespace TalneBex
                         case QUERY_FLAGS.TOOLBAR_VERSION_ID:
                             m_iToolbarVersionId = csConvert.ToInt32(a_oaFlags[i].sValue);
                             break;
-                        case QUERY_FLAGS.EPKEYWORDS_VERSION_ID:
+                        case QUERY_FLAGS.FENDELIN_VERSION_ID:
                             m_iVersionEpkId = csConvert.ToInt32(a_oaFlags[i].sValue);
                             break;
                     }

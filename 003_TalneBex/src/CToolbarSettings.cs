@@ -1,4 +1,3 @@
-using libTalneBex;
 using libSystem;
 
 namespace TalneBex

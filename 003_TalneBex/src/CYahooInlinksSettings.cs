@@ -1,4 +1,3 @@
-using libTalneBex;
 
 namespace TalneBex
 {

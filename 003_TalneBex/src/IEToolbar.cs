@@ -7,7 +7,6 @@ using mshtml;
 
 using ObroVik.IE;
 
-using libString;
 using libSystem;
 using System.Web;
 

@@ -17,5 +17,22 @@ namespace mshtml
 			// As the browser does for the attributes that stand for properties, an absent one reads empty.
 			return m_oNode.GetAttributeValue(strAttributeName, string.Empty);
 		}
+
+		public string tagName
+		{
+			// The browser reports tag names in upper case.
+			get { return m_oNode.Name.ToUpperInvariant(); }
+		}
+
+		public string className
+		{
+			get { return m_oNode.GetAttributeValue("class", string.Empty); }
+		}
+
+		public string innerHTML
+		{
+			get { return m_oNode.InnerHtml; }
+			set { m_oNode.InnerHtml = value; }
+		}
 	}
 }

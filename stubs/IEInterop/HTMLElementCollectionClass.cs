@@ -20,7 +20,16 @@ namespace mshtml
 			get { return m_oElements.Count; }
 		}
 
-		public IEnumerator GetEnumerator()
+		public object item(object name, object index)
+		{
+			// A number picks the element at that position; anything else, or a position past the
+			// end, finds nothing.
+			if (name is int && (int)name >= 0 && (int)name < m_oElements.Count)
+				return m_oElements[(int)name];
+			return null;
+		}
+
+				public IEnumerator GetEnumerator()
 		{
 			return m_oElements.GetEnumerator();
 		}

@@ -12,6 +12,9 @@ namespace mshtml
 	public interface IHTMLDocument2 : IHTMLDocument
 	{
 		void write(params object[] psarray);
+		IHTMLElementCollection all { get; }
+		IHTMLLocation location { get; }
+		IHTMLSelectionObject selection { get; }
 	}
 
 	public interface IHTMLDocument3
@@ -20,13 +23,55 @@ namespace mshtml
 		IHTMLElementCollection getElementsByTagName(string v);
 	}
 
+	public interface DispHTMLDocument : IHTMLDocument2, IHTMLDocument3
+	{
+	}
+
+	public interface HTMLDocument : DispHTMLDocument
+	{
+	}
+
+	public interface IHTMLLocation
+	{
+		string href { get; }
+	}
+
+	public interface IHTMLSelectionObject
+	{
+		object createRange();
+	}
+
+	public interface IHTMLTxtRange
+	{
+		string text { get; }
+		string htmlText { get; }
+	}
+
 	public interface IHTMLElement
 	{
 		object getAttribute(string strAttributeName, int lFlags);
+		string tagName { get; }
+		string className { get; }
+		string innerHTML { get; set; }
+	}
+
+	public interface IHTMLElement2
+	{
+		IHTMLElementCollection getElementsByTagName(string v);
+	}
+
+	public interface IHTMLAnchorElement
+	{
+		string href { get; }
+	}
+
+	public interface HTMLDivElement : IHTMLElement
+	{
 	}
 
 	public interface IHTMLElementCollection : IEnumerable
 	{
 		int length { get; }
+		object item(object name, object index);
 	}
 }

@@ -71,5 +71,26 @@ namespace QualaNex
             return sb.ToString();
         }
 
+        public int iOrder
+        {
+            get { return m_iOrder; }
+        }
+
+        protected void SetOrder(int a_iOrder)
+        {
+            m_iOrder = a_iOrder;
+        }
+
+        protected void SetKeyword(string a_sKeyword)
+        {
+            m_sKeyword = a_sKeyword;
+        }
+
+        protected void SetSearches(int a_iSearches)
+        {
+            m_iSearches = a_iSearches;
+        }
+
+        private int m_iOrder = 0;
     }
 }
