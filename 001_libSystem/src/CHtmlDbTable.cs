@@ -76,7 +76,7 @@ namespace libSystem
 					oBuilder.Append( "," );
 				}
 
-				oBuilder.Append( nIndex.ToString() );
+				oBuilder.Append( ( m_nFirstDBColumn + nIndex ).ToString() );
 			}
 
 			base.ShowOnly( oBuilder.ToString() );

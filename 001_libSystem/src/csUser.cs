@@ -110,7 +110,7 @@ namespace libSystem
 		public void DataBind(csDatabase db, string username)
 		{
 			SqlDataReader dbr = db.DataReader("SELECT * FROM " + csDBF.F_OWNER + ".[" + csDBF.F_TABLE +"]  WITH (NOLOCK)  " + 
-				" WHERE [" + csDBF.F_Username + "]='" + username.Replace("'", "''") +"' ");
+				" WHERE [" + csDBF.F_Username + "]='" + csConvert.StringToDatabase(username) +"' ");
 			if (dbr.Read())
 				DataPopulate(dbr);
 			else 
@@ -119,7 +119,7 @@ namespace libSystem
 		public void DataBindByEmail(csDatabase db, string email)
 		{
 			SqlDataReader dbr = db.DataReader("SELECT * FROM " + csDBF.F_OWNER + ".[" + csDBF.F_TABLE +"]  WITH (NOLOCK)  " + 
-				" WHERE [" + csDBF.F_Email + "]='" + email.Replace("'", "''") +"' ");
+				" WHERE [" + csDBF.F_Email + "]='" + csConvert.StringToDatabase(email) +"' ");
 			if (dbr.Read())
 				DataPopulate(dbr);
 			else 
@@ -128,7 +128,7 @@ namespace libSystem
 		public void DataBindByEmail(csDatabase db, string email, int parent_user_id)
 		{
 			SqlDataReader dbr = db.DataReader("SELECT * FROM " + csDBF.F_OWNER + ".[" + csDBF.F_TABLE +"]  WITH (NOLOCK)  " + 
-				" WHERE [" + csDBF.F_Email + "]='" + email.Replace("'", "''") +"'  AND [" + csDBF.F_ParentUserId + "]=" + parent_user_id.ToString() +"");
+				" WHERE [" + csDBF.F_Email + "]='" + csConvert.StringToDatabase(email) +"'  AND [" + csDBF.F_ParentUserId + "]=" + parent_user_id.ToString() +"");
 			if (dbr.Read())
 				DataPopulate(dbr);
 			else 

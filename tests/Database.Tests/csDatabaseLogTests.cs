@@ -1,0 +1,42 @@
+using System;
+using System.Data.SqlClient;
+using libSystem;
+using Xunit;
+
+namespace Database.Tests
+{
+	[Collection("database")]
+	public class csDatabaseLogTests : IDisposable
+	{
+		private csDatabase m_oDb = null;
+
+		public csDatabaseLogTests(CDbServerFixture a_oServer)
+		{
+			m_oDb = a_oServer.oConnect("_admin_connections");
+			// the row that the service's setup would insert
+			m_oDb.Command("INSERT INTO [_admin_connections] ([connect], [disconnect]) VALUES (0, 0)");
+		}
+
+		public void Dispose()
+		{
+			m_oDb.Disconnect();
+		}
+
+		[Fact]
+		public void ConnectionsAndDisconnectionsAreCounted()
+		{
+			csDatabaseLog oLog = new csDatabaseLog();
+			oLog.Connect();
+			Assert.True(oLog.IsConnected);
+			oLog.LogConnect();
+			oLog.LogConnect();
+			oLog.LogDisconnect();
+			oLog.Disconnect();
+
+			SqlDataReader oReader = m_oDb.DataReader("SELECT [connect], [disconnect] FROM [_admin_connections]");
+			Assert.True(oReader.Read());
+			Assert.Equal(2, oReader.GetInt32(0));
+			Assert.Equal(1, oReader.GetInt32(1));
+		}
+	}
+}
