@@ -62,7 +62,7 @@ namespace libSystem
 			// replace spaces with '+'
 			sRSpecial			= sRSpecial.Replace(" ","+");
 			sRSpecial			= sRSpecial.Replace("\"","%22");
-			string sGoogleSearchWebPhraseRequest = @"http://www.google.com/search?hl=en&gl=us&q=" + a_sPhrase;
+			string sGoogleSearchWebPhraseRequest = @"http://www.google.com/search?hl=en&gl=us&q=" + sRSpecial;
 			return sGoogleSearchWebPhraseRequest;
 		}
 

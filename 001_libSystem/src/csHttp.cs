@@ -242,7 +242,7 @@ namespace libSystem
             HttpWebRequest oRequest = oCreateHttpWebRequest(a_sUrl);
 
             for (int i = 0; i < a_oaHeaders.Count; i++)
-                oRequest.Headers.Add(a_oaHeaders[i]);
+                oRequest.Headers.Add(a_oaHeaders.GetKey(i), a_oaHeaders[i]);
 
             return sGetResponse(oRequest);
         }

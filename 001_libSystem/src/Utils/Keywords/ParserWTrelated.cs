@@ -229,6 +229,7 @@ namespace libSystem.Utils.Keywords
 				if(objStreamReader!=null)
 				{
 					content=objStreamReader.ReadToEnd();
+					objStreamReader.Close();
 				}
 			}
 			catch(Exception ex)

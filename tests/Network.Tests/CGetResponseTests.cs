@@ -1,0 +1,29 @@
+using System.Collections.Specialized;
+using libSystem.Web.GetResponse;
+using Xunit;
+
+namespace Network.Tests
+{
+	/// <summary>CGetResponse's subscription to a GetResponse campaign.</summary>
+	[Collection( "Web" )]
+	public class CGetResponseTests
+	{
+		private CWebFixture m_oFixture = null;
+
+		public CGetResponseTests( CWebFixture a_oFixture ) { m_oFixture = a_oFixture; }
+
+		[Fact]
+		public void bSubscribe_SendsTheSubscription()
+		{
+			bool bDone = CGetResponse.bSubscribe( "widget-news", "Dana", "dana@blue-widgets.example", 7, "127.0.0.1" );
+
+			Assert.True( bDone );
+			NameValueCollection oSubscription = m_oFixture.oWeb.oData.oaSubscriptions.Find( delegate( NameValueCollection o ) { return o["email"] == "dana@blue-widgets.example"; } );
+			Assert.NotNull( oSubscription );
+			Assert.Equal( "widget-news", oSubscription["campaign"] );
+			Assert.Equal( "Dana", oSubscription["name"] );
+			Assert.Equal( "7", oSubscription["ref"] );
+			Assert.Equal( "127.0.0.1", oSubscription["ip"] );
+		}
+	}
+}

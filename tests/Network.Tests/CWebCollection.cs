@@ -1,0 +1,9 @@
+using Xunit;
+
+namespace Network.Tests
+{
+	[CollectionDefinition( "Web" )]
+	public class CWebCollection : ICollectionFixture<CWebFixture>
+	{
+	}
+}
