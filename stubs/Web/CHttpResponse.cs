@@ -70,7 +70,7 @@ namespace StubWeb
 			foreach( KeyValuePair<string, string> oHeader in oaHeaders )
 				sbHead.Append( oHeader.Key + ": " + oHeader.Value + "\r\n" );
 			sbHead.Append( "Content-Length: " + baBody.Length + "\r\n" );
-			sbHead.Append( "Connection: close\r\n\r\n" );
+			sbHead.Append( "Connection: close\r\nProxy-Connection: close\r\n\r\n" );
 			byte[] baHead = Encoding.ASCII.GetBytes( sbHead.ToString() );
 			a_oStream.Write( baHead, 0, baHead.Length );
 			if( !a_bHead ) a_oStream.Write( baBody, 0, baBody.Length );

@@ -49,6 +49,9 @@ namespace StubWeb
 		/// <summary>Starts listening on 127.0.0.1:a_iPort (0 picks a free port).</summary>
 		public void Start( int a_iPort, string a_sDataFile )
 		{
+			// Mono's HttpUtility would look its encoder up in web.config, which puts System.Web's
+			// configuration in ConfigurationManager's place (its AppSettings lose the host's app.config).
+			System.Web.Util.HttpEncoder.Current = new System.Web.Util.HttpEncoder();
 			m_oData = new CWebData( a_sDataFile );
 			m_oaHandlers.Clear();
 			m_oaHandlers.Add( new CAccountHandler( m_oData ) );
