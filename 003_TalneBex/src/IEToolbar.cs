@@ -1626,7 +1626,7 @@ namespace TalneBex
             // headers argument.
             object l_iForceNewWindow = new_window ? 1 : 0;
 
-            IEApp.Navigate2(ref l_sUrl, ref l_iForceNewWindow, ref l_vPostData, ref l_sTargetFrame, ref l_sTargetFrame);
+            IEApp.Navigate2(ref l_sUrl, ref l_iForceNewWindow, ref l_sTargetFrame, ref l_vPostData, ref l_sTargetFrame);
         }
 
         private void OpenDefaultWebBrowser(string a_sUrl)

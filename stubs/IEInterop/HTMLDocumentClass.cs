@@ -1,13 +1,38 @@
-// Stand-in for the browser's HTML document coclass: parses what is written to it with HtmlAgilityPack.
+// Stand-in for the browser's HTML document coclass: a document parsed with HtmlAgilityPack, either
+// written to by code or handed out by the browser's stand-in (stubs/IEHost) for a page it shows.
 using System.Collections.Generic;
 using HtmlAgilityPack;
 
 namespace mshtml
 {
-	public class HTMLDocumentClass : IHTMLDocument2, IHTMLDocument3
+	public class HTMLDocumentClass : HTMLDocument
 	{
 		private HtmlDocument m_oDocument = new HtmlDocument();
 		private string m_sHtml = string.Empty;
+		private string m_sUrl;
+		private HTMLSelectionObjectClass m_oSelection;
+
+		public HTMLDocumentClass()
+		{
+		}
+
+		/// <summary>The document of a page that the browser navigated to.</summary>
+		public HTMLDocumentClass(string sHtml, string sUrl)
+		{
+			m_sUrl = sUrl;
+			m_oSelection = new HTMLSelectionObjectClass();
+			write(sHtml);
+		}
+
+		public HtmlNode DocumentNode
+		{
+			get { return m_oDocument.DocumentNode; }
+		}
+
+		public string URL
+		{
+			get { return m_sUrl; }
+		}
 
 		public void write(params object[] psarray)
 		{
@@ -19,12 +44,12 @@ namespace mshtml
 		public IHTMLElement getElementById(string v)
 		{
 			HtmlNode oNode = m_oDocument.GetElementbyId(v);
-			return oNode == null ? null : new HTMLElementClass(oNode);
+			return oNode == null ? null : HTMLElementClass.Create(oNode, this);
 		}
 
 		public IHTMLElementCollection getElementsByTagName(string v)
 		{
-			return new HTMLElementCollectionClass(m_oDocument.DocumentNode.Descendants(v.ToLowerInvariant()));
+			return new HTMLElementCollectionClass(m_oDocument.DocumentNode.Descendants(v.ToLowerInvariant()), this);
 		}
 
 		public IHTMLElementCollection all
@@ -35,7 +60,7 @@ namespace mshtml
 				foreach (HtmlNode oNode in m_oDocument.DocumentNode.Descendants())
 					if (oNode.NodeType == HtmlNodeType.Element)
 						oElements.Add(oNode);
-				return new HTMLElementCollectionClass(oElements);
+				return new HTMLElementCollectionClass(oElements, this);
 			}
 		}
 
@@ -43,12 +68,19 @@ namespace mshtml
 		// to, so it has no location, and nothing in it can be selected.
 		public IHTMLLocation location
 		{
-			get { return null; }
+			get { return m_sUrl == null ? null : new HTMLLocationClass(m_sUrl); }
 		}
 
 		public IHTMLSelectionObject selection
 		{
-			get { return null; }
+			get { return m_oSelection; }
+		}
+
+		/// <summary>The browser's part: the text that the user selected in the page, or none.</summary>
+		public void Select(string sText)
+		{
+			if (m_oSelection != null)
+				m_oSelection.sText = sText;
 		}
 	}
 }

@@ -1,21 +1,39 @@
-// Stand-in for the browser's HTML element: an HtmlAgilityPack node.
+// Stand-in for the browser's HTML element: an HtmlAgilityPack node of a document.
+using System;
 using HtmlAgilityPack;
 
 namespace mshtml
 {
-	public class HTMLElementClass : IHTMLElement
+	public class HTMLElementClass : IHTMLElement, IHTMLElement2
 	{
-		private HtmlNode m_oNode;
+		protected HtmlNode m_oNode;
+		protected HTMLDocumentClass m_oDocument;
 
-		public HTMLElementClass(HtmlNode a_oNode)
+		public HTMLElementClass(HtmlNode a_oNode, HTMLDocumentClass a_oDocument)
 		{
 			m_oNode = a_oNode;
+			m_oDocument = a_oDocument;
+		}
+
+		/// <summary>The element object of a node, of the class the browser gives that tag.</summary>
+		public static HTMLElementClass Create(HtmlNode a_oNode, HTMLDocumentClass a_oDocument)
+		{
+			switch (a_oNode.Name)
+			{
+				case "a":
+					return new HTMLAnchorElementClass(a_oNode, a_oDocument);
+				case "div":
+					return new HTMLDivElementClass(a_oNode, a_oDocument);
+				default:
+					return new HTMLElementClass(a_oNode, a_oDocument);
+			}
 		}
 
 		public object getAttribute(string strAttributeName, int lFlags)
 		{
-			// As the browser does for the attributes that stand for properties, an absent one reads empty.
-			return m_oNode.GetAttributeValue(strAttributeName, string.Empty);
+			// As the browser does for the attributes that stand for properties, an absent one reads
+			// empty; character references in the value read decoded.
+			return HtmlEntity.DeEntitize(m_oNode.GetAttributeValue(strAttributeName, string.Empty));
 		}
 
 		public string tagName
@@ -26,13 +44,47 @@ namespace mshtml
 
 		public string className
 		{
-			get { return m_oNode.GetAttributeValue("class", string.Empty); }
+			get { return (string)getAttribute("class", 0); }
 		}
 
 		public string innerHTML
 		{
 			get { return m_oNode.InnerHtml; }
 			set { m_oNode.InnerHtml = value; }
+		}
+
+		public string innerText
+		{
+			get { return HtmlEntity.DeEntitize(m_oNode.InnerText); }
+			set
+			{
+				m_oNode.RemoveAllChildren();
+				m_oNode.AppendChild(m_oNode.OwnerDocument.CreateTextNode(HtmlDocument.HtmlEncode(value)));
+			}
+		}
+
+		public IHTMLElement parentElement
+		{
+			get
+			{
+				HtmlNode oParent = m_oNode.ParentNode;
+				return oParent == null || oParent.NodeType != HtmlNodeType.Element ? null : Create(oParent, m_oDocument);
+			}
+		}
+
+		public IHTMLElementCollection getElementsByTagName(string v)
+		{
+			return new HTMLElementCollectionClass(m_oNode.Descendants(v.ToLowerInvariant()), m_oDocument);
+		}
+
+		/// <summary>An address of the page as the browser reads it: absolute, against the document's URL.</summary>
+		protected string sAbsolute(string sHref)
+		{
+			Uri oBase;
+			Uri oUri;
+			if (m_oDocument == null || m_oDocument.URL == null || !Uri.TryCreate(m_oDocument.URL, UriKind.Absolute, out oBase))
+				return sHref;
+			return Uri.TryCreate(oBase, sHref, out oUri) ? oUri.AbsoluteUri : sHref;
 		}
 	}
 }

@@ -9,10 +9,10 @@ namespace mshtml
 	{
 		private List<IHTMLElement> m_oElements = new List<IHTMLElement>();
 
-		public HTMLElementCollectionClass(IEnumerable<HtmlNode> a_oNodes)
+		public HTMLElementCollectionClass(IEnumerable<HtmlNode> a_oNodes, HTMLDocumentClass a_oDocument)
 		{
 			foreach (HtmlNode oNode in a_oNodes)
-				m_oElements.Add(new HTMLElementClass(oNode));
+				m_oElements.Add(HTMLElementClass.Create(oNode, a_oDocument));
 		}
 
 		public int length
@@ -29,7 +29,7 @@ namespace mshtml
 			return null;
 		}
 
-				public IEnumerator GetEnumerator()
+		public IEnumerator GetEnumerator()
 		{
 			return m_oElements.GetEnumerator();
 		}

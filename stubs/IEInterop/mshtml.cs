@@ -1,6 +1,7 @@
 // Stand-in for the browser's interop assembly (namespace mshtml): the interfaces of the HTML
-// document object model with the members that the code calls, and HTMLDocumentClass, the document
-// that code may create itself, over HtmlAgilityPack.
+// document object model with the members that the code and the browser's stand-in (stubs/IEHost)
+// use. The classes beside this file (HTMLDocumentClass, HTMLElementClass, ...) are the DOM over
+// HtmlAgilityPack that the browser's stand-in hands out and that code may create itself.
 using System.Collections;
 
 namespace mshtml
@@ -53,6 +54,8 @@ namespace mshtml
 		string tagName { get; }
 		string className { get; }
 		string innerHTML { get; set; }
+		string innerText { get; set; }
+		IHTMLElement parentElement { get; }
 	}
 
 	public interface IHTMLElement2

@@ -1,0 +1,9 @@
+using Xunit;
+
+namespace IEHost.Tests
+{
+	[CollectionDefinition("Host")]
+	public class CHostCollection : ICollectionFixture<CHostFixture>
+	{
+	}
+}
