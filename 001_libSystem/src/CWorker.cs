@@ -59,8 +59,7 @@ namespace libSystem
         #region private methods
         private void StartThread()
         {
-            m_oThread = new Thread(new ThreadStart(Main));
-            m_oThread.SetApartmentState(ApartmentState.STA);
+            m_oThread = CFactory.CreateThread(new ThreadStart(Main));
             m_oThread.Start();
         }
 

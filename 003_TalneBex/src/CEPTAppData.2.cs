@@ -185,7 +185,7 @@ namespace TalneBex
 	public class CIntArraySettings : CSettingsKeyValue
 	{
 		/// <summary>
-		/// The default "0" makes an unset list read back as a one-element array holding zero.
+		/// The default "0" makes an unset list read back empty, as the CSV reader drops zeros.
 		/// </summary>
 		public CIntArraySettings(String a_sKey) : base(a_sKey, "0") {}
 		public int[] Value

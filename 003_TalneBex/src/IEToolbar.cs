@@ -861,10 +861,10 @@ namespace TalneBex
         {
             tsSplitButtonKeywords.Text = "$" + a_oAdWordsBids.fAverageCPC.ToString("f") + " (" +
                 libSystem.csText.sCommaInteger(a_oAdWordsBids.iMinClicksPerDay) + "-" +
-                libSystem.csText.sCommaInteger(m_oAdWordsBids.iMaxClicksPerDay) + ")";
+                libSystem.csText.sCommaInteger(a_oAdWordsBids.iMaxClicksPerDay) + ")";
             tsSplitButtonKeywords.ToolTipText = "AdWords Cost-Per-Click: $" + a_oAdWordsBids.fAverageCPC.ToString("f") + " / Daily Clicks: " +
                 libSystem.csText.sCommaInteger(a_oAdWordsBids.iMinClicksPerDay) + "-" +
-                libSystem.csText.sCommaInteger(m_oAdWordsBids.iMaxClicksPerDay);
+                libSystem.csText.sCommaInteger(a_oAdWordsBids.iMaxClicksPerDay);
         }
 
         /// <summary>
@@ -959,9 +959,9 @@ namespace TalneBex
             {
                 if (CWebStatsSettings.bDisplayOnToolbar == false) return;
 
-                if (m_oWebStats.sErrorMessage != "")
+                if (a_oWebStats.sErrorMessage != "")
                 {
-                    tsSplitButtonWebStats.Text = m_oWebStats.sErrorMessage;
+                    tsSplitButtonWebStats.Text = a_oWebStats.sErrorMessage;
                     return;
                 }
 
@@ -969,26 +969,26 @@ namespace TalneBex
                 // An increase is shown only when a baseline already exists (previous > 0) and
                 // today's count went up. With previous 40 and now 52 the label reads "52 (+12)".
                 // The first result after loading, or a drop, shows no delta.
-                if (m_oWebStats.oTotals.oToday.iRaw > m_iWebStatsPrevRaw && m_iWebStatsPrevRaw > 0)
-                    l_sRawIncrease = "(+" + (m_oWebStats.oTotals.oToday.iRaw - m_iWebStatsPrevRaw).ToString() + ")";
+                if (a_oWebStats.oTotals.oToday.iRaw > m_iWebStatsPrevRaw && m_iWebStatsPrevRaw > 0)
+                    l_sRawIncrease = "(+" + (a_oWebStats.oTotals.oToday.iRaw - m_iWebStatsPrevRaw).ToString() + ")";
                 // The baseline is stored on every result, including drops, so the next delta is
                 // measured from this value.
-                m_iWebStatsPrevRaw = m_oWebStats.oTotals.oToday.iRaw;
+                m_iWebStatsPrevRaw = a_oWebStats.oTotals.oToday.iRaw;
 
                 string l_sUniqueIncrease = string.Empty;
-                if (m_oWebStats.oTotals.oToday.iUnique > m_iWebStatsPrevUnique && m_iWebStatsPrevUnique > 0)
-                    l_sUniqueIncrease = "(+" + (m_oWebStats.oTotals.oToday.iUnique - m_iWebStatsPrevUnique).ToString() + ")";
-                m_iWebStatsPrevUnique = m_oWebStats.oTotals.oToday.iUnique;
+                if (a_oWebStats.oTotals.oToday.iUnique > m_iWebStatsPrevUnique && m_iWebStatsPrevUnique > 0)
+                    l_sUniqueIncrease = "(+" + (a_oWebStats.oTotals.oToday.iUnique - m_iWebStatsPrevUnique).ToString() + ")";
+                m_iWebStatsPrevUnique = a_oWebStats.oTotals.oToday.iUnique;
 
                 string l_sConversionIncrease = string.Empty;
-                if (m_oWebStats.oTotals.oToday.iConversion > m_iWebStatsPrevConversion && m_iWebStatsPrevConversion > 0)
-                    l_sConversionIncrease = "(+" + (m_oWebStats.oTotals.oToday.iConversion - m_iWebStatsPrevConversion).ToString() + ")";
-                m_iWebStatsPrevConversion = m_oWebStats.oTotals.oToday.iConversion;
+                if (a_oWebStats.oTotals.oToday.iConversion > m_iWebStatsPrevConversion && m_iWebStatsPrevConversion > 0)
+                    l_sConversionIncrease = "(+" + (a_oWebStats.oTotals.oToday.iConversion - m_iWebStatsPrevConversion).ToString() + ")";
+                m_iWebStatsPrevConversion = a_oWebStats.oTotals.oToday.iConversion;
 
                 tsSplitButtonWebStats.Text =
-                    m_oWebStats.oTotals.oToday.iRaw.ToString() + " " + l_sRawIncrease + " / " +
-                    m_oWebStats.oTotals.oToday.iUnique.ToString() + " " + l_sUniqueIncrease + " / " +
-                    m_oWebStats.oTotals.oToday.iConversion.ToString() + " " + l_sConversionIncrease;
+                    a_oWebStats.oTotals.oToday.iRaw.ToString() + " " + l_sRawIncrease + " / " +
+                    a_oWebStats.oTotals.oToday.iUnique.ToString() + " " + l_sUniqueIncrease + " / " +
+                    a_oWebStats.oTotals.oToday.iConversion.ToString() + " " + l_sConversionIncrease;
             }
             catch (Exception eX)
             {

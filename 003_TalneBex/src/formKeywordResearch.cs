@@ -58,7 +58,7 @@ namespace TalneBex
         public formKeywordResearch()
         {
             InitializeComponent();
-            CheckForIllegalCrossThreadCalls = true;
+            CheckForIllegalCrossThreadCalls = false;
             // The starting sorter uses m_iSortColumnIndex, which its initializer sets to 1, the
             // Searches column, so new results come out with the highest search counts first.
             listKeywords.ListViewItemSorter = new listKeywords_NumberComparer(m_iSortColumnIndex); //<-- Sort by Search volume

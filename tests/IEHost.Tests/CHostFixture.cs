@@ -19,6 +19,12 @@ namespace IEHost.Tests
 		private string m_sEngine;
 		private bool m_bMasterSwitch;
 
+		/// <summary>The internet's stand-in of the run: what clients stored with it is in oWeb.oData.</summary>
+		public StubWeb.CWebServer oWeb
+		{
+			get { return m_oWeb; }
+		}
+
 		public CHostFixture()
 		{
 			// The toolbar opens the program's settings store when it is made.

@@ -1,0 +1,23 @@
+using System.Windows.Forms;
+
+namespace TalneBex.Tests
+{
+	/// <summary>
+	/// Answers a form's save-file dialog as a user would: picks the file type, types the file
+	/// name and presses Save (Mono's dialog, through its own controls).
+	/// </summary>
+	public static class CSaveDialogDriver
+	{
+		public static CModalDriver Answer(FileDialog a_oDialog, int a_iFilterIndex, string a_sPath)
+		{
+			// Mono's dialog window is the dialog's own "form".
+			Form oDialogForm = CPrivate.Get<Form>(a_oDialog, "form");
+			return new CModalDriver(f => f == oDialogForm, f =>
+			{
+				CPrivate.Get<ComboBox>(a_oDialog, "fileTypeComboBox").SelectedIndex = a_iFilterIndex - 1;
+				CPrivate.Get<ComboBox>(a_oDialog, "fileNameComboBox").Text = a_sPath;
+				CPrivate.Call(CPrivate.Get<Button>(a_oDialog, "openSaveButton"), "OnClick", System.EventArgs.Empty);
+			});
+		}
+	}
+}
