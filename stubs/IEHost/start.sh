@@ -11,7 +11,7 @@ if [ ! -f "$HOST_EXE" ] || [ ! -f "$WEB_EXE" ]; then
 	dotnet build "$ROOT/stubs/IEHost/IEHost.csproj" >&2
 	dotnet build "$ROOT/stubs/Web/Web.csproj" >&2
 fi
-[ -f "$ROOT/stubs/Web/web-cert.pfx" ] || "$ROOT/stubs/Web/make-cert.sh" >&2
+"$ROOT/stubs/Web/make-cert.sh" >&2
 LOG=$(mktemp)
 mono "$WEB_EXE" --port 0 --data "$ROOT/stubs/Web/sample-data.xml" >"$LOG" &
 WEB_PID=$!
