@@ -12,6 +12,9 @@ namespace TalneBex.Tests
 		{
 			// Mono's dialog window is the dialog's own "form".
 			Form oDialogForm = CPrivate.Get<Form>(a_oDialog, "form");
+			// The dialog opens in the file's folder: Mono's would open in the last folder that it
+			// used, or else in a Desktop folder that may not exist, and then refuses to save.
+			a_oDialog.InitialDirectory = System.IO.Path.GetDirectoryName(a_sPath);
 			return new CModalDriver(f => f == oDialogForm, f =>
 			{
 				CPrivate.Get<ComboBox>(a_oDialog, "fileTypeComboBox").SelectedIndex = a_iFilterIndex - 1;

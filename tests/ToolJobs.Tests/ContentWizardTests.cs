@@ -62,6 +62,8 @@ namespace ToolJobs.Tests
 				}
 
 				SaveFileDialog oDialog = CTools.Get<SaveFileDialog>(oForm, "saveFileDialog1");
+				// Opened in the file's folder, not in Mono's last folder, which may be gone.
+				oDialog.InitialDirectory = Path.GetDirectoryName(sFile);
 				using (new CModalDriver(f => f.GetType().Name == "FileDialogForm" || f.Text == "Save As", f =>
 				{
 					CTools.Get<ComboBox>(oDialog, "fileTypeComboBox").SelectedIndex = 0;
