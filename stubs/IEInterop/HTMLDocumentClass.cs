@@ -57,9 +57,10 @@ namespace mshtml
 			get
 			{
 				List<HtmlNode> oElements = new List<HtmlNode>();
-				foreach (HtmlNode oNode in m_oDocument.DocumentNode.Descendants())
-					if (oNode.NodeType == HtmlNodeType.Element)
-						oElements.Add(oNode);
+				lock (this)
+					foreach (HtmlNode oNode in m_oDocument.DocumentNode.Descendants())
+						if (oNode.NodeType == HtmlNodeType.Element)
+							oElements.Add(oNode);
 				return new HTMLElementCollectionClass(oElements, this);
 			}
 		}

@@ -47,19 +47,24 @@ namespace mshtml
 			get { return (string)getAttribute("class", 0); }
 		}
 
+		// The browser runs each call on its DOM on its own thread, one at a time; the stand-in's
+		// callers come from several threads, so a read or write of the tree holds the document.
 		public string innerHTML
 		{
-			get { return m_oNode.InnerHtml; }
-			set { m_oNode.InnerHtml = value; }
+			get { lock (m_oDocument) return m_oNode.InnerHtml; }
+			set { lock (m_oDocument) m_oNode.InnerHtml = value; }
 		}
 
 		public string innerText
 		{
-			get { return HtmlEntity.DeEntitize(m_oNode.InnerText); }
+			get { lock (m_oDocument) return HtmlEntity.DeEntitize(m_oNode.InnerText); }
 			set
 			{
-				m_oNode.RemoveAllChildren();
-				m_oNode.AppendChild(m_oNode.OwnerDocument.CreateTextNode(HtmlDocument.HtmlEncode(value)));
+				lock (m_oDocument)
+				{
+					m_oNode.RemoveAllChildren();
+					m_oNode.AppendChild(m_oNode.OwnerDocument.CreateTextNode(HtmlDocument.HtmlEncode(value)));
+				}
 			}
 		}
 

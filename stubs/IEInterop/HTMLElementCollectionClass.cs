@@ -11,8 +11,10 @@ namespace mshtml
 
 		public HTMLElementCollectionClass(IEnumerable<HtmlNode> a_oNodes, HTMLDocumentClass a_oDocument)
 		{
-			foreach (HtmlNode oNode in a_oNodes)
-				m_oElements.Add(HTMLElementClass.Create(oNode, a_oDocument));
+			// Walked while holding the document, as HTMLElementClass reads and writes it.
+			lock (a_oDocument)
+				foreach (HtmlNode oNode in a_oNodes)
+					m_oElements.Add(HTMLElementClass.Create(oNode, a_oDocument));
 		}
 
 		public int length
