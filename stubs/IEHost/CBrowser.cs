@@ -29,6 +29,16 @@ namespace IEHost
 		private HTMLDocumentClass m_oDocument = new HTMLDocumentClass("", "about:blank");
 		private int m_iNavigation;
 
+		/// <summary>
+		/// Every host is reached through the internet's stand-in (http_proxy), so all share the
+		/// proxy's connections, where each host had its own two: a request that a worker's abort
+		/// leaves unread would hold one of them and stall every other host's requests.
+		/// </summary>
+		static CBrowser()
+		{
+			ServicePointManager.DefaultConnectionLimit = 100;
+		}
+
 		public CBrowser(CBrowserWindow oWindow)
 		{
 			m_oWindow = oWindow;

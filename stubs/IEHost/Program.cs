@@ -12,10 +12,6 @@ namespace IEHost
 		{
 			string sUrl = aArgs.Length > 0 ? aArgs[0] : "about:blank";
 			CComRegistry.Register(typeof(IxtaRen.IEModule).Assembly);
-			// Every host is reached through the internet's stand-in (http_proxy), so all share the
-			// proxy's connections, where each host had its own two: a request that a worker's abort
-			// leaves unread would hold one of them and stall every other host's requests.
-			System.Net.ServicePointManager.DefaultConnectionLimit = 100;
 			Application.Run(new CBrowserWindow(sUrl));
 			// The browser's process ends with its window, whatever work its add-ons left running.
 			Environment.Exit(0);

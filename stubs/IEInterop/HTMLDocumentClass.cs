@@ -1,6 +1,6 @@
 // Stand-in for the browser's HTML document coclass: a document parsed with HtmlAgilityPack, either
 // written to by code or handed out by the browser's stand-in (stubs/IEHost) for a page it shows.
-using System.Collections.Generic;
+using System.Linq;
 using HtmlAgilityPack;
 
 namespace mshtml
@@ -56,12 +56,8 @@ namespace mshtml
 		{
 			get
 			{
-				List<HtmlNode> oElements = new List<HtmlNode>();
-				lock (this)
-					foreach (HtmlNode oNode in m_oDocument.DocumentNode.Descendants())
-						if (oNode.NodeType == HtmlNodeType.Element)
-							oElements.Add(oNode);
-				return new HTMLElementCollectionClass(oElements, this);
+				// Walked by the collection, which holds the document meanwhile.
+				return new HTMLElementCollectionClass(m_oDocument.DocumentNode.Descendants().Where(o => o.NodeType == HtmlNodeType.Element), this);
 			}
 		}
 

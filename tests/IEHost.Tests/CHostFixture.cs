@@ -39,8 +39,6 @@ namespace IEHost.Tests
 				sDir = Path.GetDirectoryName(sDir);
 			m_oWeb.Start(0, Path.Combine(sDir, "stubs", "Web", "sample-data.xml"));
 			WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + m_oWeb.iPort);
-			// As at the start (stubs/IEHost/Program.cs): the hosts share the proxy's connections.
-			ServicePointManager.DefaultConnectionLimit = 100;
 			CAccountSettings.sToolbarUsername = "demo@calvolio.example";
 			CAccountSettings.sToolbarPassword = "demo123";
 			CToolbarSettings.bUpsellWasOffered = true;
