@@ -379,6 +379,8 @@ namespace TalneBex
             this.tsTextSearch.AutoSize = false;
             this.tsTextSearch.Name = "tsTextSearch";
             this.tsTextSearch.Size = new System.Drawing.Size(150, 25);
+            // Mono lays a ToolStripTextBox out at its TextBox's preferred width, which it takes for 0.
+            this.tsTextSearch.TextBox.MinimumSize = new System.Drawing.Size(150, 0);
             this.tsTextSearch.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tsTextSearch_KeyDown);
             this.tsTextSearch.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.tsTextSearch_KeyPress);
             // 
@@ -853,12 +855,28 @@ namespace TalneBex
         #region Complete Callbacks
 
         /// <summary>
+        /// The plugins call back on their worker threads; the toolbar's items may only be changed
+        /// on its own thread, so the callback is run there. True when it was handed on.
+        /// </summary>
+        private bool bInvokeOnToolbarThread(Delegate a_oCallback, object a_oPlugin)
+        {
+            if (this.InvokeRequired == false)
+                return false;
+
+            Invoke(a_oCallback, new object[] { a_oPlugin });
+            return true;
+        }
+
+        /// <summary>
         /// Callback from CAdWordsBidsPlugin. It displays average minimum and maximum
         /// daily clicks for a given keyword. Also displays average CPC (cost per click).
         /// </summary>
         /// <param name="a_oAdWordsBids"></param>
         private void Toolbar_UpdateAdWordsBids_Complete(CAdWordsBidsPlugin a_oAdWordsBids)
         {
+            if (bInvokeOnToolbarThread(new callbackAdWordsBidsPlugin(Toolbar_UpdateAdWordsBids_Complete), a_oAdWordsBids))
+                return;
+
             tsSplitButtonKeywords.Text = "$" + a_oAdWordsBids.fAverageCPC.ToString("f") + " (" +
                 libSystem.csText.sCommaInteger(a_oAdWordsBids.iMinClicksPerDay) + "-" +
                 libSystem.csText.sCommaInteger(a_oAdWordsBids.iMaxClicksPerDay) + ")";
@@ -874,6 +892,9 @@ namespace TalneBex
         /// <param name="a_oGooglePagerank"></param>
         private void Toolbar_UpdateGooglePagerank_Complete(CGooglePagerank a_oGooglePagerank)
         {
+            if (bInvokeOnToolbarThread(new callbackGooglePagerank(Toolbar_UpdateGooglePagerank_Complete), a_oGooglePagerank))
+                return;
+
             try
             {
                 string l_sUrlRating = "NA";
@@ -906,6 +927,9 @@ namespace TalneBex
 
         private void Toolbar_UpdateAlexaData_Complete(CAlexaPlugin a_oAlexaData)
         {
+            if (bInvokeOnToolbarThread(new callbackAlexaData(Toolbar_UpdateAlexaData_Complete), a_oAlexaData))
+                return;
+
             try
             {
                 tsSplitButtonAlexa.Text = a_oAlexaData.iAverageRank.ToString();
@@ -955,6 +979,9 @@ namespace TalneBex
         /// <param name="a_oWebStats"></param>
         private void Toolbar_UpdateWebStats_Complete(CWebStatsPlugin a_oWebStats)
         {
+            if (bInvokeOnToolbarThread(new callbackWebStats(Toolbar_UpdateWebStats_Complete), a_oWebStats))
+                return;
+
             try
             {
                 if (CWebStatsSettings.bDisplayOnToolbar == false) return;
@@ -1003,6 +1030,9 @@ namespace TalneBex
         /// <param name="a_oYahooInlinks"></param>
         private void Toolbar_UpdateYahooInlinks_Complete(CYahooInlinksPlugin a_oYahooInlinks)
         {
+            if (bInvokeOnToolbarThread(new callbackYahooInlinks(Toolbar_UpdateYahooInlinks_Complete), a_oYahooInlinks))
+                return;
+
             try
             {
                 string l_sUrlInlinks = "NA";

@@ -147,7 +147,7 @@ namespace TalneBex
             {
                 CAccountSettings.sToolbarUsername = a_oTQ.sUsername;
                 CAccountSettings.sToolbarPassword = a_oTQ.sPassword;
-                Hide();
+                DialogResult = DialogResult.OK;
             }
         }
         #endregion
@@ -332,12 +332,12 @@ namespace TalneBex
                 if (eResult  == DialogResult.Yes)
                 {
                     CAccountSettings.bEnableAdvancedFeatures = false;
-                    Hide();
+                    DialogResult = DialogResult.Cancel;
                 }
             }
             else
             {
-                Hide();
+                DialogResult = DialogResult.Cancel;
             }
         }
         #region Controls

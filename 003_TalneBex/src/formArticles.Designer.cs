@@ -341,6 +341,8 @@ namespace TalneBex
             // 
             this.tstextKeyword.Name = "tstextKeyword";
             this.tstextKeyword.Size = new System.Drawing.Size(100, 25);
+            // Mono lays a ToolStripTextBox out at its TextBox's preferred width, which it takes for 0.
+            this.tstextKeyword.TextBox.MinimumSize = new System.Drawing.Size(100, 0);
             // 
             // tsbuttonSearch
             // 

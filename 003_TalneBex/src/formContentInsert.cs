@@ -30,8 +30,8 @@ namespace TalneBex
 
         private void buttonCancel_Click(object sender, EventArgs e)
         {
-            // Hide, not Close, keeps the form and its text for the caller to read.
-            this.Hide();
+            // Ending the dialog, not closing it, keeps the form and its text for the caller to read.
+            this.DialogResult = DialogResult.Cancel;
         }
 
         private void buttonOK_Click(object sender, EventArgs e)
@@ -39,7 +39,7 @@ namespace TalneBex
             // The title is trimmed but the body is kept as typed. oArticle stays null until OK is
             // pressed.
             m_oArticle = new CArticle(this.textTitle.Text.Trim(), this.rtbArticle.Text);
-            this.Hide();
+            this.DialogResult = DialogResult.OK;
         }
 
         protected override void Dispose(bool disposing)

@@ -47,13 +47,13 @@ namespace TalneBex
         
 
         /// <summary>
-        /// Hide instead of Close keeps the form alive so the caller can still read sCaptchaText and
-        /// bCancel.
+        /// Ending the dialog through its DialogResult, not Close, keeps the form alive so the caller
+        /// can still read sCaptchaText and bCancel.
         /// </summary>
         private void buttonOK_Click(object sender, EventArgs e)
         {
             m_sCaptchaText = textCaptchaText.Text.Trim();
-            Hide();
+            DialogResult = DialogResult.OK;
         }
 
         private void textCaptchaText_KeyPress(object sender, KeyPressEventArgs e)
@@ -67,7 +67,7 @@ namespace TalneBex
         {
             // Nothing in this class resets this flag, so it stays true for the life of the form.
             m_bCancel = true;
-            Hide();
+            DialogResult = DialogResult.Cancel;
         }
 
     }

@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.Drawing;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -39,6 +41,27 @@ namespace IEHost.Tests
 				Application.DoEvents();
 				Thread.Sleep(10);
 			}
+		}
+
+		/// <summary>
+		/// The user's mouse and keys through the X server (xdotool, on the display that xvfb-run
+		/// gives): a click in the middle of oControl where it shows, its text selected and sText
+		/// typed over it, then the keys of asKeys (xdotool's names, such as Return).
+		/// </summary>
+		public static void ClickAndType(Control oControl, string sText, params string[] asKeys)
+		{
+			Point oAt = oControl.PointToScreen(new Point(oControl.Width / 2, oControl.Height / 2));
+			Xdotool("mousemove " + oAt.X + " " + oAt.Y + " click 1 sleep 0.3 key ctrl+a");
+			// type takes every argument after it as text.
+			Xdotool("type --delay 20 \"" + sText + "\"");
+			if (asKeys.Length > 0)
+				Xdotool("key " + string.Join(" ", asKeys));
+		}
+
+		private static void Xdotool(string sArguments)
+		{
+			using (Process oXdotool = Process.Start(new ProcessStartInfo("xdotool", sArguments) { UseShellExecute = false }))
+				Pump(() => oXdotool.HasExited, 10);
 		}
 
 		/// <summary>The user's sign-in has come back from the account service (the account button hides).</summary>

@@ -39,10 +39,16 @@ namespace IEHost.Tests
 			CBrowserWindow oWindow = CHost.oOpen("http://www.blue-widgets.example/");
 			try
 			{
+				// The user clicks the search box, types and presses Enter: the engine's page opens and
+				// the keywords caption shows the keyword's bid.
 				ToolStripTextBox oSearch = (ToolStripTextBox)CHost.oItem(oWindow, "tsTextSearch");
-				oSearch.Text = "cheap widgets";
-				PressEnter(oWindow, oSearch);
+				ToolStripItem oKeywords = CHost.oItem(oWindow, "tsSplitButtonKeywords");
+				CHost.ClickAndType(oSearch.TextBox, "cheap widgets", "Return");
+				CHost.Pump(() => oKeywords.Text.StartsWith("$"));
 				Assert.Equal(sGoogle + "cheap+widgets", oWindow.oBrowser.LocationURL);
+				Assert.StartsWith("$", oKeywords.Text);
+				// The box is wide enough to show what was typed.
+				Assert.True(TextRenderer.MeasureText(oSearch.Text, oSearch.Font).Width < oSearch.TextBox.ClientSize.Width);
 
 				ToolStripSplitButton oEngines = (ToolStripSplitButton)CHost.oItem(oWindow, "tsSplitButtonSearch");
 				oEngines.DropDownItems["tsmi_SearchYahoo"].PerformClick();

@@ -97,6 +97,8 @@ namespace PageJobs.Tests
 				Assert.Equal("kim@gadgets.com", sShownUsername);
 				Assert.Equal(1003, CUser.iUserId);
 				Assert.False(oDisabled.Available);
+				// The account form has ended: the browser and its toolbar take clicks again.
+				Assert.True(oWindow.Enabled);
 
 				// The password is kept encrypted in the registry and read back in clear.
 				Assert.Equal("kim2008", CAccountSettings.sToolbarPassword);

@@ -11,15 +11,20 @@ namespace PageJobs.Tests
 		/// <summary>Opens the account settings from the main settings and runs fAct on the form; the settings close after it.</summary>
 		public static void InAccountSettings(CBrowserWindow oWindow, CDialogs oDialogs, System.Action<formAccountSettings> fAct)
 		{
+			bool bRefused = false;
 			oDialogs.On<formAccountSettings>(fAct);
 			oDialogs.On<formSettings>(o =>
 			{
 				CUser.oControl<Button>(o, "buttonAccountSettings").PerformClick();
-				// Closed once the account settings' own loop has ended (Mono leaves the settings disabled
-				// after a nested dialog, so their Close button cannot be clicked).
-				o.BeginInvoke(new System.Action(() => o.DialogResult = DialogResult.Cancel));
+				// The account settings have ended: the settings take the click on their Close button.
+				CUser.oControl<Button>(o, "buttonClose").PerformClick();
+				// Settings that take no click are ended here, and the test fails below.
+				bRefused = o.Visible;
+				if (bRefused)
+					o.DialogResult = DialogResult.Cancel;
 			});
 			CUser.oMenuItem(oWindow, "tsSplitButtonCalvoLio", "tsmi_MainSettings").PerformClick();
+			Xunit.Assert.False(bRefused, "The settings took no click after the account settings ended.");
 		}
 
 		/// <summary>Unticks "Enable advanced tools & features" and closes: the toolbar asks the account service again and signs out.</summary>

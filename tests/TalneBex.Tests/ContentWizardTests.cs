@@ -36,9 +36,7 @@ namespace TalneBex.Tests
 					}))
 						CPrivate.Get<ToolStripItem>(fArticles, "tsbuttonEnterContent").PerformClick();
 					Assert.Equal("My Title", CPrivate.Get<TextBox>(fArticles, "textRewrittenTitle").Text);
-					// Mono leaves the owner of a dialog that ends by hiding disabled, where
-					// PerformClick does nothing; the buttons are pressed through their Click.
-					Action<string> fPress = sButton => CPrivate.Call(CPrivate.Get<Button>(fArticles, sButton), "OnClick", EventArgs.Empty);
+					Action<string> fPress = sButton => CPrivate.Get<Button>(fArticles, sButton).PerformClick();
 
 					RichTextBox rtbRewritten = CPrivate.Get<RichTextBox>(fArticles, "rtbRewrittenArticle");
 					NumericUpDown nupRewrite = CPrivate.Get<NumericUpDown>(fArticles, "nupRewrite");

@@ -42,7 +42,8 @@ namespace ToolJobs.Tests
 		internal static void Search(formKeywordResearch a_oForm, string a_sKeyword)
 		{
 			CTools.Get<TextBox>(a_oForm, "textKeyword").Text = a_sKeyword;
-			CTools.Press(CTools.Get<Button>(a_oForm, "buttonSearchKeyword"));
+			Button oSearch = CTools.Get<Button>(a_oForm, "buttonSearchKeyword");
+			CTools.OnItsThread(oSearch, oSearch.PerformClick);
 			WaitDone(a_oForm);
 		}
 
@@ -85,10 +86,7 @@ namespace ToolJobs.Tests
 				Assert.Equal("1840", CTools.Get<ListView>(oForm, "listKeywords").Items[0].SubItems[1].Text);
 
 				// The site asks for the captcha every few queries; the user types what the image shows.
-				// The dialog opens on the search's worker thread. Windows disables only that thread's
-				// windows for it; Mono disables the active form of the test's thread too, which the
-				// cross-thread check that the form turns on refuses, so the check is let go here.
-				Control.CheckForIllegalCrossThreadCalls = false;
+				// The dialog opens on the search's worker thread.
 				using (CModalDriver oCaptcha = oCaptchaAnswer(oForm, s => s))
 				{
 					for (int i = 0; i < 3 && oCaptcha.iDone == 0; i++)
@@ -96,13 +94,12 @@ namespace ToolJobs.Tests
 					Assert.Equal(1, oCaptcha.iDone);
 				}
 				Assert.Equal(new[] { "keyword research", "keyword research tool" }, asRows(oForm).Select(s => s.Split('|')[0].Trim()));
+				// The captcha has ended: the form takes the next seed keyword.
+				Search(oForm, "blue widgets");
+				Assert.Equal(3, asRows(oForm).Length);
 			}
 			finally
 			{
-				// Mono's modal loop on the worker thread leaves this thread's windows disabled when the
-				// dialog ends by hiding; the user's windows come back as Windows leaves them.
-				foreach (Form o in Application.OpenForms.Cast<Form>().ToArray())
-					o.Enabled = true;
 				if (oForm != null)
 					oForm.Close();
 				oWindow.Close();
