@@ -242,7 +242,7 @@ namespace TalneBex
                 if (m_bUpdateUserSponsoredAd == true)
                 {
                     m_sRequestUrl += "&UserSponAdEnabled=" + m_oUserSponsoredAd.bEnabled.ToString();
-                    m_sRequestUrl += "&UserSponAdTitle=" + HttpUtility.HtmlEncode(m_oUserSponsoredAd.sText);
+                    m_sRequestUrl += "&UserSponAdTitle=" + HttpUtility.UrlEncode(m_oUserSponsoredAd.sText);
                     m_sRequestUrl += "&UserSponAdLink=" + HttpUtility.UrlEncode(m_oUserSponsoredAd.sLink);
                 }
 

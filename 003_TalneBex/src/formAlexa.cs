@@ -56,7 +56,8 @@ namespace TalneBex
             // The ad panel is filled only when ads were supplied; otherwise it stays empty.
             if (m_oAlexaForm.oAds != null)
                 wbControl.DocumentText = m_oAlexaForm.oAds.sVerticalAdsBlock();
-            GetAndDisplayData();
+            // The workers hand their results to the form's window, so they start once it is shown.
+            this.Shown += delegate { GetAndDisplayData(); };
             base.ShowDialog();
         }
 
@@ -91,7 +92,7 @@ namespace TalneBex
 
         protected void UpdateAlexaData(CAlexaPlugin a_oAlexaData)
         {
-            if (listAlexaData.InvokeRequired)
+            if (this.InvokeRequired)
             {
                 deledateUpdateAlexaData oDelegate = new deledateUpdateAlexaData(UpdateAlexaData);
                 this.Invoke(oDelegate, new object[] { a_oAlexaData });
@@ -174,7 +175,9 @@ namespace TalneBex
 
         private void comboGraphRange_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (!bgWorker_AlexaGraph.IsBusy)
+            // The caption set at construction selects the first range before the form has its
+            // site; GetAndDisplayData fetches that graph.
+            if (m_oAlexaForm != null && !bgWorker_AlexaGraph.IsBusy)
             {
                 comboGraphRange.Enabled = false;
                 // Converts the selected caption back to its code. Captions must stay identical to

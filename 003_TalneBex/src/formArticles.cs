@@ -30,6 +30,7 @@ namespace TalneBex
         {
             m_oEzineArticles.Clear();
             m_oSelectedArticle = null;
+            this.listArticles.Items.Clear();
         }
 
         public void Show(string a_sKeyword)

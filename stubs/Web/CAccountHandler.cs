@@ -122,7 +122,7 @@ namespace StubWeb
 			string sEnabled = a_oRequest.sParam( "UserSponAdEnabled" );
 			if( sEnabled != null )
 			{
-				string sText = HttpUtility.HtmlDecode( a_oRequest.sParam( "UserSponAdTitle" ) ?? "" );
+				string sText = a_oRequest.sParam( "UserSponAdTitle" ) ?? "";
 				string sLink = a_oRequest.sParam( "UserSponAdLink" ) ?? "";
 				// A changed ad waits for review again, as a new one does.
 				if( sText != a_oAccount.sSponsoredAdText || sLink != a_oAccount.sSponsoredAdLink ) a_oAccount.iSponsoredAdStatus = 0;

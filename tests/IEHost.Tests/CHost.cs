@@ -46,10 +46,12 @@ namespace IEHost.Tests
 		/// <summary>
 		/// The user's mouse and keys through the X server (xdotool, on the display that xvfb-run
 		/// gives): a click in the middle of oControl where it shows, its text selected and sText
-		/// typed over it, then the keys of asKeys (xdotool's names, such as Return).
+		/// typed over it, then the keys of asKeys (xdotool's names, such as Return). The control
+		/// must be wide enough for the user to see what they type.
 		/// </summary>
 		public static void ClickAndType(Control oControl, string sText, params string[] asKeys)
 		{
+			Xunit.Assert.True(TextRenderer.MeasureText(sText, oControl.Font).Width < oControl.ClientSize.Width, "Too narrow to show \"" + sText + "\"");
 			Point oAt = oControl.PointToScreen(new Point(oControl.Width / 2, oControl.Height / 2));
 			Xdotool("mousemove " + oAt.X + " " + oAt.Y + " click 1 sleep 0.3 key ctrl+a");
 			// type takes every argument after it as text.

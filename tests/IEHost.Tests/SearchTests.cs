@@ -47,8 +47,6 @@ namespace IEHost.Tests
 				CHost.Pump(() => oKeywords.Text.StartsWith("$"));
 				Assert.Equal(sGoogle + "cheap+widgets", oWindow.oBrowser.LocationURL);
 				Assert.StartsWith("$", oKeywords.Text);
-				// The box is wide enough to show what was typed.
-				Assert.True(TextRenderer.MeasureText(oSearch.Text, oSearch.Font).Width < oSearch.TextBox.ClientSize.Width);
 
 				ToolStripSplitButton oEngines = (ToolStripSplitButton)CHost.oItem(oWindow, "tsSplitButtonSearch");
 				oEngines.DropDownItems["tsmi_SearchYahoo"].PerformClick();

@@ -56,7 +56,7 @@ namespace PageJobs.Tests
 						CHost.Pump(() => sAdsTitle != null, 15);
 
 						oTabs.SelectedTab = CUser.oControl<TabPage>(o, "tabPageUserSponsoredAd");
-						CUser.oControl<TextBox>(o, "textUserSponsoredAdText").Text = "Blue widgets for less";
+						CUser.oControl<TextBox>(o, "textUserSponsoredAdText").Text = "Kayaks & canoes 4 rent";
 						CUser.oControl<Button>(o, "buttonUserSponsoredAdUpdate").PerformClick();
 						CHost.Pump(() => oDialogs.aMessages.Count > 0, 15);
 						CUser.oControl<Button>(o, "buttonClose").PerformClick();
@@ -69,7 +69,7 @@ namespace PageJobs.Tests
 				Assert.Equal("danamoss7", oAccount.sClickbankId);
 				Assert.Equal("kwgold,artpack", oAccount.sAffiliateProductIds);
 				Assert.NotNull(sAdsTitle);
-				Assert.Equal("Blue widgets for less", oAccount.sSponsoredAdText);
+				Assert.Equal("Kayaks & canoes 4 rent", oAccount.sSponsoredAdText);
 				Assert.Equal(0, oAccount.iSponsoredAdStatus);
 				Assert.Equal(new[] { "Your approval request has been accepted and will be handled shortly." }, aMessages);
 			}

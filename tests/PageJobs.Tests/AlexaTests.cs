@@ -32,19 +32,27 @@ namespace PageJobs.Tests
 					"Created: " + new DateTime(1999, 4, 12).ToShortDateString() + "\r\nOwner: Blue Widgets Inc.\r\nStreet: 12 Main Street\r\nCity: Springfield\r\n" +
 					"State: IL\r\nZIP: 62701\r\nCountry: US\r\n", oButton.ToolTipText);
 
-				oButton.PerformButtonClick();
-				oAlexa = CUser.oWaitForm<formAlexa>();
-				Assert.NotNull(oAlexa);
-				PictureBox oGraph = CUser.oControl<PictureBox>(oAlexa, "pictureAlexaGraph");
-				ComboBox oRange = CUser.oControl<ComboBox>(oAlexa, "comboGraphRange");
-				ListView oList = CUser.oControl<ListView>(oAlexa, "listAlexaData");
-				CHost.Pump(() => CUser.oOnThread(oAlexa, () => oRange.Enabled && oList.Items.Count == 6));
-				Assert.Equal("www.blue-widgets.example - Alexa ranking graph", CUser.oOnThread(oAlexa, () => oAlexa.Text));
-				Image oSixMonths = CUser.oOnThread(oAlexa, () => oGraph.Image);
-				Assert.Equal(new Size(610, 300), oSixMonths.Size);
-				string[] asRows = CUser.oOnThread(oAlexa, () => oList.Items.Cast<ListViewItem>().Select(o => o.Text + ": " + o.SubItems[1].Text).ToArray());
-				Assert.Equal(new[] { "Title: Blue Widgets Inc.", "Email: hostmaster@blue-widgets.example", "Address: 12 Main Street, Springfield, IL, 62701, US",
-					"Phones: +1 217 555 0142", "Owner: Blue Widgets Inc.", "Created: " + new DateTime(1999, 4, 12).ToLongDateString() }, asRows);
+				// Each opening shows the site's data and its six-month graph.
+				PictureBox oGraph = null;
+				ComboBox oRange = null;
+				Image oSixMonths = null;
+				for (int iOpening = 0; iOpening < 3; iOpening++)
+				{
+					CUser.CloseAll<formAlexa>();
+					oButton.PerformButtonClick();
+					oAlexa = CUser.oWaitForm<formAlexa>();
+					Assert.NotNull(oAlexa);
+					oGraph = CUser.oControl<PictureBox>(oAlexa, "pictureAlexaGraph");
+					oRange = CUser.oControl<ComboBox>(oAlexa, "comboGraphRange");
+					ListView oList = CUser.oControl<ListView>(oAlexa, "listAlexaData");
+					CHost.Pump(() => CUser.oOnThread(oAlexa, () => oRange.Enabled && oList.Items.Count == 6));
+					Assert.Equal("www.blue-widgets.example - Alexa ranking graph", CUser.oOnThread(oAlexa, () => oAlexa.Text));
+					oSixMonths = CUser.oOnThread(oAlexa, () => oGraph.Image);
+					Assert.Equal(new Size(610, 300), oSixMonths.Size);
+					string[] asRows = CUser.oOnThread(oAlexa, () => oList.Items.Cast<ListViewItem>().Select(o => o.Text + ": " + o.SubItems[1].Text).ToArray());
+					Assert.Equal(new[] { "Title: Blue Widgets Inc.", "Email: hostmaster@blue-widgets.example", "Address: 12 Main Street, Springfield, IL, 62701, US",
+						"Phones: +1 217 555 0142", "Owner: Blue Widgets Inc.", "Created: " + new DateTime(1999, 4, 12).ToLongDateString() }, asRows);
+				}
 
 				// Another range fetches another graph; the combo is off while it loads.
 				CUser.OnThread(oAlexa, () => oRange.SelectedItem = "1 Year");

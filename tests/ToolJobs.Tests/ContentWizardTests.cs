@@ -72,6 +72,12 @@ namespace ToolJobs.Tests
 				}))
 					CTools.Press(CTools.Get<Button>(oForm, "buttonSave"));
 				Assert.Equal("How to Choose Blue Widgets\n\n" + rtbRewritten.Text, File.ReadAllText(sFile));
+
+				// A second search, typed into the wizard's keyword box, lists only its own articles.
+				CHost.ClickAndType(CTools.Get<ToolStripTextBox>(oForm, "tstextKeyword").TextBox, "seo");
+				CTools.Get<ToolStripSplitButton>(oForm, "tsbuttonSearch").PerformButtonClick();
+				CHost.Pump(() => CTools.Get<ToolStripSplitButton>(oForm, "tsbuttonSearch").Enabled, 10);
+				Assert.Equal(new[] { "Ten Keyword Research Mistakes" }, oList.Items.Cast<ListViewItem>().Select(o => o.SubItems[1].Text));
 			}
 			finally
 			{
