@@ -1,6 +1,6 @@
 // Stands in for the browser object of one window (IWebBrowser2) and the site it hands its helper
 // modules and bands: QueryService, the connection point of its events (DWebBrowserEvents2),
-// ShowBrowserBar, and navigation: BeforeNavigate2 (which may cancel), the page fetched over HTTP
+// ShowBrowserBar, the band site's window (IOleWindow), and navigation: BeforeNavigate2 (which may cancel), the page fetched over HTTP
 // with WebRequest (the http_proxy of the internet's stand-in applies) and parsed into the DOM of
 // stubs/IEInterop, NavigateComplete2 and DocumentComplete; OnQuit when the window closes.
 using System;
@@ -18,7 +18,7 @@ using ObroVik.IE;
 namespace IEHost
 {
 	[Guid("5E3B9F14-2A6C-4D70-B8E1-6C9D0A2F4E37"), ComVisible(true)]
-	public class CBrowser : Interop.SHDocVw.WebBrowser, IConnectionPointContainer, IServiceProviderCOM, IInputObjectSite
+	public class CBrowser : Interop.SHDocVw.WebBrowser, IConnectionPointContainer, IServiceProviderCOM, IInputObjectSite, IOleWindow
 	{
 		private const string sHelpers = @"Software\Microsoft\Windows\CurrentVersion\Explorer\Browser Helper Objects";
 		private CBrowserWindow m_oWindow;
@@ -240,6 +240,16 @@ namespace IEHost
 		}
 
 		public void OnFocusChangeIS(object punkObj, int fSetFocus)
+		{
+		}
+
+		/// <summary>As the band site: the window of the browser that the bands show in.</summary>
+		public void GetWindow(out IntPtr phwnd)
+		{
+			m_oWindow.GetWindow(out phwnd);
+		}
+
+		public void ContextSensitiveHelp(bool fEnterMode)
 		{
 		}
 	}

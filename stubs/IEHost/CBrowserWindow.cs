@@ -1,8 +1,10 @@
 // Stands in for a window of the Windows web browser: an address box, the band area where toolbars
-// show, and the page area (the page's text, its links below; plain). A right click on selected text
-// offers the context-menu extensions; closing the window quits the browser object.
+// show, and the page area (the page's text, its links below; plain), drawn again as the page's DOM
+// changes. A right click on selected text offers the context-menu extensions; closing the window
+// quits the browser object.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Text;
@@ -25,6 +27,7 @@ namespace IEHost
 		private List<string> m_aLinkUrls = new List<string>();
 		private CBrowser m_oBrowser;
 		private string m_sStartUrl;
+		private int m_iDrawPending;
 
 		public CBrowserWindow(string sUrl)
 		{
@@ -42,6 +45,8 @@ namespace IEHost
 			m_oPage.ScrollBars = ScrollBars.Vertical;
 			m_oPage.BackColor = Color.White;
 			m_oPage.ContextMenuStrip = m_oPageMenu;
+			// Mono gives a TextBox a text menu of its own, which comes before the strip.
+			m_oPage.ContextMenu = null;
 			m_oPageMenu.Opening += PageMenu_Opening;
 			m_oLinks.Dock = DockStyle.Bottom;
 			m_oLinks.Height = 140;
@@ -72,13 +77,15 @@ namespace IEHost
 			get { return m_aLinkUrls; }
 		}
 
-		/// <summary>A window of its own, on a thread of its own, as the browser opens one.</summary>
+		/// <summary>
+		/// A window of its own, as the browser opens one, in a browser process of its own: the
+		/// framework keeps one module a thread, as the browser gives each window its thread, and
+		/// Mono's X11 driver hangs with windows on several threads of one process.
+		/// </summary>
 		public static void OpenWindow(string sUrl)
 		{
-			Thread oThread = new Thread(() => Application.Run(new CBrowserWindow(sUrl)));
-			oThread.SetApartmentState(ApartmentState.STA);
-			oThread.IsBackground = true;
-			oThread.Start();
+			string sProgram = new Uri(typeof(CBrowserWindow).Assembly.CodeBase).LocalPath;
+			Process.Start(new ProcessStartInfo(sProgram, "\"" + sUrl + "\"") { UseShellExecute = false });
 		}
 
 		protected override void OnShown(EventArgs e)
@@ -106,12 +113,38 @@ namespace IEHost
 		public void ShowPage(string sUrl, HTMLDocumentClass oDocument)
 		{
 			m_oAddress.Text = sUrl;
+			oDocument.Changed += Document_Changed;
+			DrawPage(oDocument);
+		}
+
+		/// <summary>
+		/// The toolbar's workers write into the page: it is drawn again on the window's thread, once
+		/// for the writes that come meanwhile, while it is still the page shown.
+		/// </summary>
+		private void Document_Changed(object sender, EventArgs e)
+		{
+			if (Interlocked.Exchange(ref m_iDrawPending, 1) == 0 && IsHandleCreated)
+				BeginInvoke(new Action(() =>
+				{
+					m_iDrawPending = 0;
+					if (sender == m_oBrowser.Document)
+						DrawPage((HTMLDocumentClass)sender);
+				}));
+		}
+
+		private void DrawPage(HTMLDocumentClass oDocument)
+		{
+			string sUrl = m_oAddress.Text;
 			StringBuilder sbText = new StringBuilder();
 			m_aLinkUrls.Clear();
 			m_oLinks.Items.Clear();
-			HtmlNode oTitle = oDocument.DocumentNode.SelectSingleNode("//title");
-			Text = (oTitle == null ? sUrl : HtmlEntity.DeEntitize(oTitle.InnerText).Trim()) + " - IEHost";
-			AppendText(oDocument.DocumentNode, sbText);
+			// The tree is read as the DOM's own calls read it: holding the document.
+			lock (oDocument)
+			{
+				HtmlNode oTitle = oDocument.DocumentNode.SelectSingleNode("//title");
+				Text = (oTitle == null ? sUrl : HtmlEntity.DeEntitize(oTitle.InnerText).Trim()) + " - IEHost";
+				AppendText(oDocument.DocumentNode, sbText);
+			}
 			m_oPage.Text = sbText.ToString().Trim();
 			foreach (IHTMLElement oElement in oDocument.getElementsByTagName("a"))
 			{

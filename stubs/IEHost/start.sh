@@ -29,3 +29,5 @@ if [ -n "$DISPLAY" ]; then
 else
 	MONO_IOMAP=all http_proxy=http://127.0.0.1:$PORT xvfb-run -a mono "$HOST_EXE" "$URL"
 fi
+# The windows that the browser opened run in processes of their own: the internet stays while they do.
+while pgrep -f "$HOST_EXE" >/dev/null; do sleep 1; done

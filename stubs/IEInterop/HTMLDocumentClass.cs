@@ -1,5 +1,6 @@
 // Stand-in for the browser's HTML document coclass: a document parsed with HtmlAgilityPack, either
 // written to by code or handed out by the browser's stand-in (stubs/IEHost) for a page it shows.
+using System;
 using System.Linq;
 using HtmlAgilityPack;
 
@@ -11,6 +12,9 @@ namespace mshtml
 		private string m_sHtml = string.Empty;
 		private string m_sUrl;
 		private HTMLSelectionObjectClass m_oSelection;
+
+		/// <summary>Raised after code wrote into an element of the document, on the writer's thread.</summary>
+		public event EventHandler Changed;
 
 		public HTMLDocumentClass()
 		{
@@ -71,6 +75,13 @@ namespace mshtml
 		public IHTMLSelectionObject selection
 		{
 			get { return m_oSelection; }
+		}
+
+		internal void OnChanged()
+		{
+			EventHandler oChanged = Changed;
+			if (oChanged != null)
+				oChanged(this, EventArgs.Empty);
 		}
 
 		/// <summary>The browser's part: the text that the user selected in the page, or none.</summary>

@@ -52,7 +52,12 @@ namespace mshtml
 		public string innerHTML
 		{
 			get { lock (m_oDocument) return m_oNode.InnerHtml; }
-			set { lock (m_oDocument) m_oNode.InnerHtml = value; }
+			set
+			{
+				lock (m_oDocument)
+					m_oNode.InnerHtml = value;
+				m_oDocument.OnChanged();
+			}
 		}
 
 		public string innerText
@@ -65,6 +70,7 @@ namespace mshtml
 					m_oNode.RemoveAllChildren();
 					m_oNode.AppendChild(m_oNode.OwnerDocument.CreateTextNode(HtmlDocument.HtmlEncode(value)));
 				}
+				m_oDocument.OnChanged();
 			}
 		}
 

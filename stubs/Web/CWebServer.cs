@@ -26,7 +26,8 @@ namespace StubWeb
 
 		/// <summary>
 		/// The PFX that CONNECT tunnels speak TLS with. Defaults to WEB_STUB_CERT, then to
-		/// web-cert.pfx beside the data file or the program.
+		/// web-cert.pfx beside the data file or the program, then to the one that make-cert.sh
+		/// makes in the stand-in's folder, stubs/Web, of the checkout that the program is in.
 		/// </summary>
 		public string sCertificateFile { get { return m_sCertificateFile; } set { m_sCertificateFile = value; } }
 
@@ -91,6 +92,8 @@ namespace StubWeb
 			if( !string.IsNullOrEmpty( sEnv ) ) oaCandidates.Add( sEnv );
 			oaCandidates.Add( Path.Combine( Path.GetDirectoryName( Path.GetFullPath( a_sDataFile ) ), "web-cert.pfx" ) );
 			oaCandidates.Add( Path.Combine( AppDomain.CurrentDomain.BaseDirectory, "web-cert.pfx" ) );
+			for( string sDir = AppDomain.CurrentDomain.BaseDirectory; sDir != null; sDir = Path.GetDirectoryName( sDir ) )
+				oaCandidates.Add( Path.Combine( sDir, "stubs", "Web", "web-cert.pfx" ) );
 			foreach( string sFile in oaCandidates )
 			{
 				if( !File.Exists( sFile ) ) continue;

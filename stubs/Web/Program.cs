@@ -1,6 +1,7 @@
 // Stands in for: the internet. Entry point of the stand-in proxy:
 //   mono Web.exe --port 18080 --data sample-data.xml [--cert web-cert.pfx]
-// It prints "listening PORT" once the listener is up and runs until killed or stdin closes with --stdin.
+// It prints "listening PORT" once the listener is up and runs until killed (or Ctrl+C). Without
+// --cert it takes the certificate that make-cert.sh made (see CWebServer.sCertificateFile).
 using System;
 using System.Threading;
 

@@ -43,27 +43,40 @@ namespace IEHost.Tests
 			}
 		}
 
+		/// <summary>The user's click of the mouse button (1 left, 3 right) at oAt in oControl, through the X server.</summary>
+		public static void Click(Control oControl, Point oAt, int iButton = 1)
+		{
+			oAt = oControl.PointToScreen(oAt);
+			sXdotool("mousemove " + oAt.X + " " + oAt.Y + " click " + iButton);
+		}
+
 		/// <summary>
-		/// The user's mouse and keys through the X server (xdotool, on the display that xvfb-run
-		/// gives): a click in the middle of oControl where it shows, its text selected and sText
-		/// typed over it, then the keys of asKeys (xdotool's names, such as Return). The control
-		/// must be wide enough for the user to see what they type.
+		/// The user's mouse and keys through the X server: a click in the middle of oControl where it
+		/// shows, its text selected and sText typed over it, then the keys of asKeys (xdotool's
+		/// names, such as Return). The control must be wide enough for the user to see what they type.
 		/// </summary>
 		public static void ClickAndType(Control oControl, string sText, params string[] asKeys)
 		{
 			Xunit.Assert.True(TextRenderer.MeasureText(sText, oControl.Font).Width < oControl.ClientSize.Width, "Too narrow to show \"" + sText + "\"");
-			Point oAt = oControl.PointToScreen(new Point(oControl.Width / 2, oControl.Height / 2));
-			Xdotool("mousemove " + oAt.X + " " + oAt.Y + " click 1 sleep 0.3 key ctrl+a");
+			Click(oControl, new Point(oControl.Width / 2, oControl.Height / 2));
+			sXdotool("sleep 0.3 key ctrl+a");
 			// type takes every argument after it as text.
-			Xdotool("type --delay 20 \"" + sText + "\"");
+			sXdotool("type --delay 20 \"" + sText + "\"");
 			if (asKeys.Length > 0)
-				Xdotool("key " + string.Join(" ", asKeys));
+				sXdotool("key " + string.Join(" ", asKeys));
 		}
 
-		private static void Xdotool(string sArguments)
+		/// <summary>Runs xdotool on the display that xvfb-run gives, while this thread's windows go on; what it printed.</summary>
+		public static string sXdotool(string sArguments, int iSeconds = 10)
 		{
-			using (Process oXdotool = Process.Start(new ProcessStartInfo("xdotool", sArguments) { UseShellExecute = false }))
-				Pump(() => oXdotool.HasExited, 10);
+			using (Process oXdotool = Process.Start(new ProcessStartInfo("xdotool", sArguments) { UseShellExecute = false, RedirectStandardOutput = true }))
+			{
+				System.Threading.Tasks.Task<string> oOutput = oXdotool.StandardOutput.ReadToEndAsync();
+				Pump(() => oXdotool.HasExited, iSeconds);
+				if (!oXdotool.HasExited)
+					oXdotool.Kill();
+				return oOutput.Result;
+			}
 		}
 
 		/// <summary>The user's sign-in has come back from the account service (the account button hides).</summary>

@@ -16,6 +16,7 @@ namespace IEHost.Tests
 		private StubWeb.CWebServer m_oWeb = new StubWeb.CWebServer();
 		private const string KEY_PATH = @"Software\TalneBex";
 		private Dictionary<string, object> m_oSaved = new Dictionary<string, object>();
+		private string m_sData;
 
 		/// <summary>The internet's stand-in of the run: what clients stored with it is in oWeb.oData.</summary>
 		public StubWeb.CWebServer oWeb
@@ -37,8 +38,13 @@ namespace IEHost.Tests
 			string sDir = AppDomain.CurrentDomain.BaseDirectory;
 			while (!File.Exists(Path.Combine(sDir, "stubs", "Web", "sample-data.xml")))
 				sDir = Path.GetDirectoryName(sDir);
-			m_oWeb.Start(0, Path.Combine(sDir, "stubs", "Web", "sample-data.xml"));
+			// The sample data as a user's data file of their own, away from the stand-in's folder.
+			m_sData = Path.Combine(Path.GetTempPath(), "IEHostTests-" + Guid.NewGuid().ToString("N") + ".xml");
+			File.Copy(Path.Combine(sDir, "stubs", "Web", "sample-data.xml"), m_sData);
+			m_oWeb.Start(0, m_sData);
 			WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + m_oWeb.iPort);
+			// The windows that the browser opens in processes of their own reach it as the start's do.
+			Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + m_oWeb.iPort);
 			CAccountSettings.sToolbarUsername = "demo@calvolio.example";
 			CAccountSettings.sToolbarPassword = "demo123";
 			CToolbarSettings.bUpsellWasOffered = true;
@@ -52,7 +58,9 @@ namespace IEHost.Tests
 				foreach (KeyValuePair<string, object> oPair in m_oSaved)
 					oKey.SetValue(oPair.Key, oPair.Value);
 			WebRequest.DefaultWebProxy = null;
+			Environment.SetEnvironmentVariable("http_proxy", null);
 			m_oWeb.Stop();
+			File.Delete(m_sData);
 		}
 	}
 }

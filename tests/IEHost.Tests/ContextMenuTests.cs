@@ -16,12 +16,15 @@ namespace IEHost.Tests
 			CBrowserWindow oWindow = CHost.oOpen("http://www.blue-widgets.example/");
 			try
 			{
+				// The user selects the words, right-clicks them and chooses the module's item.
 				TextBox oPage = oWindow.oPage;
-				oPage.Select(oPage.Text.IndexOf("widget supplies"), "widget supplies".Length);
-				oWindow.oPageMenu.Show(oPage, new Point(20, 20));
+				int iStart = oPage.Text.IndexOf("widget supplies");
+				oPage.Select(iStart, "widget supplies".Length);
+				CHost.Click(oPage, oPage.GetPositionFromCharIndex(iStart + 3), 3);
+				CHost.Pump(() => oWindow.oPageMenu.Visible, 5);
 				ToolStripItem oExplore = oWindow.oPageMenu.Items.Cast<ToolStripItem>().Single(o => string.Equals(o.Text, "-> CalvoLio - Explore Keyword...", StringComparison.OrdinalIgnoreCase));
-				oWindow.oPageMenu.Close();
-				oExplore.PerformClick();
+				CHost.Click(oWindow.oPageMenu, new Point(oExplore.Bounds.X + 20, oExplore.Bounds.Y + oExplore.Height / 2));
+				CHost.Pump(() => Application.OpenForms.OfType<formKeywordResearch>().Any(), 5);
 
 				formKeywordResearch oResearch = Application.OpenForms.OfType<formKeywordResearch>().Single();
 				Assert.Equal("widget supplies", oResearch.Controls.Find("textKeyword", true).Single().Text);

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
+using System.Windows.Forms;
 using IEHost;
 using IEHost.Tests;
 using mshtml;
@@ -28,6 +30,23 @@ namespace PageJobs.Tests
 			CHost.Pump(() => (asFound = asBlocks(oWindow)).Length == iResults && asFound.All(s => !s.Contains("PR: 0 /") && !s.Contains("Alexa: 0 (+0)") && !s.EndsWith("Inlinks: 0")), 30);
 			CHost.Pump(() => false, 1);
 			return asBlocks(oWindow);
+		}
+
+		/// <summary>The page's text as the window shows it, without its spaces and line breaks.</summary>
+		public static string sShown(CBrowserWindow oWindow)
+		{
+			return string.Concat(oWindow.oPage.Text.Split(new[] { ' ', '\u00a0', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
+		}
+
+		/// <summary>The user's click on the link in the window's list of the page's links, scrolled to it.</summary>
+		public static void ClickLink(CBrowserWindow oWindow, string sHref)
+		{
+			int iLink = oWindow.aLinkUrls.IndexOf(sHref);
+			Xunit.Assert.True(iLink >= 0, sHref + " is not in the window's links");
+			ListBox oLinks = oWindow.Controls.OfType<ListBox>().Single();
+			oLinks.TopIndex = iLink;
+			Rectangle oItem = oLinks.GetItemRectangle(iLink);
+			CHost.Click(oLinks, new Point(oItem.X + 20, oItem.Y + oItem.Height / 2));
 		}
 
 		/// <summary>The link of the result's block that carries sCommand.</summary>

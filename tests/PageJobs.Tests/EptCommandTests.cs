@@ -1,3 +1,4 @@
+using System.Linq;
 using IEHost;
 using IEHost.Tests;
 using TalneBex;
@@ -25,11 +26,15 @@ namespace PageJobs.Tests
 				CHost.WaitSignedIn(oWindow);
 				string sResults = "http://www.google.com/search?hl=en&q=blue+widgets";
 				CUser.Navigate(oWindow, sResults);
-				CResultsPage.asWaitBlocks(oWindow, 5);
+				// The window shows each result's block as the toolbar wrote it, and lists its links.
+				string[] asBlocks = CResultsPage.asWaitBlocks(oWindow, 5);
+				CHost.Pump(() => asBlocks.All(s => CResultsPage.sShown(oWindow).Contains(s.Replace(" ", ""))), 5);
+				foreach (string sBlock in asBlocks)
+					Assert.Contains(sBlock.Replace(" ", ""), CResultsPage.sShown(oWindow));
 
 				string sAlexaLink = CResultsPage.sCommandLink(oWindow, "www.widget-news.example", "alexa_data");
 				Assert.Equal("http://www.widget-news.example/reviews.html?EPT_COMMAND=alexa_data", sAlexaLink);
-				oWindow.oBrowser.Navigate(sAlexaLink);
+				CResultsPage.ClickLink(oWindow, sAlexaLink);
 				oAlexa = CUser.oWaitForm<formAlexa>();
 				Assert.Equal("www.widget-news.example - Alexa ranking graph", CUser.oOnThread(oAlexa, () => oAlexa.Text));
 				Assert.Equal(sResults, oWindow.oBrowser.LocationURL);
@@ -40,7 +45,7 @@ namespace PageJobs.Tests
 				CUser.Close(oAlexa);
 
 				string sInlinksLink = CResultsPage.sCommandLink(oWindow, "www.blue-widgets.example", "inlinks");
-				oWindow.oBrowser.Navigate(sInlinksLink);
+				CResultsPage.ClickLink(oWindow, sInlinksLink);
 				oInlinks = CUser.oWaitForm<formYahooInlinks>();
 				Assert.Equal("www.blue-widgets.example - inlinks", CUser.oOnThread(oInlinks, () => oInlinks.Text));
 				Assert.Equal(sResults, oWindow.oBrowser.LocationURL);

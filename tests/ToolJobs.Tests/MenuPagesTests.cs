@@ -12,41 +12,45 @@ namespace ToolJobs.Tests
 	[Collection("Tools")]
 	public class MenuPagesTests
 	{
-		/// <summary>The window the browser opened for sUrl, closed once seen; its address, or null.</summary>
-		private static string sOpenedWindow(CBrowserWindow a_oWindow, string a_sUrl)
+		/// <summary>The browser windows with the toolbar that show on the display.</summary>
+		private static int iToolbars()
 		{
-			string sSeen = null;
-			CHost.Pump(() =>
-			{
-				foreach (CBrowserWindow oOther in Application.OpenForms.OfType<CBrowserWindow>().Where(o => o != a_oWindow).ToArray())
-				{
-					string sUrl = null;
-					CTools.OnItsThread(oOther, () => sUrl = oOther.oBrowser.LocationURL);
-					if (sUrl == a_sUrl)
-					{
-						sSeen = sUrl;
-						CTools.OnItsThread(oOther, () => oOther.Close());
-					}
-				}
-				return sSeen != null;
-			}, 15);
-			return sSeen;
+			return CHost.sXdotool("search --onlyvisible --name \"^CalvoLio Toolbar$\"").Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Length;
+		}
+
+		/// <summary>
+		/// Clicks the item and waits for the window that the browser opens for it, in a process of
+		/// its own: true when it shows the page of that title with its toolbar. The user then
+		/// closes it (its X client is ended).
+		/// </summary>
+		private static bool bOpensWithToolbar(CBrowserWindow a_oWindow, string a_sButton, string a_sItem, string a_sTitle)
+		{
+			int iBefore = iToolbars();
+			CTools.oMenuItem(a_oWindow, a_sButton, a_sItem).PerformClick();
+			string sWindow = CHost.sXdotool("search --sync --onlyvisible --name \"^" + a_sTitle + " - IEHost$\"", 20).Trim();
+			CHost.Pump(() => iToolbars() == iBefore + 1, 20);
+			bool bToolbar = iToolbars() == iBefore + 1;
+			if (sWindow != "")
+				CHost.sXdotool("windowkill " + sWindow);
+			CHost.Pump(() => iToolbars() == iBefore, 10);
+			return sWindow != "" && bToolbar;
 		}
 
 		[Fact]
-		public void GoToItemsOpenTheirPagesInANewWindow()
+		public void GoToItemsOpenTheirPagesInANewWindowEachTime()
 		{
 			CBrowserWindow oWindow = CTools.oOpenSignedIn("http://www.blue-widgets.example/");
 			try
 			{
-				CTools.oMenuItem(oWindow, "tsSplitButtonKeywords", "tsmi_Keywords_GoToAdWords").PerformClick();
-				Assert.Equal("http://adwords.google.com/", sOpenedWindow(oWindow, "http://adwords.google.com/"));
-				CTools.oMenuItem(oWindow, "tsSplitButtonAlexa", "tsmi_AlexaGoToAlexa").PerformClick();
-				Assert.Equal("http://alexa.com/data/details/traffic_details/www.blue-widgets.example", sOpenedWindow(oWindow, "http://alexa.com/data/details/traffic_details/www.blue-widgets.example"));
-				CTools.oMenuItem(oWindow, "tsSplitButtonWebStats", "tsmi_WebStats_goToHopURL").PerformClick();
-				Assert.Equal("http://hopurl.com/", sOpenedWindow(oWindow, "http://hopurl.com/"));
+				for (int i = 0; i < 2; i++)
+				{
+					Assert.True(bOpensWithToolbar(oWindow, "tsSplitButtonKeywords", "tsmi_Keywords_GoToAdWords", "Google AdWords"));
+					Assert.True(bOpensWithToolbar(oWindow, "tsSplitButtonAlexa", "tsmi_AlexaGoToAlexa", "Alexa - Traffic Details for www.blue-widgets.example"));
+					Assert.True(bOpensWithToolbar(oWindow, "tsSplitButtonWebStats", "tsmi_WebStats_goToHopURL", "HopURL"));
+				}
+				// The window they were opened from keeps its page and its toolbar.
 				Assert.Equal("http://www.blue-widgets.example/", oWindow.oBrowser.LocationURL);
-
+				Assert.Equal(1, iToolbars());
 			}
 			finally
 			{
