@@ -49,8 +49,8 @@ namespace libSystem
             if (m_oThread != null)
             {
                 m_oThread.Abort();
-                // An aborted thread never reaches Main's own release, so the slot is given back
-                // here.
+                // The slot is given back at once. Main's catch, which the abort reaches too,
+                // gives it back as well; whichever comes first releases it.
                 SemaphoreRelease();
             }
             m_oThread = null;

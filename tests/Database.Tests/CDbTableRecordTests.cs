@@ -40,7 +40,7 @@ namespace Database.Tests
 			oFirst.SetFirstName("Changed");
 			oFirst.UpdateWhere(m_oDb, null);
 			oSecond.SetPassword("pw2b");
-			oSecond.UpdateWhere2(m_oDb, "user_id=" + oSecond.iUserId);
+			oSecond.UpdateWhere2(m_oDb, "[username]=@username");
 			Assert.Equal("Changed", oLoadUser(oFirst.iUserId).sFirstName);
 			Assert.Equal("first", oLoadUser(oFirst.iUserId).sUsername);
 			Assert.Equal("pw2b", oLoadUser(oSecond.iUserId).sPassword);

@@ -1,4 +1,5 @@
 using System;
+using System.Data.SqlClient;
 using DbCalvoLio;
 using libSystem;
 using Xunit;
@@ -52,7 +53,9 @@ namespace Database.Tests
 		public void HeadingsComeFromNamesWithoutTitlesAndDatabaseColumnsFollowEarlierOnes()
 		{
 			m_oDb.Command("DELETE FROM [messages]");
-			m_oDb.Command("INSERT INTO [messages] ([link]) VALUES ('http://a.example/')");
+			SqlCommand oInsert = new SqlCommand("INSERT INTO [messages] ([link]) VALUES (@link)");
+			oInsert.Parameters.AddWithValue("@link", "http://a.example/");
+			m_oDb.Command(oInsert);
 			CUntitledMessages oMessages = new CUntitledMessages();
 
 			CHtmlDbTable oTable = new CHtmlDbTable(oMessages);

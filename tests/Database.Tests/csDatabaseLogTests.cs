@@ -14,7 +14,10 @@ namespace Database.Tests
 		{
 			m_oDb = a_oServer.oConnect("_admin_connections");
 			// the row that the service's setup would insert
-			m_oDb.Command("INSERT INTO [_admin_connections] ([connect], [disconnect]) VALUES (0, 0)");
+			SqlCommand oInsert = new SqlCommand("INSERT INTO [_admin_connections] ([connect], [disconnect]) VALUES (@connect, @disconnect)");
+			oInsert.Parameters.AddWithValue("@connect", 0);
+			oInsert.Parameters.AddWithValue("@disconnect", 0);
+			m_oDb.Command(oInsert);
 		}
 
 		public void Dispose()

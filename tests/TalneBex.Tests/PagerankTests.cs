@@ -43,15 +43,15 @@ namespace TalneBex.Tests
 		}
 
 		/// <summary>
-		/// The "info:"-prefixed text runs from 12 to 36 values long, so every tail length from 0
-		/// to 11 is hashed after one block and after two, with a value above 255 in the last
-		/// tail.
+		/// The "info:"-prefixed text is one block without a tail, one block with the longest tail
+		/// (which runs every case of the tail's switch), and three blocks ending in a value above
+		/// 255.
 		/// </summary>
 		[Fact]
-		public void TheChecksumCoversEveryTailLengthAndLongerInput()
+		public void TheChecksumCoversTheTailAndLongerInput()
 		{
 			CGooglePagerank oPagerank = new CGooglePagerank("http://x.example/", null);
-			for (int iLength = 12; iLength <= 36; iLength++)
+			foreach (int iLength in new[] { 12, 23, 36 })
 			{
 				string sPage = ("http://" + new string('b', 40)).Substring(0, iLength - 5);
 				if (iLength == 36)

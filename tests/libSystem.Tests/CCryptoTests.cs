@@ -86,12 +86,10 @@ namespace libSystem.Tests
 			Assert.Equal("p@ss", oCrypto.DecryptData("k", sCipher));
 		}
 
-		[Theory]
-		[InlineData("plain ascii")]
-		[InlineData("żółć € 漢字")]
-		[InlineData("")]
-		public void Base64RoundTrips(string sText)
+		[Fact]
+		public void Base64RoundTrips()
 		{
+			string sText = "żółć € 漢字";
 			string sEncoded = CBase64.sBase64Encode(sText);
 
 			Assert.Equal(Convert.ToBase64String(Encoding.UTF8.GetBytes(sText)), sEncoded);

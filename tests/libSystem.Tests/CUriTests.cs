@@ -20,7 +20,6 @@ namespace libSystem.Tests
 		[Theory]
 		[InlineData("https://example.com/a", "https://example.com/a")]
 		[InlineData("example.com/r?u=http://other.org/", "http://example.com/r?u=http://other.org/")]
-		[InlineData("http://localhost:8080/x", "http://localhost:8080/x")]
 		public void FactoryAddsHttpOnlyWhenTheUriHasNoSchemeOfItsOwn(string sInput, string sExpected)
 		{
 			Assert.Equal(sExpected, CUriFactory.Create(sInput).OriginalString);

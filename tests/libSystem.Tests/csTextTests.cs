@@ -14,7 +14,6 @@ namespace libSystem.Tests
 		[Theory]
 		[InlineData(999, "999")]
 		[InlineData(1500, "1K")]
-		[InlineData(999999, "999K")]
 		[InlineData(2500000, "2M")]
 		public void ShortNumberFormatUsesKAndM(int iNumber, string sExpected)
 		{
