@@ -1,8 +1,9 @@
 // Stands in for the browser object of one window (IWebBrowser2) and the site it hands its helper
 // modules and bands: QueryService, the connection point of its events (DWebBrowserEvents2),
-// ShowBrowserBar, the band site's window (IOleWindow), and navigation: BeforeNavigate2 (which may cancel), the page fetched over HTTP
-// with WebRequest (the http_proxy of the internet's stand-in applies) and parsed into the DOM of
-// stubs/IEInterop, NavigateComplete2 and DocumentComplete; OnQuit when the window closes.
+// ShowBrowserBar, the band site's window (IOleWindow), and navigation: BeforeNavigate2 (which may
+// cancel), the page fetched over HTTP with WebRequest (the http_proxy of the internet's stand-in
+// applies) and parsed into the DOM of stubs/IEInterop, NavigateComplete2 and DocumentComplete;
+// OnQuit when the window closes.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -118,8 +118,8 @@ namespace IEHost
 		}
 
 		/// <summary>
-		/// The toolbar's workers write into the page: it is drawn again on the window's thread, once
-		/// for the writes that come meanwhile, while it is still the page shown.
+		/// The toolbar's workers write into the page: the page shown is drawn again on the window's
+		/// thread, once for the writes that come meanwhile.
 		/// </summary>
 		private void Document_Changed(object sender, EventArgs e)
 		{
@@ -127,8 +127,7 @@ namespace IEHost
 				BeginInvoke(new Action(() =>
 				{
 					m_iDrawPending = 0;
-					if (sender == m_oBrowser.Document)
-						DrawPage((HTMLDocumentClass)sender);
+					DrawPage((HTMLDocumentClass)m_oBrowser.Document);
 				}));
 		}
 
