@@ -32,6 +32,22 @@ namespace IEHost.Tests
 			return oStrip.Items.Find(sName, true).Single();
 		}
 
+		/// <summary>
+		/// The open forms of every thread. Forms of other threads open and close meanwhile, which
+		/// breaks a copy under way: it is then taken again.
+		/// </summary>
+		public static Form[] aoOpenForms()
+		{
+			while (true)
+				try
+				{
+					return Application.OpenForms.Cast<Form>().ToArray();
+				}
+				catch (InvalidOperationException)
+				{
+				}
+		}
+
 		/// <summary>Runs the thread's window messages until fDone holds or iSeconds pass.</summary>
 		public static void Pump(Func<bool> fDone, int iSeconds = 10)
 		{

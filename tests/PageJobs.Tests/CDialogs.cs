@@ -44,7 +44,7 @@ namespace PageJobs.Tests
 
 		private void Timer_Tick(object sender, EventArgs e)
 		{
-			foreach (Form oForm in Application.OpenForms.Cast<Form>().ToArray())
+			foreach (Form oForm in IEHost.Tests.CHost.aoOpenForms())
 			{
 				if (oForm.IsDisposed || !oForm.Visible || m_aHandled.Contains(oForm))
 					continue;

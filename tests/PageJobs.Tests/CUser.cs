@@ -21,7 +21,7 @@ namespace PageJobs.Tests
 
 		public static T oFindForm<T>(Func<T, bool> fMatch = null) where T : Form
 		{
-			return Application.OpenForms.Cast<Form>().ToArray().OfType<T>().FirstOrDefault(o => !o.IsDisposed && o.Visible && o.IsHandleCreated && (fMatch == null || fMatch(o)));
+			return CHost.aoOpenForms().OfType<T>().FirstOrDefault(o => !o.IsDisposed && o.Visible && o.IsHandleCreated && (fMatch == null || fMatch(o)));
 		}
 
 		/// <summary>Runs f on the thread of the control (the program opens some forms on threads of their own).</summary>
@@ -53,7 +53,7 @@ namespace PageJobs.Tests
 		/// <summary>Closes every shown form of type T, as the user closes what the program opened.</summary>
 		public static void CloseAll<T>() where T : Form
 		{
-			foreach (T oForm in Application.OpenForms.Cast<Form>().ToArray().OfType<T>())
+			foreach (T oForm in CHost.aoOpenForms().OfType<T>())
 				if (!oForm.IsDisposed && oForm.IsHandleCreated)
 					Close(oForm);
 		}

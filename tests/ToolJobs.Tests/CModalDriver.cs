@@ -29,7 +29,7 @@ namespace ToolJobs.Tests
 
 		private void Timer_Tick(object sender, EventArgs e)
 		{
-			foreach (Form oForm in Application.OpenForms)
+			foreach (Form oForm in IEHost.Tests.CHost.aoOpenForms())
 			{
 				bool bVisible = false;
 				CTools.OnItsThread(oForm, () => bVisible = oForm.Visible && m_fMatch(oForm));

@@ -42,7 +42,7 @@ namespace ToolJobs.Tests
 		public static T oWaitForm<T>(int a_iSeconds = 10) where T : Form
 		{
 			T oForm = null;
-			CHost.Pump(() => (oForm = Application.OpenForms.OfType<T>().FirstOrDefault(o => o.Visible)) != null, a_iSeconds);
+			CHost.Pump(() => (oForm = CHost.aoOpenForms().OfType<T>().FirstOrDefault(o => o.Visible)) != null, a_iSeconds);
 			return oForm;
 		}
 
