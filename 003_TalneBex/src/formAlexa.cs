@@ -76,7 +76,7 @@ namespace TalneBex
         {
             // Workers call this from their own thread, so the update is marshalled to the UI
             // thread with a blocking Invoke.
-            if (pictureAlexaGraph.InvokeRequired)
+            if (this.InvokeRequired)
             {
                 deledateUpdateAlexaGraph oDelegate = new deledateUpdateAlexaGraph(UpdateAlexaGraph);
                 this.Invoke(oDelegate, new object[] { a_oAlexaGraph });
