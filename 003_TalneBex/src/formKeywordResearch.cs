@@ -407,10 +407,10 @@ namespace TalneBex
             while (N_Result < 0 && wordtracker_obj.bIsCaptchaRequested)
             {
                 formWordtrackerCaptcha f = new formWordtrackerCaptcha();
-                f.ShowDialog(wordtracker_obj.sCaptchaImageUrl);
+                Invoke(new MethodInvoker(delegate { f.ShowDialog(wordtracker_obj.sCaptchaImageUrl); }));
                 wordtracker_obj.sCaptchaPassword = f.sCaptchaText;
                 bool b_Cancelled = f.bCancel;
-                f.Close();
+                Invoke(new MethodInvoker(f.Close));
                 if (b_Cancelled)
                     break;
                 N_Result = m_oKeywordParser.iParse();
@@ -434,10 +434,10 @@ namespace TalneBex
             while (N_Result < 0 && wordtracker_obj.bIsCaptchaRequested)
             {
                 formWordtrackerCaptcha f = new formWordtrackerCaptcha();
-                f.ShowDialog(wordtracker_obj.sCaptchaImageUrl);
+                Invoke(new MethodInvoker(delegate { f.ShowDialog(wordtracker_obj.sCaptchaImageUrl); }));
                 wordtracker_obj.sCaptchaPassword = f.sCaptchaText;
                 bool b_Cancelled = f.bCancel;
-                f.Close();
+                Invoke(new MethodInvoker(f.Close));
                 if (b_Cancelled)
                     break;
                 N_Result = m_oKeywordParser.iParse();

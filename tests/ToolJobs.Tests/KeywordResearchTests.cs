@@ -85,13 +85,15 @@ namespace ToolJobs.Tests
 				Assert.Equal(new[] { "blue widgets", "cheap blue widgets", "blue widgets for sale" }, asRows(oForm).Select(s => s.Split('|')[0].Trim()));
 				Assert.Equal("1840", CTools.Get<ListView>(oForm, "listKeywords").Items[0].SubItems[1].Text);
 
-				// The site asks for the captcha every few queries; the user types what the image shows.
-				// The dialog opens on the search's worker thread.
-				using (CModalDriver oCaptcha = oCaptchaAnswer(oForm, s => s))
+				// The site asks for the captcha every few queries; the user first types wrong letters,
+				// which bring a new captcha, then what the image shows. The dialog opens on the research
+				// form's own thread, the search's worker waiting for its answer.
+				int iTyped = 0;
+				using (CModalDriver oCaptcha = oCaptchaAnswer(oForm, s => iTyped++ == 0 ? "12345" : s, a_iTimes: 2))
 				{
 					for (int i = 0; i < 3 && oCaptcha.iDone == 0; i++)
 						Search(oForm, "keyword research");
-					Assert.Equal(1, oCaptcha.iDone);
+					Assert.Equal(2, oCaptcha.iDone);
 				}
 				Assert.Equal(new[] { "keyword research", "keyword research tool" }, asRows(oForm).Select(s => s.Split('|')[0].Trim()));
 				// The captcha has ended: the form takes the next seed keyword.
