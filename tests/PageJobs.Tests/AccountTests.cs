@@ -114,6 +114,28 @@ namespace PageJobs.Tests
 		}
 
 		[Fact]
+		public void TheFirstSignInOfAnAccountWithoutAnUpsellProductOpensTheToolbarsUpsellPage()
+		{
+			CBrowserWindow oWindow = CUser.oOpen("http://www.blue-widgets.example/");
+			try
+			{
+				CToolbarSettings.bUpsellWasOffered = false;
+				using (CDialogs oDialogs = new CDialogs())
+					CAccountTasks.InAccountSettings(oWindow, oDialogs, o => CAccountTasks.TypeAndSignIn(o, "kim@gadgets.com", "kim2008"));
+				CHost.Pump(() => oWindow.oBrowser.LocationURL != "http://www.blue-widgets.example/", 15);
+				Assert.Equal("http://www.blue-widgets.example/course.html", oWindow.oBrowser.LocationURL);
+				Assert.Equal("Widget Pro Course - IEHost", oWindow.Text);
+				Assert.True(CToolbarSettings.bUpsellWasOffered);
+			}
+			finally
+			{
+				CToolbarSettings.bUpsellWasOffered = true;
+				CAccountTasks.SignInAgain(oWindow);
+				oWindow.Close();
+			}
+		}
+
+		[Fact]
 		public void ThePasswordReminderSendsTheAccountsPassword()
 		{
 			CBrowserWindow oWindow = CUser.oOpen("http://www.blue-widgets.example/");
