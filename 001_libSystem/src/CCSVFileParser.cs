@@ -114,6 +114,10 @@ namespace libSystem
 			{
 				nRows--;
 			}
+			if (nRows < 0)
+			{
+				return false;
+			}
 			m_saaFields = new string[nRows][];
 			for (int i = 0; i < nRows; i++)
 			{
@@ -127,6 +131,10 @@ namespace libSystem
                     sLine = sLine.Replace("\",\"", "\r");
 			        sLine = sLine.Replace("\",", "");
 			        sLine = sLine.Substring(1);
+			        if (sLine.EndsWith("\""))
+			        {
+			            sLine = sLine.Substring(0, sLine.Length - 1);
+			        }
 				}
 				else
 				{
