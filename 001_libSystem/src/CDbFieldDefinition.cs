@@ -77,6 +77,7 @@ namespace libSystem
                     return 0;
                 case EType.e_Text:  
                 case EType.e_VarChar: 
+                case EType.e_NVarChar:
                     return string.Empty;
                 case EType.e_Image:
                     return new Byte[0];
