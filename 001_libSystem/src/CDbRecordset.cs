@@ -129,11 +129,18 @@ namespace libSystem
 			m_oaRecords.Clear();
 
 			System.Data.SqlClient.SqlDataReader l_iReader = a_oDatabase.DataReader(a_sSelect);
-			while(l_iReader.Read()) // Loop through each row
+			try
 			{
-				CDbRecord l_odbRecord = m_oRecordDefinition.oCreateRecord();
-				l_odbRecord.SetFields(l_iReader);
-				m_oaRecords.Add(l_odbRecord);
+				while(l_iReader.Read()) // Loop through each row
+				{
+					CDbRecord l_odbRecord = m_oRecordDefinition.oCreateRecord();
+					l_odbRecord.SetFields(l_iReader);
+					m_oaRecords.Add(l_odbRecord);
+				}
+			}
+			finally
+			{
+				l_iReader.Close();
 			}
 			if(m_oaRecords.Count>0)
 			{
@@ -181,7 +188,7 @@ namespace libSystem
 		}
 		public IEnumerator GetEnumerator()
 		{
-			return this;
+			return m_oaRecords.GetEnumerator();
 		}
 
 		public bool MoveNext()
