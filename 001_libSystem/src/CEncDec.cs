@@ -25,12 +25,11 @@ namespace libSystem
 
         public static string sDecrypt(string a_sEncryptedText, string a_sKey)
         {
-            string sEncryptedTextIV = a_sEncryptedText.Replace("aRs", "~");
-
-            string[] soArray = sEncryptedTextIV.Split(new char[] { '~' });
-
-            string sEncryptedText = soArray[0];
-            string sIV = soArray[1];
+            // The IV is the fixed-length tail after the "aRs" separator; the base64 text before it
+            // may hold "aRs" too.
+            int iIVLength = Convert.ToBase64String(Rijndael.Create().IV).Length;
+            string sEncryptedText = a_sEncryptedText.Substring(0, a_sEncryptedText.Length - iIVLength - 3);
+            string sIV = a_sEncryptedText.Substring(a_sEncryptedText.Length - iIVLength);
 
             byte[] abIV = Convert.FromBase64String(sIV);
 
@@ -70,7 +69,7 @@ namespace libSystem
         public static void Encrypt(string fileIn, string fileOut, string Password)
         {
             FileStream fsIn = new FileStream(fileIn, FileMode.Open, FileAccess.Read);
-            FileStream fsOut = new FileStream(fileOut, FileMode.OpenOrCreate, FileAccess.Write);
+            FileStream fsOut = new FileStream(fileOut, FileMode.Create, FileAccess.Write);
             PasswordDeriveBytes pdb = new PasswordDeriveBytes(Password, m_abSalt);
             Rijndael alg = Rijndael.Create();
             alg.Key = pdb.GetBytes(32);
@@ -118,7 +117,7 @@ namespace libSystem
         public static void Decrypt(string fileIn, string fileOut, string Password)
         {
             FileStream fsIn = new FileStream(fileIn, FileMode.Open, FileAccess.Read);
-            FileStream fsOut = new FileStream(fileOut, FileMode.OpenOrCreate, FileAccess.Write);
+            FileStream fsOut = new FileStream(fileOut, FileMode.Create, FileAccess.Write);
             PasswordDeriveBytes pdb = new PasswordDeriveBytes(Password, m_abSalt);
             Rijndael alg = Rijndael.Create();
             alg.Key = pdb.GetBytes(32);
