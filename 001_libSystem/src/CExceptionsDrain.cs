@@ -43,6 +43,7 @@ namespace libSystem
         private static CExceptionsHandler m_oHandler = null;
 
         // recurring "prevent-syndrome-filter"
+        [ThreadStatic]
         private static int m_iRecurringPreventCounter = 0;
 
         // control what to log using the flags defined in the CExceptionsDrainFlags class
@@ -66,8 +67,14 @@ namespace libSystem
                 return;
 
             CExceptionsDrain.m_iRecurringPreventCounter++;
-            CExceptionsDrain.m_oHandler.OnException(a_oException, sLocation(), a_sComments);
-            CExceptionsDrain.m_iRecurringPreventCounter--;
+            try
+            {
+                CExceptionsDrain.m_oHandler.OnException(a_oException, sLocation(), a_sComments);
+            }
+            finally
+            {
+                CExceptionsDrain.m_iRecurringPreventCounter--;
+            }
         }
 
         /// <summary>
@@ -88,8 +95,14 @@ namespace libSystem
                 return;
 
             CExceptionsDrain.m_iRecurringPreventCounter++;
-            CExceptionsDrain.m_oHandler.NonExceptionLog(a_sMessage, CExceptionsDrain.sLocation(), a_sComments);
-            CExceptionsDrain.m_iRecurringPreventCounter--;            
+            try
+            {
+                CExceptionsDrain.m_oHandler.NonExceptionLog(a_sMessage, CExceptionsDrain.sLocation(), a_sComments);
+            }
+            finally
+            {
+                CExceptionsDrain.m_iRecurringPreventCounter--;
+            }
         }
         public static void SetFlags(int a_iFlags) 
         {

@@ -85,6 +85,13 @@ namespace libSystem.Tests
 			Assert.Throws<InvalidOperationException>(() => oChain.OnException(new Exception("x"), "here", ""));
 			Assert.Single(oFirst.m_oLines);
 			Assert.Empty(oSecond.m_oLines);
+
+			// Through the drain the throw reaches the caller, and the next message still goes on.
+			CExceptionsDrain.SetHandler(oChain);
+			Assert.Throws<InvalidOperationException>(() => CExceptionsDrain.OnException(new Exception("y")));
+			oFirst.m_bThrow = false;
+			CExceptionsDrain.NonExceptionLog("after");
+			Assert.Equal(3, oFirst.m_oLines.Count);
 		}
 
 		[Fact]
