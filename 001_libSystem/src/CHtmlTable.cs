@@ -295,7 +295,7 @@ namespace libSystem
 			if( oColumn.m_iMaxLength > 0 && a_sValue.Length > oColumn.m_iMaxLength )
 			{
 				// add Ellepsis
-				string sReturn  = a_sValue.Substring( 0, oColumn.m_iMaxLength-3 ) + "...";
+				string sReturn  = oColumn.m_iMaxLength >= 3 ? a_sValue.Substring( 0, oColumn.m_iMaxLength-3 ) + "..." : a_sValue.Substring( 0, oColumn.m_iMaxLength );
 				return sReturn;
 			}
 
@@ -421,7 +421,7 @@ namespace libSystem
 						sFieldStyle = sRowStyle + ";text-align:" + sAlignText( oColumn.m_eAlignment );
 					}
 
-					string sValue = oCurField.m_sValue;
+					string sValue = sField( oCurField.m_sValue, c );
 					if( sValue == null || sValue == string.Empty )
 					{
 						// Empty values show the column's replacement text, "&nbsp;" when the short
