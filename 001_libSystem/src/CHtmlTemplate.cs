@@ -50,6 +50,7 @@ public class CHtmlTemplate
     public void LoadFromText(string a_sHtmlContent)
     {
         m_sbHtmlContent = new StringBuilder();
+        m_olBlocks.Clear();
         m_sbHtmlContent.Append(a_sHtmlContent);
         PopulateHtmlBlocks();
     }
