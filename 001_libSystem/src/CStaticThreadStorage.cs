@@ -15,11 +15,12 @@ namespace libSystem
         public static void Add(Thread a_oThread, int a_iParentThreadId)
         {
             CStoredThread oTS = new CStoredThread(a_oThread, a_iParentThreadId);
-            m_oThreads.Add(oTS);
+            lock (m_oThreads) m_oThreads.Add(oTS);
         }
 
         public static void RemoveAll(int a_iParentThreadId)
         {
+            lock (m_oThreads)
             for (int i = 0; i < m_oThreads.Count; i++)
             {
                 CStoredThread oThreadStore = m_oThreads[i];
