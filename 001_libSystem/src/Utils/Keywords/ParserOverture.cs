@@ -245,8 +245,8 @@ namespace libSystem.Utils.Keywords
 
         private string GetHtmlDocument(string phrase)
         {
-            // Only spaces become '+'. Every other character enters the query string as it is.
-            string url = m_Url + phrase.Replace(' ', '+');
+            // Spaces become '+'. Every other reserved or non-ASCII character is percent-encoded.
+            string url = m_Url + Uri.EscapeDataString(phrase).Replace("%20", "+");
             return CWebDocument.CreateHtmlFromUrl(url, User, Password);
         }
         public string URL
