@@ -38,7 +38,8 @@ namespace libSystem.Web.Content
                 string sTitle = csText.RemoveAllHtmlTags (m.Groups["title"].Value.Trim());
                 string sSummary = csText.RemoveAllHtmlTags(m.Groups["summary"].Value.Trim());
 
-                DateTime oDateTime = Convert.ToDateTime(m.Groups["date"].Value.Trim());
+                DateTime oDateTime;
+                DateTime.TryParse(m.Groups["date"].Value.Trim(), out oDateTime);
                 CArticle oArticle = new CArticle(sUrl, string.Empty, sTitle, sSummary, oDateTime);
                 this.Add(oArticle.sUrl, oArticle);
             }
@@ -54,7 +55,7 @@ namespace libSystem.Web.Content
                     return string.Empty;
                 }
 
-                Regex oRegex = new Regex ("<div id=\"body\">(?<body>.*?)</div>", RegexOptions.Compiled);
+                Regex oRegex = new Regex ("<div id=\"body\">(?<body>.*?)</div>", RegexOptions.Compiled | RegexOptions.Singleline);
                 string sArticle = string.Empty;
                 
                 Match oMatch = oRegex.Match (sHtml);
