@@ -32,11 +32,17 @@ namespace libSystem.Web.GetResponse
         //////////////////////////////////////////////////////////////////////////////
         public static bool bSubscribe(string a_sCampaign, string a_sName, string a_sEmail, int a_iReference, string a_sIP)
         {
-            string sOutput = csHttp.GetDocumentFromUrl("http://www.getresponse.com/ModOptIn/PublicSubscription?api_id=" + m_sKey + "&email="+ a_sEmail + "&campaign=" + a_sCampaign + "&ref=" + a_iReference.ToString() + "&name=" + a_sName + "&ip=" + a_sIP);
+            string sOutput = csHttp.GetDocumentFromUrl("http://www.getresponse.com/ModOptIn/PublicSubscription?api_id=" + sEncode(m_sKey) + "&email="+ sEncode(a_sEmail) + "&campaign=" + sEncode(a_sCampaign) + "&ref=" + a_iReference.ToString() + "&name=" + sEncode(a_sName) + "&ip=" + sEncode(a_sIP));
             return true;
         }
 
         // API key
         static private string m_sKey = "YOUR_GETRESPONSE_API_KEY";
+
+        // escapes a query parameter value, null gives empty
+        static private string sEncode(string a_sValue)
+        {
+            return a_sValue == null ? "" : System.Uri.EscapeDataString(a_sValue);
+        }
     } //CGetResponse
 } //namespace
