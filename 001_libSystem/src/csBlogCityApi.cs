@@ -50,7 +50,7 @@ namespace libSystem
             sb_postEntry.Append(@"<?xml version=""1.0"" encoding=""UTF-8"" standalone=""yes""?>");
             sb_postEntry.Append(@"<entry xmlns=""http://purl.org/atom/ns#"">");
             sb_postEntry.Append(@"<title mode=""escaped"" type=""text/plain"">");
-            sb_postEntry.Append(title);
+            sb_postEntry.Append(title.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;"));
             sb_postEntry.Append(@"</title>");
             sb_postEntry.Append(@"<issued>");
             // UTC time. T and Z are literal characters in this pattern.
@@ -107,7 +107,7 @@ namespace libSystem
                 {
                     // Keeps the latest service.post href seen so far. Links ordered service.post
                     // A, matching alternate, service.post B return A. With no matching alternate,
-                    // the last service.post is returned, or an empty string if there is none.
+                    // an empty string is returned.
                     case "service.post":
                         api_uri = link.Attributes["href"].Value;
                         break;
@@ -120,7 +120,7 @@ namespace libSystem
                 if (found == true)
                     break;
             }
-            return api_uri;
+            return found ? api_uri : string.Empty;
         }
         #endregion
 
