@@ -20,11 +20,11 @@ namespace libSystem
 			title   = csText.RemoveAllHtmlTags(title);
 			category= csText.RemoveAllHtmlTags(category);
 			content = csText.RemoveAllHtmlTags(content);
-			content = content + "<br/><br/>" + sMoreHtml;
+			content = content.Replace("&","&amp;").Replace("<","&lt;") + "<br/><br/>" + sMoreHtml.Replace("&","&amp;");
 			sbEntry.Append("<?xml version=\"1.0\" encoding=\"UTF-8\" standalone=\"yes\"?>");
 			sbEntry.Append("<entry xmlns=\"http://purl.org/atom/ns#\">");
 			sbEntry.Append("<title mode=\"escaped\" type=\"text/plain\">");
-			sbEntry.Append(title);
+			sbEntry.Append(title.Replace("&","&amp;").Replace("<","&lt;"));
 			sbEntry.Append("</title>");
 			sbEntry.Append("<issued>");
 			sbEntry.Append(DateTime.Now.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ"));
@@ -32,7 +32,7 @@ namespace libSystem
 			sbEntry.Append("<generator url=\"http:" + blogurl + "\">Blogger</generator>");
 			sbEntry.Append("<content type=\"application/xhtml+xml\">");
 			sbEntry.Append("<div xmlns=\"http://www.w3.org/1999/xhtml\">");
-			sbEntry.Append(content.Replace("&","&amp;"));
+			sbEntry.Append(content);
 			sbEntry.Append("</div>");
 			sbEntry.Append("</content>");
 			sbEntry.Append("</entry>");
@@ -69,7 +69,7 @@ namespace libSystem
 				}
 				if (bOk) break;
 			}
-			return postUrl;
+			return bOk ? postUrl : string.Empty;
 		}
 
 		protected static string ExecuteGet(string request_string, string username, string password)
