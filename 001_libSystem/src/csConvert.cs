@@ -329,6 +329,8 @@ namespace libSystem
       if (bDot) {
         strDecimalPart = "0." + strDecimalPart;
       }
+      // With precision 0 the text ends in ".0", which is not part of a whole amount.
+      if (a_iPrecision == 0) strDecimalPart = strDecimalPart.Substring(0, strDecimalPart.Length - 2);
       if (fValue < 0) {
         strDecimalPart = "-" + strDecimalPart;
       }
@@ -456,13 +458,11 @@ namespace libSystem
       
       // Hex letters are accepted in both cases. ";", "@", "|", "[" and "]" are decoded too,
       // although sStringToUrl never encodes them.
-      sResult = sResult.Replace( "%25", "%" );
       sResult = sResult.Replace( "%20", " " );
       sResult = sResult.Replace( "%21", "!" );
       sResult = sResult.Replace( "%22", "\"" );
       sResult = sResult.Replace( "%23", "#" );
       sResult = sResult.Replace( "%24", "$" );
-      sResult = sResult.Replace( "%25", "%" );
       sResult = sResult.Replace( "%26", "&" );
       sResult = sResult.Replace( "%27", "'" );
       sResult = sResult.Replace( "%28", "(" );
@@ -494,6 +494,8 @@ namespace libSystem
       sResult = sResult.Replace( "%5b", "[" );
       sResult = sResult.Replace( "%5D", "]" );
       sResult = sResult.Replace( "%5d", "]" );
+      // "%" is decoded last, so an escaped "%" is not decoded a second time.
+      sResult = sResult.Replace( "%25", "%" );
       
       return sResult;
     }
