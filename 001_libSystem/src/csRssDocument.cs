@@ -80,6 +80,7 @@ namespace libSystem
                                     item.Link = element.SubElements[i].Text;
                                     break;
                                 case "pubdate":
+                                case "pubDate":
                                     item.PubDate = element.SubElements[i].Text;
                                     break;
                                 case "description":
