@@ -105,8 +105,10 @@ namespace libSystem
 				// then, add them to the new csRssItem
 				headline.Title = title.InnerText;
 				headline.Link = link.InnerText;
-				headline.PubDate = pubDate.InnerText;
-				headline.Description = desc.InnerText;
+				if (pubDate != null)
+					headline.PubDate = pubDate.InnerText;
+				if (desc != null)
+					headline.Description = desc.InnerText;
 
 				// Items keep the order they have in the feed.
 				m_Items.Add(headline);
