@@ -92,7 +92,8 @@ namespace libSystem
 							stringBuilder.Append(linksplit[1]);
 							tag = tag.Remove(0, 8);
 							tag = tag.Remove(tag.Length-1, 1);
-							string refref = tag.Substring(tag.IndexOf("http"));
+							int httpPos = tag.IndexOf("http");
+							string refref = httpPos >= 0 ? tag.Substring(httpPos) : tag;
 							string [] refsplit = refref.Split('"');
 							tag = refsplit[0];
 
@@ -101,7 +102,7 @@ namespace libSystem
 							pos++;
 							tag = tags[pos];
 
-							while(tags[pos] != "/a>")
+							while(pos < tags.Length && !tags[pos].StartsWith("/a>"))
 							{
 								tag = tags[pos].Insert(0,"<");
 								stringBuilder.Append(tag);
@@ -119,7 +120,7 @@ namespace libSystem
 							curstate = State.FONT;
 							stringBuilder = new StringBuilder();
 							pos++;
-							while(tags[pos] != "br>")
+							while(pos < tags.Length && !tags[pos].StartsWith("br>"))
 							{
 								tag = tags[pos].Insert(0,"<");
 								stringBuilder.Append(tag);
