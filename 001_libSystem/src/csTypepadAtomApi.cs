@@ -30,10 +30,10 @@ namespace libSystem
 
             sbEntry.Append("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
             sbEntry.Append("<entry xmlns=\"http://purl.org/atom/ns#\" xmlns:dc=\"http://purl.org/dc/elements/1.1/\">");
-            sbEntry.Append("<title>" + title + "</title>");
+            sbEntry.Append("<title>" + System.Security.SecurityElement.Escape(title) + "</title>");
             // The subject element is left out when the category is empty.
             if (category != string.Empty)
-                sbEntry.Append("<dc:subject>" + category + "</dc:subject>");
+                sbEntry.Append("<dc:subject>" + System.Security.SecurityElement.Escape(category) + "</dc:subject>");
             sbEntry.Append("<content type=\"application/xhtml+xml\" mode=\"xml\"><div xmlns=\"http://www.w3.org/1999/xhtml\">" + content + "</div></content>");
             sbEntry.Append("</entry>");
             // Each post first fetches the weblog list to find the post URI, so one call makes two
