@@ -98,8 +98,15 @@ namespace libSystem
 			// Clear first to reload.
 			SqlDataReader dbr = db.DataReader("SELECT * FROM [security_users] WITH (NOLOCK) ");
 
-			while(dbr.Read())
-				DataPopulate(dbr);
+			try
+			{
+				while(dbr.Read())
+					DataPopulate(dbr);
+			}
+			finally
+			{
+				dbr.Close();
+			}
 		}
 
 
@@ -144,8 +151,8 @@ namespace libSystem
 			switch(m_sort_by)
 			{
 				case SORTBY.USER_ID:
-					// Sorts by descending UserId. Equal ids return -1, never 0.
-					result = (first_user.UserId >= second_user.UserId) ? -1 : 1;
+					// Sorts by descending UserId. Equal ids return 0.
+					result = (first_user.UserId > second_user.UserId) ? -1 : ((first_user.UserId < second_user.UserId) ? 1 : 0);
 				break;
 
 				case SORTBY.USERNAME:
