@@ -43,6 +43,8 @@ namespace libSystem
 					// its Parent. The current element therefore always tracks the innermost open
 					// element.
 					case XmlNodeType.Element:
+						while (current_element != Document && current_element.Depth >= xns.Node.Depth)
+							current_element = current_element.Parent;
 						csXmlElement new_element = new csXmlElement();
 						new_element.Name  = xns.Node.Name;
 						new_element.Depth = xns.Node.Depth;
@@ -62,14 +64,20 @@ namespace libSystem
 					case XmlNodeType.Text:
 						// Assignment replaces earlier text, so when several text or CDATA pieces
 						// occur only the last remains.
+						while (current_element != Document && current_element.Depth >= xns.Node.Depth)
+							current_element = current_element.Parent;
 						current_element.Text = xns.Node.Value;
 						break;
 
 					case XmlNodeType.CDATA:
+						while (current_element != Document && current_element.Depth >= xns.Node.Depth)
+							current_element = current_element.Parent;
 						current_element.Text = xns.Node.Value;
 						break;
 
 					case XmlNodeType.EndElement:
+						while (current_element != Document && current_element.Depth > xns.Node.Depth)
+							current_element = current_element.Parent;
 						current_element = current_element.Parent;
 						break;
 
