@@ -46,6 +46,8 @@ namespace libSystem
 							// Members found below this value are added to this struct once each
 							// member's walk ends.
 							val = new csXmlRpcStruct();
+							if(member != null)
+								member.Value = val;
 						}
 						else
 						{
