@@ -124,7 +124,7 @@ namespace libSystem
 			if (this.Port < 0)
 				return;
 			int iShift = 0;
-			string sAuthority = this.Authority;
+			string sAuthority = this.Host;
 			string[] sParts = sAuthority.Split(new char[]{'.'});
 			if (sParts.Length < 2) 
 			{
@@ -137,9 +137,9 @@ namespace libSystem
 				if (!csText.IsDigits(sParts[sParts.Length -1])) 
 				{
 					m_eUriType = URI_TYPES.DOMAIN;
-					if (sParts[sParts.Length-1].Length == 2) 
+					if (sParts[sParts.Length-1].Length == 2 && sParts.Length > 2) 
 						iShift = 3;
-					if (sParts[sParts.Length- 1].Length >= 3)
+					if (sParts[sParts.Length- 1].Length >= 3 || sParts.Length == 2)
 						iShift = 2;
 					if (iShift == 3)
 						m_sCountryCode = sParts[sParts.Length - 1];
@@ -173,9 +173,9 @@ namespace libSystem
 						{
 							string[] nam_val = pairs[i].Split(new char[]{'='});
 							if (nam_val.Length == 1) 
-								m_oQueryParameters.Add(nam_val[0], "");
+								m_oQueryParameters[nam_val[0].ToLower()] = "";
 							else 
-								m_oQueryParameters.Add(nam_val[0], nam_val[1]);
+								m_oQueryParameters[nam_val[0].ToLower()] = nam_val[1];
 						}
 					}
 				}
