@@ -298,7 +298,7 @@ using System.Security.Cryptography.X509Certificates;
                   ADXIEBar bar = module.Bars[idx].BarObj;
                   if (bar != null)
                   {
-                    al.Add(bar.MainWindowHandle);
+                    al.Add(bar.hwndParent);
                   }
                 }
               }
@@ -332,9 +332,9 @@ using System.Security.Cryptography.X509Certificates;
                   {
                     // Every handle collected here equals this bar's own MainWindowHandle, so the
                     // result just shows how many bars of this type share this browser window.
-                    if (bar.MainWindowHandle.Equals(this.MainWindowHandle))
+                    if (bar.hwndParent.Equals(this.hwndParent))
                     {
-                      al.Add(bar.MainWindowHandle);
+                      al.Add(bar.hwndParent);
                     }
                   }
                 }
@@ -1182,6 +1182,8 @@ using System.Security.Cryptography.X509Certificates;
         {
           if (ADXIEModule.CurrentInstance != null)
           {
+            lock(ADXIEModule.CurrentInstance)
+            {
             if (!ADXIEModule.CurrentInstance.ContainsKey(this.currentThread))
             {
               bool isRoot = false;
@@ -1234,6 +1236,7 @@ using System.Security.Cryptography.X509Certificates;
                 this.minSize = b.MinSize;
                 this.maxSize = b.MaxSize;
               }
+            }
             }
           }
         }
