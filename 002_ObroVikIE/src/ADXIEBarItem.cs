@@ -36,6 +36,7 @@ namespace ObroVik.IE
         #region Constructors
         public ADXIEBarItem(IContainer container)
         {
+            container.Add(this);
             InitializeComponent();
         }
         public ADXIEBarItem() : base()
