@@ -41,19 +41,20 @@ namespace ObroVik.IE
 		]
 		public event ADXIEWindowSetHeight_EventHandler WindowSetHeight
 		{
-			// Each public add stores the caller's delegate and also hooks DoWindowSetHeight onto
-			// the interface event. Remove undoes both, so the internal relay stays paired with the
-			// public subscriptions. The same pattern repeats for the other window and
-			// phishing-filter events below.
+			// Each public add stores the caller's delegate; the first one also hooks DoWindowSetHeight
+			// onto the interface event. The last remove unhooks it, so the internal relay is hooked
+			// once while any public subscription exists. The same pattern repeats for the other
+			// window and phishing-filter events below.
 			add 
 			{ 
 				// Locks on this, the same monitor the MethodImplOptions.Synchronized accessors and
 				// the property getters use, so all of them are serialized against one another.
 				lock(this)
 				{
-					windowSetHeight += value;   
-					((ADXIEWebBrowserEvents_Event)this).
-						WindowSetHeight += new ADXIEWindowSetHeightEventHandler_Internal(DoWindowSetHeight);
+					if (windowSetHeight == null && value != null)
+						((ADXIEWebBrowserEvents_Event)this).
+							WindowSetHeight += new ADXIEWindowSetHeightEventHandler_Internal(DoWindowSetHeight);
+					windowSetHeight += value;
 				}
 			}  
 			remove
@@ -61,8 +62,9 @@ namespace ObroVik.IE
 				lock(this)
 				{
 					windowSetHeight -= value;   
-					((ADXIEWebBrowserEvents_Event)this).
-						WindowSetHeight -= new ADXIEWindowSetHeightEventHandler_Internal(DoWindowSetHeight);
+					if (windowSetHeight == null)
+						((ADXIEWebBrowserEvents_Event)this).
+							WindowSetHeight -= new ADXIEWindowSetHeightEventHandler_Internal(DoWindowSetHeight);
 				}
 			}
 		}
@@ -78,9 +80,10 @@ namespace ObroVik.IE
 			{ 
 				lock(this)
 				{
-					windowSetLeft += value;   
-					((ADXIEWebBrowserEvents_Event)this).
-						WindowSetLeft += new ADXIEWindowSetLeftEventHandler_Internal(DoWindowSetLeft);
+					if (windowSetLeft == null && value != null)
+						((ADXIEWebBrowserEvents_Event)this).
+							WindowSetLeft += new ADXIEWindowSetLeftEventHandler_Internal(DoWindowSetLeft);
+					windowSetLeft += value;
 				}
 			}  
 			remove
@@ -88,8 +91,9 @@ namespace ObroVik.IE
 				lock(this)
 				{
 					windowSetLeft -= value;   
-					((ADXIEWebBrowserEvents_Event)this).
-						WindowSetLeft -= new ADXIEWindowSetLeftEventHandler_Internal(DoWindowSetLeft);
+					if (windowSetLeft == null)
+						((ADXIEWebBrowserEvents_Event)this).
+							WindowSetLeft -= new ADXIEWindowSetLeftEventHandler_Internal(DoWindowSetLeft);
 				}
 			}
 		}
@@ -105,9 +109,10 @@ namespace ObroVik.IE
 			{ 
 				lock(this)
 				{
-					windowSetResizable += value;   
-					((ADXIEWebBrowserEvents_Event)this).
-						WindowSetResizable += new ADXIEWindowSetResizableEventHandler_Internal(DoWindowSetResizable);
+					if (windowSetResizable == null && value != null)
+						((ADXIEWebBrowserEvents_Event)this).
+							WindowSetResizable += new ADXIEWindowSetResizableEventHandler_Internal(DoWindowSetResizable);
+					windowSetResizable += value;
 				}
 			}  
 			remove
@@ -115,8 +120,9 @@ namespace ObroVik.IE
 				lock(this)
 				{
 					windowSetResizable -= value;   
-					((ADXIEWebBrowserEvents_Event)this).
-						WindowSetResizable -= new ADXIEWindowSetResizableEventHandler_Internal(DoWindowSetResizable);
+					if (windowSetResizable == null)
+						((ADXIEWebBrowserEvents_Event)this).
+							WindowSetResizable -= new ADXIEWindowSetResizableEventHandler_Internal(DoWindowSetResizable);
 				}
 			}
 		}
@@ -133,9 +139,10 @@ namespace ObroVik.IE
 			{ 
 				lock(this)
 				{
-					windowSetTop += value;   
-					((ADXIEWebBrowserEvents_Event)this).
-						WindowSetTop += new ADXIEWindowSetTopEventHandler_Internal(DoWindowSetTop);
+					if (windowSetTop == null && value != null)
+						((ADXIEWebBrowserEvents_Event)this).
+							WindowSetTop += new ADXIEWindowSetTopEventHandler_Internal(DoWindowSetTop);
+					windowSetTop += value;
 				}
 			}  
 			remove
@@ -143,8 +150,9 @@ namespace ObroVik.IE
 				lock(this)
 				{
 					windowSetTop -= value;   
-					((ADXIEWebBrowserEvents_Event)this).
-						WindowSetTop -= new ADXIEWindowSetTopEventHandler_Internal(DoWindowSetTop);
+					if (windowSetTop == null)
+						((ADXIEWebBrowserEvents_Event)this).
+							WindowSetTop -= new ADXIEWindowSetTopEventHandler_Internal(DoWindowSetTop);
 				}
 			}
 		}
@@ -160,9 +168,10 @@ namespace ObroVik.IE
 			{ 
 				lock(this)
 				{
-					windowSetWidth += value;   
-					((ADXIEWebBrowserEvents_Event)this).
-						WindowSetWidth += new ADXIEWindowSetWidthEventHandler_Internal(DoWindowSetWidth);
+					if (windowSetWidth == null && value != null)
+						((ADXIEWebBrowserEvents_Event)this).
+							WindowSetWidth += new ADXIEWindowSetWidthEventHandler_Internal(DoWindowSetWidth);
+					windowSetWidth += value;
 				}
 			}  
 			remove
@@ -170,8 +179,9 @@ namespace ObroVik.IE
 				lock(this)
 				{
 					windowSetWidth -= value;   
-					((ADXIEWebBrowserEvents_Event)this).
-						WindowSetWidth -= new ADXIEWindowSetWidthEventHandler_Internal(DoWindowSetWidth);
+					if (windowSetWidth == null)
+						((ADXIEWebBrowserEvents_Event)this).
+							WindowSetWidth -= new ADXIEWindowSetWidthEventHandler_Internal(DoWindowSetWidth);
 				}
 			}
 		}
@@ -188,9 +198,10 @@ namespace ObroVik.IE
 			{ 
 				lock(this)
 				{
-					setPhishingFilterStatus += value;   
-					((ADXIEWebBrowserEvents_Event)this).
-						SetPhishingFilterStatus += new ADXIESetPhishingFilterStatusEventHandler_Internal(DoSetPhishingFilterStatus);
+					if (setPhishingFilterStatus == null && value != null)
+						((ADXIEWebBrowserEvents_Event)this).
+							SetPhishingFilterStatus += new ADXIESetPhishingFilterStatusEventHandler_Internal(DoSetPhishingFilterStatus);
+					setPhishingFilterStatus += value;
 				}
 			}  
 			remove
@@ -198,8 +209,9 @@ namespace ObroVik.IE
 				lock(this)
 				{
 					setPhishingFilterStatus -= value;    
-					((ADXIEWebBrowserEvents_Event)this).
-						SetPhishingFilterStatus -= new ADXIESetPhishingFilterStatusEventHandler_Internal(DoSetPhishingFilterStatus);			
+					if (setPhishingFilterStatus == null)
+						((ADXIEWebBrowserEvents_Event)this).
+							SetPhishingFilterStatus -= new ADXIESetPhishingFilterStatusEventHandler_Internal(DoSetPhishingFilterStatus);
 				}
 			}
 		}
@@ -215,9 +227,10 @@ namespace ObroVik.IE
 			{ 
 				lock(this)
 				{
-					windowStateChanged += value;   
-					((ADXIEWebBrowserEvents_Event)this).
-						WindowStateChanged += new ADXIEWindowStateChangedEventHandler_Internal(DoWindowStateChanged);
+					if (windowStateChanged == null && value != null)
+						((ADXIEWebBrowserEvents_Event)this).
+							WindowStateChanged += new ADXIEWindowStateChangedEventHandler_Internal(DoWindowStateChanged);
+					windowStateChanged += value;
 				}
 			}  
 			remove
@@ -225,8 +238,9 @@ namespace ObroVik.IE
 				lock(this)
 				{
 					windowStateChanged -= value;    
-					((ADXIEWebBrowserEvents_Event)this).
-						WindowStateChanged -= new ADXIEWindowStateChangedEventHandler_Internal(DoWindowStateChanged);			
+					if (windowStateChanged == null)
+						((ADXIEWebBrowserEvents_Event)this).
+							WindowStateChanged -= new ADXIEWindowStateChangedEventHandler_Internal(DoWindowStateChanged);
 				}
 			}
 		}
