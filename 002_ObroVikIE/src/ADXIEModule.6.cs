@@ -482,12 +482,14 @@ namespace ObroVik.IE
                         {
                             if (rk.CurrentKey != null)
                             {
-                                // An empty or missing CodeBase makes the Uri constructor throw.
-                                // The outer catch then ends the whole method before any item is
-                                // unregistered.
+                                // An empty or missing CodeBase leaves localPath empty, so the
+                                // items are unregistered but no files are deleted.
                                 localPath = (string) rk.CurrentKey.GetValue("CodeBase", string.Empty);
-                                Uri uriToAsm = new Uri(localPath);
-                                localPath = Path.GetDirectoryName(uriToAsm.LocalPath);
+                                if (!string.IsNullOrEmpty(localPath))
+                                {
+                                    Uri uriToAsm = new Uri(localPath);
+                                    localPath = Path.GetDirectoryName(uriToAsm.LocalPath);
+                                }
                             }
                         }
                     }
@@ -506,8 +508,11 @@ namespace ObroVik.IE
                                     if (rk.CurrentKey != null)
                                     {
                                         localPath = (string) rk.CurrentKey.GetValue("CodeBase", string.Empty);
-                                        Uri uriToAsm = new Uri(localPath);
-                                        localPath = Path.GetDirectoryName(uriToAsm.LocalPath);
+                                        if (!string.IsNullOrEmpty(localPath))
+                                        {
+                                            Uri uriToAsm = new Uri(localPath);
+                                            localPath = Path.GetDirectoryName(uriToAsm.LocalPath);
+                                        }
                                     }
                                 }
                             }
