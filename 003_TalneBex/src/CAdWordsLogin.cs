@@ -78,8 +78,10 @@ namespace TalneBex
 	//			Username and password do not match.
 				if( m_oWebBrowser.DocumentText.IndexOf("Username and password do not match") >= 0 )
 				{
-					// On failure the callback is not invoked, so callers wait with no notice.
+					// On failure the callback is invoked with bLoggedIn left false.
 					m_bLoggedIn = false;
+
+					m_callbackAdWordsLogin( this );
 				}
 			}
 			else if( m_oWebBrowser.Url.AbsoluteUri == "https://www.google.com/accounts/ManageAccount" )
