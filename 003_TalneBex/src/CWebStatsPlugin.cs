@@ -116,8 +116,8 @@ namespace TalneBex
 			string		sUrl			= "https://hopurl.com/_api/api.aspx?cmd=~~COMMAND~~&account=~~USERNAME~~&password=~~PASSWORD~~&urlid=~~URLIDS~~";
 
 			sUrl						= sUrl.Replace("~~COMMAND~~", "getstats");
-			sUrl						= sUrl.Replace("~~USERNAME~~", m_sUsername);
-			sUrl						= sUrl.Replace("~~PASSWORD~~", m_sPassword);
+			sUrl						= sUrl.Replace("~~USERNAME~~", Uri.EscapeDataString(m_sUsername));
+			sUrl						= sUrl.Replace("~~PASSWORD~~", Uri.EscapeDataString(m_sPassword));
 			// Several ids go into one parameter, with '+' as the separator.
 			sUrl						= sUrl.Replace("~~URLIDS~~", libSystem.csConvert.sIntArrayToCsvString(m_iaUrlIds, '+'));
 
