@@ -807,13 +807,15 @@ namespace TalneBex
             TimeSpan l_sinceLastUpdate = DateTime.Now - CNewsSettings.dtLastUpdate;
 
             // A cached result younger than iMinutesBetweenUpdates is shown again instead of
-            // querying. Because the completion callback stamps dtLastUpdate, reusing the cache
-            // also moves the timestamp forward.
+            // querying. The completion callback stamps dtLastUpdate, so the previous timestamp
+            // is restored after reusing the cache.
             if (m_oNews != null && (l_sinceLastUpdate.TotalMinutes < CNewsSettings.iMinutesBetweenUpdates))
             {
                 // This is called directly on the UI thread, so the Invoke branch in the callback
                 // is skipped.
+                DateTime l_dtLastUpdate = CNewsSettings.dtLastUpdate;
                 Toolbar_UpdateNews_Complete(m_oNews);
+                CNewsSettings.dtLastUpdate = l_dtLastUpdate;
                 return;
             }
 
@@ -1503,6 +1505,8 @@ namespace TalneBex
 
         private void tsmi_AlexaGoToAlexa_Click(object sender, EventArgs e)
         {
+            if (m_oCurrentUri == null)
+                return;
             OpenDefaultWebBrowser("http://alexa.com/data/details/traffic_details/" + m_oCurrentUri.Host);
         }
 

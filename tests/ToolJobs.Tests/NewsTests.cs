@@ -69,6 +69,8 @@ namespace ToolJobs.Tests
 				oWindow.oBrowser.Navigate("http://www.blue-widgets.example/catalog.html");
 				Assert.Same(oFetched, oNews());
 				Assert.Equal("News: 2", sCaption(oWindow));
+				// Showing them again keeps their fetch time, so the minutes still run out.
+				Assert.True(DateTime.Now - CNewsSettings.dtLastUpdate > TimeSpan.FromMinutes(8));
 
 				// Past them the page is fetched again.
 				CNewsSettings.dtLastUpdate = DateTime.Now.AddMinutes(-11);
