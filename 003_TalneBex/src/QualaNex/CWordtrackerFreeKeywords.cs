@@ -86,11 +86,14 @@ namespace QualaNex
 				int iStart = 0;
 				int iEnd = 0;
 				iStart = m_oWebBrowser.DocumentText.IndexOf( "<tfoot>" );
+				if( iStart < 0 )
+					return;
 				iStart = m_oWebBrowser.DocumentText.IndexOf( "<td>", iStart );
 				iEnd = m_oWebBrowser.DocumentText.IndexOf( "</td>", iStart ); ;
 				// Reads the first cell after <tfoot>, for example "Total: 23,607", which becomes
 				// 23607.
 				SetTotalSearches( Convert.ToInt32( libSystem.csText.sExtractNumber( m_oWebBrowser.DocumentText.Substring( iStart, iEnd - iStart ) ) ) );
+				iStart = iEnd;
 
 				//
 				// get keywords
