@@ -379,6 +379,8 @@ namespace TalneBex
 
         private void tsbuttonSearch_ButtonClick(object sender, EventArgs e)
         {
+            if (this.bgWorker_GetArticle.IsBusy == true) return;
+
             this.EnableControls(false);
             // The previous results and selection are cleared before the new search starts; the
             // controls stay disabled until the list is populated.
