@@ -148,6 +148,7 @@ namespace TalneBex
         }
         private void RestoreOriginalArticle()
         {
+            if (m_oArticle == null) return;
             // restore original ad
             textOriginalTitle.Text = m_oArticle.sTitle;
             // Article body is HTML; only its plain text is shown and rewritten.
