@@ -648,10 +648,8 @@ namespace TalneBex
             }
 
             saveFileDialog1.Filter = "Text files (*.txt)|*.txt|CSV files (*.csv)|*.csv|All files (*.*)|*.*";
-            saveFileDialog1.ShowDialog();
-            // Saving depends only on FileName being non-empty, not on the dialog result. A name
-            // kept from an earlier save is used again, even when the user cancels.
-            if (saveFileDialog1.FileName != string.Empty )
+            // Saving happens only when the user confirms the dialog with a non-empty file name.
+            if (saveFileDialog1.ShowDialog() == DialogResult.OK && saveFileDialog1.FileName != string.Empty )
             {
                 string sFilename = saveFileDialog1.FileName;
                 File.WriteAllText(sFilename, oText.ToString());                

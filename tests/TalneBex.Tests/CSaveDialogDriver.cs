@@ -22,5 +22,13 @@ namespace TalneBex.Tests
 				CPrivate.Call(CPrivate.Get<Button>(a_oDialog, "openSaveButton"), "OnClick", System.EventArgs.Empty);
 			});
 		}
+
+		/// <summary>Presses Cancel in the form's save-file dialog.</summary>
+		public static CModalDriver Cancel(FileDialog a_oDialog)
+		{
+			Form oDialogForm = CPrivate.Get<Form>(a_oDialog, "form");
+			return new CModalDriver(f => f == oDialogForm, f =>
+				CPrivate.Call(CPrivate.Get<Button>(a_oDialog, "cancelButton"), "OnClick", System.EventArgs.Empty));
+		}
 	}
 }

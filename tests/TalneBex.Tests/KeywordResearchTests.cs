@@ -76,6 +76,10 @@ namespace TalneBex.Tests
 
 				CPrivate.Get<ToolStripItem>(fResearch, "tsbutton_ClearKeywords").PerformClick();
 				Assert.Empty(asListed(fResearch));
+				// Cancel saves nothing, though the dialog still holds the last file's name.
+				using (CSaveDialogDriver.Cancel(oDialog))
+					CPrivate.Get<ToolStripItem>(fResearch, "tsbutton_Save").PerformClick();
+				Assert.Equal(3, File.ReadAllLines(Path.Combine(sDir, "out.csv")).Length);
 				File.Delete(Path.Combine(sDir, "out.txt"));
 				using (CSaveDialogDriver.Answer(oDialog, 1, Path.Combine(sDir, "out.txt")))
 					CPrivate.Get<ToolStripItem>(fResearch, "tsbutton_Save").PerformClick();
