@@ -45,10 +45,12 @@ public class CdbFullUserSponsoredAds : CDbRecordset
       DbCalvoLio.UserSponsoredAds oUserSponsoredAds = DbCalvoLio.CDbDef.oDef.t_UserSponsoredAds;
 
       string sSelect = "SELECT COUNT(*) AS [_count] FROM " + oUsers.sName() + "," + oUserSponsoredAds.sName() + " WHERE " + oUsers.f_ReferrerUserId + "=" + a_iReferrerId.ToString() + " AND " + oUsers.f_UserId + "="+ oUserSponsoredAds.f_UserId;
-      SqlDataReader oDataReader = a_oConnection.DataReader(sSelect);
-      if (oDataReader.Read())
+      using (SqlDataReader oDataReader = a_oConnection.DataReader(sSelect))
       {
-          return csConvert.ToInt32(oDataReader["_count"]);
+          if (oDataReader.Read())
+          {
+              return csConvert.ToInt32(oDataReader["_count"]);
+          }
       }
 
       return 0;
