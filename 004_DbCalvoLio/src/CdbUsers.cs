@@ -31,10 +31,12 @@ public class CdbUsers : CDbRecordset
         DbCalvoLio.Users oUsers = DbCalvoLio.CDbDef.oDef.t_Users;
 
         string sSelect = "SELECT COUNT(*) AS [_count] FROM " + oUsers.sName() + " WHERE " + oUsers.f_ReferrerUserId + "=" + a_iReferrerId.ToString();
-        SqlDataReader oDataReader = a_oConnection.DataReader(sSelect);
-        if (oDataReader.Read())
+        using (SqlDataReader oDataReader = a_oConnection.DataReader(sSelect))
         {
-            return csConvert.ToInt32(oDataReader["_count"]);
+            if (oDataReader.Read())
+            {
+                return csConvert.ToInt32(oDataReader["_count"]);
+            }
         }
 
         return 0;
