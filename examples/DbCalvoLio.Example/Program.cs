@@ -1,4 +1,4 @@
-// 004_DbCalvoLio at work over stubs/SqlServer: creates the schema, adds a few users, versions and
+// DbCalvoLio at work over stubs/SqlServer: creates the schema, adds a few users, versions and
 // ads through the table classes and reads them back through the recordsets.
 using System;
 using System.Configuration;

@@ -1,7 +1,7 @@
 -- Schema of the account service's database (SQL Server), one CREATE TABLE per table that the code
--- reads and writes. Columns and types follow the CDbFieldDefinition lists in 004_DbCalvoLio/src
+-- reads and writes. Columns and types follow the CDbFieldDefinition lists in DbCalvoLio/src
 -- (e_Int int, e_Bit bit, e_DateTime datetime, e_Float float, e_VarChar(n) varchar(n), size -1 text)
--- and the literal SQL of 001_libSystem's csUser, csUsers and csDatabaseLog. No view is needed: the
+-- and the literal SQL of libSystem's csUser, csUsers and csDatabaseLog. No view is needed: the
 -- users/user_sponsored_ads view is built by CDbViewDefinition as a join over the two tables.
 
 CREATE TABLE [dbo].[messages] (
