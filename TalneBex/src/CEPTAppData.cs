@@ -7,7 +7,7 @@ namespace TalneBex
         #region Members
         private const string m_sAppName = "TalneBex";
 
-        private const int m_sHttpRequestTimeout = 10000;
+        private const int m_iHttpRequestTimeout = 10000;
 
         //Shared members
         private static CAppDataCrypto m_oAppDataCrypto = null;
@@ -28,7 +28,7 @@ namespace TalneBex
         #endregion
 
         #region Properties
-        public static int HttpRequestTimeout { get { return m_sHttpRequestTimeout; } }
+        public static int HttpRequestTimeout { get { return m_iHttpRequestTimeout; } }
         #endregion
 
         #region Member Functions
