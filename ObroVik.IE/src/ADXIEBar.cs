@@ -332,7 +332,7 @@ using System.Security.Cryptography.X509Certificates;
                   {
                     // Every handle collected here equals this bar's own MainWindowHandle, so the
                     // result just shows how many bars of this type share this browser window.
-                    if (bar.hwndParent.Equals(this.hwndParent))
+                    if (bar.hwndParent == this.hwndParent)
                     {
                       al.Add(bar.hwndParent);
                     }
