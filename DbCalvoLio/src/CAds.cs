@@ -121,7 +121,7 @@ public class CAds {
 		return sbXml.ToString();
 	}
 
-    private static string sCDataContent(string a_sValue) {
+    internal static string sCDataContent(string a_sValue) {
         if (a_sValue == null) return a_sValue;
         // Example: "a]]>b" becomes "a]]]]><![CDATA[>b", which reads back as "a]]>b" once the CDATA
         // sections join.

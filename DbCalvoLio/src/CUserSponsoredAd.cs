@@ -157,18 +157,13 @@ public class CUserSponsoredAd
 
 
 
-    private static string sCData(string a_s)
-    {
-        return a_s == null ? a_s : a_s.Replace("]]>", "]]]]><![CDATA[>");
-    }
-
     public string sXml()
     {
         StringBuilder _sb = new StringBuilder();
 
         _sb.Append("<UserSponsoredAd>");
-        _sb.Append("<UserSponsoredAdText><![CDATA[" + sCData(m_sText) + "]]></UserSponsoredAdText>");
-        _sb.Append("<UserSponsoredAdLink><![CDATA[" + sCData(m_sLink) + "]]></UserSponsoredAdLink>");
+        _sb.Append("<UserSponsoredAdText><![CDATA[" + CAds.sCDataContent(m_sText) + "]]></UserSponsoredAdText>");
+        _sb.Append("<UserSponsoredAdLink><![CDATA[" + CAds.sCDataContent(m_sLink) + "]]></UserSponsoredAdLink>");
         _sb.Append("<UserSponsoredAdEnabled><![CDATA[" + m_bEnabled.ToString() + "]]></UserSponsoredAdEnabled>");
         _sb.Append("<UserSponsoredAdstatus><![CDATA[" + ((int)m_eStatus).ToString() + "]]></UserSponsoredAdstatus>");
         _sb.Append("<UserSponsoredAdClicks><![CDATA[" + m_iClicks.ToString() + "]]></UserSponsoredAdClicks>");
