@@ -34,17 +34,20 @@ namespace libSystem
 
 			while (xns.Read())
 			{
+				// A node at the current element's depth or above closes it: an EndElement its own
+				// element, any other node a self-closing element, which has no EndElement.
+				while (current_element != Document && current_element.Depth >= xns.Node.Depth)
+					current_element = current_element.Parent;
+
 				switch (xns.Node.NodeType)
 				{
 					case XmlNodeType.XmlDeclaration:
 						break;
 
-					// Opening an element makes it current, and the matching EndElement returns to
-					// its Parent. The current element therefore always tracks the innermost open
+					// Opening an element makes it current, and its EndElement returns to its
+					// Parent. The current element therefore always tracks the innermost open
 					// element.
 					case XmlNodeType.Element:
-						while (current_element != Document && current_element.Depth >= xns.Node.Depth)
-							current_element = current_element.Parent;
 						csXmlElement new_element = new csXmlElement();
 						new_element.Name  = xns.Node.Name;
 						new_element.Depth = xns.Node.Depth;
@@ -64,21 +67,15 @@ namespace libSystem
 					case XmlNodeType.Text:
 						// Assignment replaces earlier text, so when several text or CDATA pieces
 						// occur only the last remains.
-						while (current_element != Document && current_element.Depth >= xns.Node.Depth)
-							current_element = current_element.Parent;
 						current_element.Text = xns.Node.Value;
 						break;
 
 					case XmlNodeType.CDATA:
-						while (current_element != Document && current_element.Depth >= xns.Node.Depth)
-							current_element = current_element.Parent;
 						current_element.Text = xns.Node.Value;
 						break;
 
+					// Closed above, with the elements at its depth.
 					case XmlNodeType.EndElement:
-						while (current_element != Document && current_element.Depth > xns.Node.Depth)
-							current_element = current_element.Parent;
-						current_element = current_element.Parent;
 						break;
 
 					case XmlNodeType.EndEntity:
