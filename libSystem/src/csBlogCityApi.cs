@@ -50,7 +50,7 @@ namespace libSystem
             sb_postEntry.Append(@"<?xml version=""1.0"" encoding=""UTF-8"" standalone=""yes""?>");
             sb_postEntry.Append(@"<entry xmlns=""http://purl.org/atom/ns#"">");
             sb_postEntry.Append(@"<title mode=""escaped"" type=""text/plain"">");
-            sb_postEntry.Append(title.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;"));
+            sb_postEntry.Append(System.Security.SecurityElement.Escape(title));
             sb_postEntry.Append(@"</title>");
             sb_postEntry.Append(@"<issued>");
             // UTC time. T and Z are literal characters in this pattern.

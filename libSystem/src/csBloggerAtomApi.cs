@@ -20,11 +20,11 @@ namespace libSystem
 			title   = csText.RemoveAllHtmlTags(title);
 			category= csText.RemoveAllHtmlTags(category);
 			content = csText.RemoveAllHtmlTags(content);
-			content = content.Replace("&","&amp;").Replace("<","&lt;") + "<br/><br/>" + sMoreHtml.Replace("&","&amp;");
+			content = System.Security.SecurityElement.Escape(content) + "<br/><br/>" + sMoreHtml.Replace("&","&amp;");
 			sbEntry.Append("<?xml version=\"1.0\" encoding=\"UTF-8\" standalone=\"yes\"?>");
 			sbEntry.Append("<entry xmlns=\"http://purl.org/atom/ns#\">");
 			sbEntry.Append("<title mode=\"escaped\" type=\"text/plain\">");
-			sbEntry.Append(title.Replace("&","&amp;").Replace("<","&lt;"));
+			sbEntry.Append(System.Security.SecurityElement.Escape(title));
 			sbEntry.Append("</title>");
 			sbEntry.Append("<issued>");
 			sbEntry.Append(DateTime.Now.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ"));
