@@ -9,7 +9,7 @@ namespace TalneBex
     public class CToolbarQueryPlugin : CToolbarPlugin
     {
         #region Consts
-        private const string sToolbarQueriesUrl = "http://queries.toolbar.example/?pg=~~COMMAND~~";
+        private const string sToolbarQueriesUrl = "https://queries.toolbar.example/?pg=~~COMMAND~~";
         private const string sIlligalServerResponse = "Illigal server response. Please try again.";
         #endregion
 

@@ -211,7 +211,7 @@ namespace TalneBex
 
             //-- Set the referrer cookie
             wbSetReferrer.Navigate(
-                "http://toolbarqueries.calvolio.com/?pg=set_referrer" +
+                "https://toolbarqueries.calvolio.com/?pg=set_referrer" +
                 "&username=" + HttpUtility.UrlEncode(a_oTQ.sUsername) +
                 "&password=" + HttpUtility.UrlEncode(a_oTQ.sPassword));
 

@@ -1,6 +1,7 @@
 #!/bin/sh
 # Stands in for: the certificates of the https hosts that the code calls (hopurl.com,
-# www.blogger.com, www.google.com). Makes one self-signed certificate naming them, as
+# www.blogger.com, www.google.com, the account service, WordTracker). Makes one self-signed
+# certificate naming them (again when an older one lacks a host), as
 # stubs/Web/web-cert.pfx (password "web-stub") for the stand-in's CONNECT tunnels, and adds it
 # to Mono's trust store of the current user (beside other checkouts'), so that WebRequest accepts it.
 # Usage: stubs/Web/make-cert.sh [OUTDIR]   (OUTDIR defaults to this script's folder)
@@ -8,9 +9,12 @@ set -e
 DIR=$(cd "$(dirname "$0")" && pwd)
 OUT=${1:-$DIR}
 mkdir -p "$OUT"
-HOSTS="hopurl.com www.hopurl.com www.blogger.com blogger.com www.google.com google.com"
+HOSTS="hopurl.com www.hopurl.com www.blogger.com blogger.com www.google.com google.com
+	queries.toolbar.example toolbarqueries.calvolio.com www.wordtracker.com wordtracker.com"
 SAN=""
 for H in $HOSTS; do SAN="${SAN:+$SAN,}DNS:$H"; done
+[ "$(openssl x509 -in "$OUT/web-cert.crt" -noout -ext subjectAltName 2>/dev/null | tail -n 1 | tr -d ' ')" = "$SAN" ] ||
+	rm -f "$OUT/web-cert.pfx"
 if [ ! -f "$OUT/web-cert.pfx" ]; then
 	openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -sha256 \
 		-keyout "$OUT/web-cert.key" -out "$OUT/web-cert.crt" \

@@ -56,6 +56,8 @@ namespace Network.Tests
 			Assert.Equal( 1840, oFirst.Count );
 			Assert.Equal( "dig.php?keyword=blue+widgets", oFirst.DigURL );
 			Assert.InRange( oParser.DigsRemaining, 1, 249 );
+			// The account's name and password go to WordTracker over TLS only.
+			Assert.StartsWith( "https://", oParser.URL );
 		}
 
 		[Fact]
@@ -78,6 +80,7 @@ namespace Network.Tests
 			oParser.Password = "wt-pass";
 
 			ArrayList oaPhrases = oParser.GetResults( "red widgets" );
+			Assert.StartsWith( "https://", oParser.URL );
 
 			List<string> oaNames = new List<string>();
 			foreach( Phrase oPhrase in oaPhrases ) oaNames.Add( oPhrase.Name );

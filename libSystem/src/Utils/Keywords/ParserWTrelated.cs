@@ -15,9 +15,9 @@ namespace libSystem.Utils.Keywords
 		/// The phrase goes between the two URL parts, with spaces turned into plus signs in
 		/// GetHtmlDocument.
 		/// </summary>
-		private const string m_Url1		= @"http://www.wordtracker.com/database/frames/lateralsearchframes.php?frames=on&lateralkeyword=";
+		private const string m_Url1		= @"https://www.wordtracker.com/database/frames/lateralsearchframes.php?frames=on&lateralkeyword=";
 		private const string m_Url2		= @"&lateralcheckbox=on&thesauruscheckbox=on";
-		private const string m_LoginUrl = @"http://wordtracker.com/database/";
+		private const string m_LoginUrl = @"https://wordtracker.com/database/";
 
 		private string	m_UserName		= string.Empty;
 		private string	m_Password		= string.Empty;

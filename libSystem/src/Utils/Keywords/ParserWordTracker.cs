@@ -24,8 +24,8 @@ namespace libSystem.Utils.Keywords
 
 		#region Constants
 
-		private const string m_Url = "http://www.wordtracker.com/database/frames/popularitysearchframes.php?frames=on&userkeyword=";
-		private const string m_LoginUrl = "http://wordtracker.com/database/";
+		private const string m_Url = "https://www.wordtracker.com/database/frames/popularitysearchframes.php?frames=on&userkeyword=";
+		private const string m_LoginUrl = "https://wordtracker.com/database/";
 
 		#endregion // Constants
 

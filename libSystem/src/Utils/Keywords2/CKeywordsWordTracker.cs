@@ -165,8 +165,8 @@ namespace libSystem.Utils.Keywords2
 
 		#region PROPERTIES
 
-		private const string m_sUrl				= "http://www.wordtracker.com/database/frames/popularitysearchframes.php?frames=on&userkeyword=";
-		private const string m_sLoginUrl		= "http://www.wordtracker.com/database/";
+		private const string m_sUrl				= "https://www.wordtracker.com/database/frames/popularitysearchframes.php?frames=on&userkeyword=";
+		private const string m_sLoginUrl		= "https://www.wordtracker.com/database/";
 		private string		m_sUsername			= string.Empty;
 		private string		m_sPassword			= string.Empty;
 		private int			m_iQueriesLeft		= -1;

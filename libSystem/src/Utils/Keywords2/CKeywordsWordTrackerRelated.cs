@@ -10,11 +10,11 @@ namespace libSystem.Utils.Keywords2
 	{
 		
 		#region private constants
-		private const string m_sUrl = "http://www.wordtracker.com/database/frames/lateralsearchframes.php?" +
+		private const string m_sUrl = "https://www.wordtracker.com/database/frames/lateralsearchframes.php?" +
 									  "frames=on&" +
 									  "lateralkeyword=" + "~~KEYWORD~~" + "&" +
 									  "lateralcheckbox=on&thesauruscheckbox=on";
-		private const string m_sLoginUrl = @"http://wordtracker.com/database/";
+		private const string m_sLoginUrl = @"https://wordtracker.com/database/";
 		#endregion
 		#region private fields
 		private string m_sUsername = string.Empty;
