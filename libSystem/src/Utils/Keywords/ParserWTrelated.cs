@@ -213,10 +213,11 @@ namespace libSystem.Utils.Keywords
 			}
 			
 			string content=string.Empty;
+			HttpWebResponse objHttpWebResponse=null;
 
 			try
 			{
-				HttpWebResponse objHttpWebResponse=(HttpWebResponse)objHttpWebRequest.GetResponse();
+				objHttpWebResponse=(HttpWebResponse)objHttpWebRequest.GetResponse();
 
 				// if stream is null return
 				Stream s = objHttpWebResponse.GetResponseStream();
@@ -238,6 +239,12 @@ namespace libSystem.Utils.Keywords
 				// Any failure, including an unreachable host or timeout, is reported to callers as
 				// null.
 				return null;
+			}
+			finally
+			{
+				// The response is closed in every case, so its connection goes back to the pool.
+				if(objHttpWebResponse!=null)
+					objHttpWebResponse.Close();
 			}
 
 			return content;
