@@ -72,6 +72,7 @@ namespace libSystem
 			{
 				throw new Exception("The passed table def is not part of the recordset view");
 			}
+			m_oRecordDefinition = a_oSubTable;
 
 			for(int i=0; i< a_oViewSet.nCount; i++)
 			{

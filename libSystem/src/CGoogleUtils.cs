@@ -14,6 +14,8 @@ namespace libSystem
 		{
 			a_sUrl = "http://extra-traffic.com/pra_checker.htm.en.htm?url=" + a_sUrl + "&gpr=ON&check=+Check";
 			string sDocument = csHttp.GetDocumentFromUrl(a_sUrl);
+			if (sDocument == null)
+				return -1;
 			//<FONT color=#000000 face=verdana size=1>6
 			string  sRegex  = "<FONT color=#000000 face=verdana size=1>(?<rank>[0-9]{1,2})\\n</font></td>";
 			Regex   rx      = new Regex(sRegex, RegexOptions.IgnoreCase);

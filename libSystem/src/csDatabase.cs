@@ -47,7 +47,7 @@ namespace libSystem
 
 		protected void BuildConnectionString(string dsn, string uid, string pwd)
 		{
-			m_connection_string =	"dsn=" + dsn +
+			m_connection_string =	"server=" + dsn +
 				";UID=" + uid + 
 				";PWD=" + pwd;
 		}

@@ -264,9 +264,9 @@ namespace libSystem
         }
 
         /// <summary>
-        /// Works on UTF-16 little-endian bytes, two per character. A character with a non-zero high
-        /// byte and a low byte matching a case is replaced by the ASCII character shown. The high
-        /// byte's value is not checked further.
+        /// Works on UTF-16 little-endian bytes, two per character. A character with the high byte
+        /// 0x20 (the typographic quotes U+2018 to U+201D) and a low byte matching a case is
+        /// replaced by the ASCII character shown.
         /// </summary>
         public static string GetANSIDocumentFromUrl1(string a_sUrl)
         {
@@ -279,7 +279,7 @@ namespace libSystem
             // 0x20 becomes 0x27, 0x00.
             for (int i=0;i<resultBytes.Length;i+=2)
             {
-                if (resultBytes[i+1] != 0)
+                if (resultBytes[i+1] == 0x20)
                 {
                     switch(resultBytes[i])
                     {

@@ -52,14 +52,17 @@ namespace libSystem
             XmlNodeList linksList = xmlDoc.GetElementsByTagName("link");
 
             string postURI = string.Empty;
-            // If several links are marked service.post, the last one wins. If none is, the result
-            // is an empty string.
+            // Each blog's service.post link comes before its alternate link, so the post URI is
+            // the one read before the alternate link of blogurl. If no blog has that URL, the
+            // result is an empty string.
             foreach (XmlNode nodeChild in linksList)
             {
                 if (nodeChild.Attributes["rel"].Value == "service.post")
                     postURI = nodeChild.Attributes["href"].Value;
+                else if (nodeChild.Attributes["rel"].Value == "alternate" && nodeChild.Attributes["href"].Value.IndexOf(blogurl) >= 0)
+                    return postURI;
             }
-            return postURI;
+            return string.Empty;
         }
 
         private static string ExecuteGet(string request_string, string username, string password)

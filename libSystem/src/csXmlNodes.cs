@@ -66,8 +66,8 @@ namespace libSystem
 
 
 		/// <summary>
-		/// The cursor starts at 0 and moves before the check. With 3 nodes, Node gives index 0,
-		/// then Read gives 1 (true), 2 (true), 3 (false).
+		/// The cursor starts before the first node and moves before the check, so while(Read())
+		/// visits every node. With 3 nodes, Read gives 0 (true), 1 (true), 2 (true), 3 (false).
 		/// </summary>
 		public bool Read()
 		{
@@ -146,6 +146,6 @@ namespace libSystem
 
 
 		private ArrayList m_nodes = new ArrayList();
-		private int m_cursor=0;
+		private int m_cursor=-1;
 	}
 }

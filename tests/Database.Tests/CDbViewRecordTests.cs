@@ -49,6 +49,9 @@ namespace Database.Tests
 			CDbRecordset oAds = new CDbRecordset(oRecords, CDbDef.oDef.t_UserSponsoredAds);
 			Assert.Equal(1, oAds.nCount);
 			Assert.Equal(3, ((UserSponsoredAdsRecord)oAds.oRecord(0)).iClicks);
+			// Narrowed, it is a recordset of that table, and reads it again.
+			Assert.True(oAds.bGetWhere(m_oDb, null));
+			Assert.Equal(3, ((UserSponsoredAdsRecord)oAds.oRecord(0)).iClicks);
 
 			Assert.Throws<Exception>(() => new CDbRecordset(oRecords, CDbDef.oDef.t_Versions));
 			Assert.Throws<Exception>(() => oRecords.oViewRecord(0).oTableRecord(CDbDef.oDef.t_Versions));

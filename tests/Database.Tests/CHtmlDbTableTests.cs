@@ -53,8 +53,9 @@ namespace Database.Tests
 		public void HeadingsComeFromNamesWithoutTitlesAndDatabaseColumnsFollowEarlierOnes()
 		{
 			m_oDb.Command("DELETE FROM [messages]");
-			SqlCommand oInsert = new SqlCommand("INSERT INTO [messages] ([link]) VALUES (@link)");
+			SqlCommand oInsert = new SqlCommand("INSERT INTO [messages] ([link], [message]) VALUES (@link, @message)");
 			oInsert.Parameters.AddWithValue("@link", "http://a.example/");
+			oInsert.Parameters.AddWithValue("@message", "Grüße");
 			m_oDb.Command(oInsert);
 			CUntitledMessages oMessages = new CUntitledMessages();
 
@@ -69,6 +70,8 @@ namespace Database.Tests
 			Assert.Equal(string.Empty, oTable.sFieldValue(0, 0));
 			Assert.Equal(string.Empty, oTable.sFieldValue(0, 2));
 			Assert.Equal("http://a.example/", oTable.sFieldValue(0, 3));
+			// An NVarChar field is text, shown as it is.
+			Assert.Equal("Grüße", oTable.sFieldValue(0, 4));
 			Assert.False(oTable.bColumnVisible(2));
 			Assert.True(oTable.bColumnVisible(3));
 			Assert.Throws<Exception>(() => oTable.ShowOnly(CDbDef.oDef.t_Versions.f_VersionCode));

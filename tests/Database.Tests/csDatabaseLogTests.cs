@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Data.SqlClient;
 using libSystem;
 using Xunit;
@@ -40,6 +41,22 @@ namespace Database.Tests
 			Assert.True(oReader.Read());
 			Assert.Equal(2, oReader.GetInt32(0));
 			Assert.Equal(1, oReader.GetInt32(1));
+		}
+
+		private class CServerDatabase : csDatabase
+		{
+			public CServerDatabase() : base(ConfigurationManager.AppSettings["DB_server"], ConfigurationManager.AppSettings["DB_uid"], ConfigurationManager.AppSettings["DB_pwd"]) { }
+		}
+
+		[Fact]
+		public void ADatabaseOfServerUidAndPasswordConnectsAsTheLogDoes()
+		{
+			csDatabase oDb = new CServerDatabase();
+			oDb.Connect();
+			Assert.True(oDb.IsConnected);
+			SqlDataReader oReader = oDb.DataReader("SELECT [connect] FROM [_admin_connections]");
+			Assert.True(oReader.Read());
+			oDb.Disconnect();
 		}
 	}
 }

@@ -1,4 +1,6 @@
 using System.Collections.Specialized;
+using System.Net;
+using libSystem;
 using libSystem.Web.GetResponse;
 using Xunit;
 
@@ -24,6 +26,23 @@ namespace Network.Tests
 			Assert.Equal( "Dana", oSubscription["name"] );
 			Assert.Equal( "7", oSubscription["ref"] );
 			Assert.Equal( "127.0.0.1", oSubscription["ip"] );
+		}
+
+		[Fact]
+		public void AServiceThatCannotBeReached_FailsTheSubscriptionAndThePageRank()
+		{
+			IWebProxy oProxy = WebRequest.DefaultWebProxy;
+			// Nothing listens on this port: each fetch fails at once, as it would offline.
+			WebRequest.DefaultWebProxy = new WebProxy( "http://127.0.0.1:9/" );
+			try
+			{
+				Assert.False( CGetResponse.bSubscribe( "widget-news", "Lee", "lee@blue-widgets.example", "" ) );
+				Assert.Equal( -1, CGoogleUtils.iPageRank( "http://www.blue-widgets.example/" ) );
+			}
+			finally
+			{
+				WebRequest.DefaultWebProxy = oProxy;
+			}
 		}
 	}
 }

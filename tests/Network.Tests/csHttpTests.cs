@@ -28,6 +28,14 @@ namespace Network.Tests
 		}
 
 		[Fact]
+		public void GetANSIDocumentFromUrl1_TurnsTypographicQuotesToAsciiAndKeepsOtherLetters()
+		{
+			string sPage = csHttp.GetANSIDocumentFromUrl1( "http://www.gadget-forum.example/ru.html" );
+
+			Assert.Contains( "Москва и Нижний Новгород: 'new' gadgets, \"old\" gadgets.", sPage );
+		}
+
+		[Fact]
 		public void GetDocumentFromUrl_MissingPage_GivesNull()
 		{
 			Assert.Null( csHttp.GetDocumentFromUrl( "http://www.blue-widgets.example/no-such-page.html" ) );

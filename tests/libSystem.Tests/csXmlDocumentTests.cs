@@ -40,7 +40,7 @@ namespace libSystem.Tests
 		}
 
 		[Fact]
-		public void NodesListAttributesAfterTheirElement()
+		public void NodesListAttributesAfterTheirElementAndAWalkStartsAtTheFirst()
 		{
 			csXmlNodes oNodes = new csXmlNodes(new MemoryStream(Encoding.UTF8.GetBytes("<a x=\"1\" y=\"2\"/>")));
 
@@ -48,10 +48,17 @@ namespace libSystem.Tests
 			Assert.Equal(new[] { "a", "x", "y" }, new[] { oNodes[0].Name, oNodes[1].Name, oNodes[2].Name });
 			Assert.Equal("2", oNodes[2].Value);
 			Assert.True(oNodes.Read());
+			Assert.Equal("a", oNodes.Node.Name);
+			Assert.True(oNodes.Read());
 			Assert.Equal("x", oNodes.Node.Name);
 			Assert.True(oNodes.Read());
 			Assert.False(oNodes.Read());
 			Assert.True(oNodes.ReadBack());
+
+			// Without an XML declaration the first node is the root, and the document keeps it.
+			csXmlElement oRoot = oLoad("<r><a>text</a></r>").Document.SubElements[0];
+			Assert.Equal("r", oRoot.Name);
+			Assert.Equal("text", oRoot.SubElements[0].Text);
 		}
 
 		[Fact]

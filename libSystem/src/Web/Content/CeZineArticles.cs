@@ -41,7 +41,7 @@ namespace libSystem.Web.Content
                 DateTime oDateTime;
                 DateTime.TryParse(m.Groups["date"].Value.Trim(), out oDateTime);
                 CArticle oArticle = new CArticle(sUrl, string.Empty, sTitle, sSummary, oDateTime);
-                this.Add(oArticle.sUrl, oArticle);
+                this[oArticle.sUrl] = oArticle;
             }
         }
 

@@ -33,7 +33,7 @@ namespace libSystem.Web.GetResponse
         public static bool bSubscribe(string a_sCampaign, string a_sName, string a_sEmail, int a_iReference, string a_sIP)
         {
             string sOutput = csHttp.GetDocumentFromUrl("http://www.getresponse.com/ModOptIn/PublicSubscription?api_id=" + sEncode(m_sKey) + "&email="+ sEncode(a_sEmail) + "&campaign=" + sEncode(a_sCampaign) + "&ref=" + a_iReference.ToString() + "&name=" + sEncode(a_sName) + "&ip=" + sEncode(a_sIP));
-            return true;
+            return sOutput != null;
         }
 
         // API key
