@@ -193,8 +193,9 @@ namespace TalneBex
             {
                 ComponentResourceManager resources = new ComponentResourceManager(typeof(formAlexa));
                 // Shows the placeholder image from the form resources while the new graph
-                // downloads.
-                pictureAlexaGraph.Image = (Image)(resources.GetObject("pictureAlexaGraph.Image"));
+                // downloads; the picture box is set on the form's thread.
+                Image oPlaceholder = (Image)(resources.GetObject("pictureAlexaGraph.Image"));
+                this.Invoke(new MethodInvoker(delegate { pictureAlexaGraph.Image = oPlaceholder; }));
                 
                 string url = @"http://traffic.alexa.com/graph?c=1&f=555555&u=~~DOMAIN_TLD~~&r=~~GRAPH_RANGE~~&y=t&z=3&h=300&w=610";
                 

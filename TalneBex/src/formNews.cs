@@ -47,8 +47,9 @@ namespace TalneBex
 
             // Runs after DisplayHtml so this showing still highlights items newer than the
             // previous mark; moving it earlier would clear all highlights. Assumes oNewsList is
-            // sorted by date with the newest key last; an empty list throws here.
-            CNewsSettings.dtLastItemWatchedDate = m_oNews.oNewsList.Keys[m_oNews.oNewsList.Count - 1];
+            // sorted by date with the newest key last; an empty list keeps the previous mark.
+            if (m_oNews.oNewsList.Count > 0)
+                CNewsSettings.dtLastItemWatchedDate = m_oNews.oNewsList.Keys[m_oNews.oNewsList.Count - 1];
 
             // Hides the Form.ShowDialog overload, so callers must hold a formNews reference to get
             // the rendering and date update.

@@ -86,5 +86,22 @@ namespace ToolJobs.Tests
 				oWindow.Close();
 			}
 		}
+
+		[Fact]
+		public void NewsShowsWhileTheFirstFetchHasNoHeadlinesYetAndKeepsTheMark()
+		{
+			DateTime dtWatched = CNewsSettings.dtLastItemWatchedDate;
+			bool bShown = false;
+			// While its first fetch runs, the toolbar holds a plugin without headlines.
+			using (new CModalDriver(f => f is formNews, f =>
+			{
+				bShown = true;
+				CTools.Get<Button>(f, "buttonClose").PerformClick();
+			}))
+			using (formNews oForm = new formNews(new CNewsPlugin(null), null))
+				oForm.ShowDialog();
+			Assert.True(bShown);
+			Assert.Equal(dtWatched, CNewsSettings.dtLastItemWatchedDate);
+		}
 	}
 }
