@@ -400,8 +400,10 @@ namespace TalneBex
             {
                 SetResult(false, sIlligalServerResponse); return;
             }
+            string sStatus = oResultNodes[0].InnerXml;
 
-            m_bResult = true;
+            oResultNodes = oResultDoc.GetElementsByTagName("Comments");
+            SetResult(sStatus == "Success", oResultNodes.Count > 0 ? oResultNodes[0].InnerXml : "");
         }
         #endregion
 

@@ -107,6 +107,7 @@ namespace libSystem
             url = url.ToLower();
 
             if (url.StartsWith("http://")) url = url.Substring("http://".Length);
+            if (url.StartsWith("https://")) url = url.Substring("https://".Length);
 
             string[] urlParts = url.Split('/');
             if (urlParts.Length > 0) server = urlParts[0];

@@ -137,7 +137,7 @@ namespace libSystem
 			domain = GetDomainFromUrl(domain);
 			string [] levels = domain.Split('.');
 			if(levels.Length>=3)
-				return levels[1]+'.'+levels[2];
+				return levels[levels.Length-2]+'.'+levels[levels.Length-1];
 			return domain;
 		}
 

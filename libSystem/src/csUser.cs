@@ -106,6 +106,7 @@ namespace libSystem
 				DataPopulate(dbr);
 			else 
 				Clear();
+			dbr.Close();
 		}
 		public void DataBind(csDatabase db, string username)
 		{
@@ -115,6 +116,7 @@ namespace libSystem
 				DataPopulate(dbr);
 			else 
 				Clear();
+			dbr.Close();
 		}
 		public void DataBindByEmail(csDatabase db, string email)
 		{
@@ -124,6 +126,7 @@ namespace libSystem
 				DataPopulate(dbr);
 			else 
 				Clear();
+			dbr.Close();
 		}
 		public void DataBindByEmail(csDatabase db, string email, int parent_user_id)
 		{
@@ -133,6 +136,7 @@ namespace libSystem
 				DataPopulate(dbr);
 			else 
 				Clear();
+			dbr.Close();
 		}
 		public void DataUpdate(csDatabase db)
 		{

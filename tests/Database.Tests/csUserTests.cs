@@ -82,6 +82,28 @@ namespace Database.Tests
 		}
 
 		[Fact]
+		public void BindingAUserClosesItsReader()
+		{
+			csUser oUser = new csUser();
+			oUser.Email = "cal@example.com";
+			oUser.DataUpdate(m_oDb);
+
+			CReaderTrackingDb oDb = new CReaderTrackingDb();
+			oDb.Connect();
+			try
+			{
+				csUser oById = new csUser();
+				oById.DataBind(oDb, oUser.UserId);
+				Assert.Equal("cal@example.com", oById.Email);
+				Assert.True(oDb.oLastReader.IsClosed);
+			}
+			finally
+			{
+				oDb.Disconnect();
+			}
+		}
+
+		[Fact]
 		public void QuotesInAUsersValuesAreKeptAndFindTheUser()
 		{
 			csUser oUser = new csUser();

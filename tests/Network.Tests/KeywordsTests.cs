@@ -88,6 +88,11 @@ namespace Network.Tests
 			Assert.Contains( "blue widgets", oaNames );
 			Assert.DoesNotContain( "red widgets", oaNames );
 			Assert.DoesNotContain( "keyword research", oaNames );
+
+			// An ampersand is part of the phrase, not the start of another parameter.
+			oaNames.Clear();
+			foreach( Phrase oPhrase in oParser.GetResults( "widgets & keyword research" ) ) oaNames.Add( oPhrase.Name );
+			Assert.Contains( "keyword research", oaNames );
 		}
 
 		[Fact]

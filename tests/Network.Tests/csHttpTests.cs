@@ -19,6 +19,12 @@ namespace Network.Tests
 		public csHttpTests( CWebFixture a_oFixture ) { m_oFixture = a_oFixture; }
 
 		[Fact]
+		public void ExtractServerFromUrl_DropsTheSecureScheme()
+		{
+			Assert.Equal( "www.example.com", csHttp.ExtractServerFromUrl( "https://WWW.Example.com/a/b" ) );
+		}
+
+		[Fact]
 		public void GetDocumentFromUrl_FetchesThePage()
 		{
 			string sPage = csHttp.GetDocumentFromUrl( "http://www.blue-widgets.example/catalog.html" );

@@ -163,6 +163,13 @@ namespace PageJobs.Tests
 				// The reminder closed itself once the service answered.
 				Assert.True(bClosedItself);
 				Assert.Equal(new[] { "lee@widgets.example" }, m_oFixture.oWeb.oData.oaSentPasswords.ToArray());
+
+				// The service's refusal of an unknown account is the query's result, with its comment.
+				CToolbarQueryPlugin oQuery = new CToolbarQueryPlugin(null);
+				oQuery.SendPassword("nobody@widgets.example");
+				oQuery.RunSync();
+				Assert.False(oQuery.bResult);
+				Assert.Equal("There is no account nobody@widgets.example.", oQuery.sResultMessage);
 			}
 			finally
 			{

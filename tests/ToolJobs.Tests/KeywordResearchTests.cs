@@ -125,6 +125,9 @@ namespace ToolJobs.Tests
 				Search(oForm, "widgets");
 				Assert.Equal("Keyword database: WordTracker Full (Daily queries left: " + (int.Parse(oLeft.Groups[1].Value) - 1) + ")", CTools.Get<Label>(oForm, "labelKeywordsDatabase").Text);
 				Assert.Equal(5, asRows(oForm).Length);
+				// The ampersand is sent as part of the keyword: only the rows with all its words.
+				Search(oForm, "blue widgets & sale");
+				Assert.Equal(new[] { "blue widgets for sale" }, asRows(oForm).Select(s => s.Split('|')[0].Trim()));
 
 				// A wrong password: the site refuses every page; the code lists nothing and shows -1 left.
 				CKeywordSettings.sWordtrackerPassword = "wrong";

@@ -51,6 +51,12 @@ namespace libSystem.Tests
 		}
 
 		[Fact]
+		public void GetTopLevelDomainIsTheLastTwoLabelsOfTheHost()
+		{
+			Assert.Equal("example.com", csText.GetTopLevelDomain("http://a.b.example.com/page"));
+		}
+
+		[Fact]
 		public void sTextToHtmlTurnsNewLinesIntoBreaks()
 		{
 			Assert.Equal("a<br>b<br>", csText.sTextToHtml("a\nb\n"));

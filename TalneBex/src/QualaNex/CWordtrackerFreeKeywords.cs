@@ -1,4 +1,5 @@
 using System;
+using System.Web;
 using System.Windows.Forms;
 
 namespace QualaNex
@@ -37,9 +38,8 @@ namespace QualaNex
 
 			SetRootKeyword( a_sKeyword );
 			string sUrl = @"http://freekeywords.wordtracker.com/keyword-suggestion-tool.html?seed=~~KEYWORD~~&adult_filter=remove_offensive&suggest=Hit+Me";
-			// Spaces become '+' for the query string. Other characters are inserted without
-			// encoding.
-			sUrl = sUrl.Replace( "~~KEYWORD~~", sRootKeyword.Replace( ' ', '+' ) );
+			// The keyword is URL-encoded for the query string, spaces as '+'.
+			sUrl = sUrl.Replace( "~~KEYWORD~~", HttpUtility.UrlEncode( sRootKeyword ) );
 
 			//
 			// request the page
@@ -145,7 +145,7 @@ namespace QualaNex
 			// placeholder is replaced with an empty string.
 			sUrl = sUrl.Replace( "~~RANDOM~~", m_sCaptchaRandom );
 			sUrl = sUrl.Replace( "~~PASSWORD~~", a_sCaptchaText );
-			sUrl = sUrl.Replace( "~~KEYWORD~~", sRootKeyword.Replace( ' ', '+' ) );
+			sUrl = sUrl.Replace( "~~KEYWORD~~", HttpUtility.UrlEncode( sRootKeyword ) );
 
 			//
 			// request the page

@@ -12,7 +12,7 @@ namespace libSystem.Utils.Keywords
 	class ParserWTrelated : IKeywordsParser
 	{
 		/// <summary>
-		/// The phrase goes between the two URL parts, with spaces turned into plus signs in
+		/// The phrase goes between the two URL parts, URL-encoded (spaces as plus signs) in
 		/// GetHtmlDocument.
 		/// </summary>
 		private const string m_Url1		= @"https://www.wordtracker.com/database/frames/lateralsearchframes.php?frames=on&lateralkeyword=";
@@ -145,7 +145,7 @@ namespace libSystem.Utils.Keywords
 
 		private string GetHtmlDocument(string phrase)
 		{						
-			string url = m_Url1 + phrase.Replace(' ', '+') + m_Url2;
+			string url = m_Url1 + HttpUtility.UrlEncode(phrase) + m_Url2;
 
 			return CWebDocument.CreateHtmlFromUrl(url, User, Password);
 		}

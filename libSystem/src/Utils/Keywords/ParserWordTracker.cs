@@ -1,4 +1,5 @@
 using System;
+using System.Web;
 using System.Collections;
 
 namespace libSystem.Utils.Keywords
@@ -197,8 +198,8 @@ namespace libSystem.Utils.Keywords
 
 		private string GetHtmlDocument( string phrase )
 		{
-			// Only spaces are encoded, as '+'. Other characters go into the URL unescaped.
-			string strURL = m_Url + phrase.Replace( ' ', '+' );
+			// The phrase is URL-encoded, spaces as '+'.
+			string strURL = m_Url + HttpUtility.UrlEncode( phrase );
 			return CWebDocument.CreateHtmlFromUrl( strURL, User, Password );
 		}
 

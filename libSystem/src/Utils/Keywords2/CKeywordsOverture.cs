@@ -1,4 +1,5 @@
 using System;
+using System.Web;
 using System.Text.RegularExpressions;
 
 namespace libSystem.Utils.Keywords2
@@ -114,8 +115,8 @@ namespace libSystem.Utils.Keywords2
 
         string sGetKeywordsHtmlDocument()
         {
-            // Only spaces are encoded: "blue shoes" becomes "term=blue+shoes".
-            string sUrl   = m_sUrl + sRootKeyword.Replace(' ', '+');
+            // The keyword is URL-encoded: "blue shoes" becomes "term=blue+shoes".
+            string sUrl   = m_sUrl + HttpUtility.UrlEncode(sRootKeyword);
             
             return csHttp.GetDocumentFromUrl(sUrl);
         }

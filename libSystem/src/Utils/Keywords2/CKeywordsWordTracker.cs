@@ -1,4 +1,5 @@
 using System;
+using System.Web;
 using System.Management;
 
 namespace libSystem.Utils.Keywords2
@@ -157,8 +158,8 @@ namespace libSystem.Utils.Keywords2
 
 		private string GetKeywordsHtmlDocument( )
 		{
-			// Spaces become '+'. No other character is escaped.
-			string sGetString	= m_sUrl + sRootKeyword.Replace(' ', '+');
+			// The keyword is URL-encoded, spaces as '+'.
+			string sGetString	= m_sUrl + HttpUtility.UrlEncode(sRootKeyword);
 			return csHttp.GetDocumentFromUrl( sGetString, sUsername, sPassword );
 		}
 

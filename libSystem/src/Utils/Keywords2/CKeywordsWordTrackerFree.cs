@@ -1,4 +1,5 @@
 using System;
+using System.Web;
 
 namespace libSystem.Utils.Keywords2
 {
@@ -120,14 +121,14 @@ namespace libSystem.Utils.Keywords2
             string sSeed, sUrl;
             if (!m_bIsCaptchaRequested)
             {
-                sSeed = sRootKeyword.Replace(' ', '+');
-                sUrl = m_sUrl.Replace("~~KEYWORD~~", sRootKeyword);
+                sSeed = HttpUtility.UrlEncode(sRootKeyword);
+                sUrl = m_sUrl.Replace("~~KEYWORD~~", sSeed);
                 return csHttp.GetDocumentFromUrl(sUrl);
             }
             else
             {
-                // The captcha URL gets the seed with spaces turned into '+'.
-                sSeed = sRootKeyword.Replace(' ', '+');
+                // The captcha URL gets the seed URL-encoded, spaces as '+'.
+                sSeed = HttpUtility.UrlEncode(sRootKeyword);
                 sUrl = m_sCaptchaUrl;
                 sUrl = sUrl.Replace("~~KEYWORD~~", sSeed);
                 sUrl = sUrl.Replace("~~RANDOM~~", m_sCaptchaRandom);

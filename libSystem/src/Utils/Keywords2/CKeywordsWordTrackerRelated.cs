@@ -1,4 +1,5 @@
 using System;
+using System.Web;
 
 namespace libSystem.Utils.Keywords2
 {
@@ -133,7 +134,7 @@ namespace libSystem.Utils.Keywords2
 
 		private string sGetKeywordsHtmlDocument()
 		{
-			string sKeyword = sRootKeyword.Replace(' ', '+');
+			string sKeyword = HttpUtility.UrlEncode(sRootKeyword);
 			string sUrl = m_sUrl.Replace("~~KEYWORD~~", sKeyword);
 
             return csHttp.GetDocumentFromUrl(sUrl, sUsername, sPassword);
